@@ -1,0 +1,70 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+    /// <summary>
+    /// Generic effect that stays alive until every listed particle system and animation has
+    /// stopped.
+    /// </summary>
+    public class EffectDefault : EffectBase
+    {
+        public ParticleSystem[] particleSystems;
+        public Animation[] animations;
+        
+
+        public override void Play()
+		{
+			base.Play();
+
+			foreach(var applyForEffect in particleSystems)
+			{
+				applyForEffect.Play();
+			}
+
+			foreach(var applyForAnimation in animations)
+			{
+				applyForAnimation.Play();
+			}
+
+			StartCoroutine(EI_Playing());
+		}
+
+        IEnumerator EI_Playing()
+        {
+            bool isFinish = false;
+
+            // Each pass starts by assuming everything is done, and one running part is enough to
+            // keep waiting.
+            while(!isFinish)
+            {
+                isFinish = true;
+
+				foreach(var applyForEffect in particleSystems)
+				{
+					if(applyForEffect.isPlaying)
+					{
+						isFinish = false;
+						break;
+					}
+				}
+
+				foreach(var applyForAnimation in animations)
+				{
+					if(applyForAnimation.isPlaying)
+					{
+						isFinish = false;
+						break;
+					}
+				}
+
+                // Checks again on the next frame, so an empty pair of arrays stops on the first
+                // frame.
+                yield return 0;
+            }
+
+            Stop();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TimeManagerEngine
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class HexGridData
+    {
+    }
+}

@@ -1,0 +1,136 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using elrorel;
+
+namespace TimeManagerEngine
+{
+	// Token: 0x0200017F RID: 383
+	public class Troll : BaseMapObject
+	{
+		// Token: 0x06000FC2 RID: 4034 RVA: 0x00012310 File Offset: 0x00010510
+		public override void Init(ObjectType objType)
+		{
+			base.Init(objType);
+			// Standing position is the path point lifted onto the workers layer (z +200) and
+			// pulled 50 back by the sprite offset, so z ends up at +150.
+			base.transform.position = this.objectPathPoint.PointPosition + BaseMoveableObject.WorkersLayer + this.spriteOffset;
+			// additionalInfo_2 picks the facing: 0 is left, 1 is right, and any other value starts
+			// no clip.
+			switch (this.additionalInfo_2)
+			{
+			case 0:
+				this.oldanimationname = "Troll_stand_left";
+				this.animator.Play("Troll_stand_left");
+				break;
+			case 1:
+				this.oldanimationname = "Troll_stand_right";
+				this.animator.Play("Troll_stand_right");
+				break;
+			}
+			this.ChangeAnimationCondition();
+			// Every finished clip schedules the next one, which keeps the idle loop going; DeInit
+			// removes this handler.
+			this.animator.AnimationCompleted += this.PlayNextClip;
+		}
+
+		// Token: 0x06000FC3 RID: 4035 RVA: 0x000123C0 File Offset: 0x000105C0
+		public override bool DeInit(bool destroy, float destroyDelay)
+		{
+			this.animator.AnimationCompleted -= this.PlayNextClip;
+			// DeInit removes the handler before the base DeInit runs, and the effect coroutine
+			// still needs the object to be alive 0.1 s later.
+			base.StartCoroutine(this.DeathEffect(0.1f));
+			return base.DeInit(destroy, destroyDelay);
+		}
+
+		// Token: 0x06000FC4 RID: 4036 RVA: 0x000123F1 File Offset: 0x000105F1
+		private IEnumerator DeathEffect(float delay)
+		{
+			yield return new WaitForSeconds(delay);
+			wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_BuildingEnd, base.transform.position, null, true);
+			this.render.enabled = false;
+			yield break;
+		}
+
+		// Token: 0x06000FC5 RID: 4037 RVA: 0x00012407 File Offset: 0x00010607
+		private IEnumerator PlayAnimDelay(float delay, string clipName)
+		{
+			yield return new WaitForSeconds(delay);
+			this.animator.Play(clipName);
+			yield break;
+		}
+
+		// Token: 0x06000FC6 RID: 4038 RVA: 0x0001241F File Offset: 0x0001061F
+		public void PlayDeathAnim()
+		{
+			base.GetComponent<Collider>().enabled = false;
+			this.uiItem.enabled = false;
+			base.StopAllCoroutines();
+		}
+
+		// Token: 0x06000FC7 RID: 4039 RVA: 0x00012440 File Offset: 0x00010640
+		private void ChangeAnimationCondition()
+		{
+			this.yawn_condtion = 3.0;
+			this.yawn_plus = 1.0;
+			// These two object types wait up to 5.22 s between clips; all other types wait at most
+			// 0.38 s.
+			if (this.ObjectType == ObjectType.Obst_Lohnes || this.ObjectType == ObjectType.Obst_Leon)
+			{
+				this.yawn_delay = UnityEngine.Random.Range(0f, 5.22f);
+				return;
+			}
+			this.yawn_delay = UnityEngine.Random.Range(0.035f, 0.38f);
+		}
+
+		// Token: 0x06000FC8 RID: 4040 RVA: 0x00012540 File Offset: 0x00010740
+		private void PlayNextClip(tk2dSpriteAnimator _animator, tk2dSpriteAnimationClip _clip)
+		{
+			Debug.Log(" T " + this.yawn_time + " P " + this.yawn_plus);
+			if (this.additionalInfo_2 == 0)
+			{
+				// Exact double comparison holds because yawn_time only moves in whole steps of 1.0
+				// from 0.0.
+				string clipName = (this.yawn_time == this.yawn_condtion) ? "Troll_yawn_left" : "Troll_stand_left";
+				base.StartCoroutine(this.PlayAnimDelay(UnityEngine.Random.Range(0f, this.yawn_delay), clipName));
+				Debug.Log(clipName ?? "");
+			}
+			else if (this.additionalInfo_2 == 1)
+			{
+				string clipName2 = (this.yawn_time == this.yawn_condtion) ? "Troll_yawn_right" : "Troll_stand_right";
+				base.StartCoroutine(this.PlayAnimDelay(UnityEngine.Random.Range(0f, this.yawn_delay), clipName2));
+				Debug.Log(clipName2 ?? "");
+			}
+			// The counter runs 0,1,2,3 and then goes back to 0, so every fourth clip chosen is a
+			// yawn and the other three are stand clips.
+			this.yawn_time = ((this.yawn_time != this.yawn_condtion) ? (this.yawn_time + this.yawn_plus) : 0.0);
+		}
+
+		// Token: 0x0400104E RID: 4174
+		public tk2dSpriteAnimator animator;
+
+		// Token: 0x0400104F RID: 4175
+		private readonly Vector3 spriteOffset = new Vector3(0f, 0f, -50f);
+
+		// Token: 0x04001050 RID: 4176
+		private string oldanimationname = "Troll_stand_left";
+
+		// Token: 0x04001051 RID: 4177
+		private double yawn_time;
+
+		// Token: 0x04001052 RID: 4178
+		[SerializeField]
+		private MeshRenderer render;
+
+		// Token: 0x04001053 RID: 4179
+		private double yawn_condtion;
+
+		// Token: 0x04001054 RID: 4180
+		private double yawn_plus;
+
+		// Token: 0x04001055 RID: 4181
+		private float yawn_delay;
+	}
+}

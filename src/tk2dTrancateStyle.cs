@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+using Object = System.Object;
+
+namespace TimeManagerEngine
+{
+    /// <summary> 
+    /// Specifies how to trancate a text so it fits specific size.
+    /// </summary>
+    public enum tk2dTrancateStyle
+    {
+        /// <summary>
+        /// Text is left as is, even if it overflows the size.
+        /// </summary>
+        kNone = 0,
+
+        /// <summary>
+        /// The remaining styles cut text from the side their name gives when it does not fit.
+        /// </summary>
+        kTrancateLeft,
+
+        kTrancateCenter,
+
+        kTrancateRight,
+    }
+}
