@@ -364,7 +364,7 @@ namespace TimeManagerEngine
 
             // The obstacle range depends on the order of the ObjectType enum, from Obst_Wood_01 to
             // Obst_StoneRock_02.
-            if (currentAction_passive == ActionType.Act_Obj_Build || currentAction_passive == ActionType.Act_Obj_Upgrade || (currentAction_passive == ActionType.Act_Obst_Remove && ObjectType >= ObjectType.Obst_Wood_01 && ObjectType <= ObjectType.Obst_StoneRock_02))
+            if (currentAction_passive == ActionType.Act_Obj_Build || currentAction_passive == ActionType.Act_Obj_Upgrade || (currentAction_passive == ActionType.Act_Obst_Remove && ObjectType >= ObjectType.Obst_Stone01 && ObjectType <= ObjectType.Obst_Wood03))
             {
                 effectPos = transform.position;
                 // Moves the effect 40 units toward the camera so it draws in front of the sprite.
@@ -387,7 +387,7 @@ namespace TimeManagerEngine
             effectPos = transform.position;
             effectPos.z -= 40;
 
-            if (currentAction_passive == ActionType.Act_Obj_Build || (currentAction_passive == ActionType.Act_Obst_Remove && ObjectType >= ObjectType.Obst_Wood_01 && ObjectType <= ObjectType.Obst_StoneRock_02))
+            if (currentAction_passive == ActionType.Act_Obj_Build || (currentAction_passive == ActionType.Act_Obst_Remove && ObjectType >= ObjectType.Obst_Stone01 && ObjectType <= ObjectType.Obst_Wood03))
             {
                 EffectManager.I.CreateEffect(EffectType.kEffect_BuildingEnd, effectPos);
             }

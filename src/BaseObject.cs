@@ -89,7 +89,7 @@ namespace TimeManagerEngine
             
             // Obj_Empty only hides the renderer and keeps no sprite; with no spriteObject the
             // renderer state is left as it was.
-            if (objType == ObjectType.Obj_Empty)
+            if (objType == ObjectType.Obj_None)
             {
                 GetComponent<Renderer>().enabled = false;
             }

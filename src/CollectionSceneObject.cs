@@ -128,7 +128,7 @@ namespace TimeManagerEngine
             // Removing obstacles counts as building work only for object types numerically between
             // Obj_BuildingTombCat01 and Obj_Building08, so it depends on enum order.
             if (currentAction_passive == ActionType.Act_Obj_Build || currentAction_passive == ActionType.Act_Obj_Upgrade ||
-                (currentAction_passive == ActionType.Act_Obst_Remove && (int)ObjectType >= (int)ObjectType.Obj_BuildingTombCat01 && (int)ObjectType <= (int)ObjectType.Obj_Building08)) 
+                (currentAction_passive == ActionType.Act_Obst_Remove && (int)ObjectType >= (int)ObjectType.Obst_Stone01 && (int)ObjectType <= (int)ObjectType.Obst_Wood03)) 
             {
                 effectPos = transform.position;
                 effectPos.z -= 40;
@@ -153,7 +153,7 @@ namespace TimeManagerEngine
             effectPos = transform.position;
             effectPos.z -= 40;
             if (currentAction_passive == ActionType.Act_Obj_Build ||
-                (currentAction_passive == ActionType.Act_Obst_Remove && (int)ObjectType >= (int)ObjectType.Obj_BuildingTombCat01 && (int)ObjectType <= (int)ObjectType.Obj_Building08)) {
+                (currentAction_passive == ActionType.Act_Obst_Remove && (int)ObjectType >= (int)ObjectType.Obst_Stone01 && (int)ObjectType <= (int)ObjectType.Obst_Wood03)) {
                 EffectManager.I.CreateEffect(EffectType.kEffect_BuildingEnd, effectPos, null, true);
             }
             else if (currentAction_passive == ActionType.Act_Obj_Upgrade) {

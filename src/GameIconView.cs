@@ -17,7 +17,7 @@ namespace TimeManagerEngine
         /// </summary>
         public void SetIcon(ResourceType type)
         {
-            if (type < ResourceType.Res_Food || type >= ResourceType.Size_Type)
+            if (type < ResourceType.Res_Food || type >= ResourceType.Res_MaxIndex)
             {
                 iconSprite.GetComponent<Renderer>().enabled = false;
                 return;

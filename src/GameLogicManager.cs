@@ -210,7 +210,7 @@ namespace TimeManagerEngine
 				}
 				else if (obj.IsChristmasTree)
 				{
-					if ((obj as ChristmasTree).state == ChristmasTree.State.stone)
+					if ((obj as ChristmasTree).state == ChristmasTree.State.bed)
 					{
 						List<WaterColumn> list3 = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
 						if (list3.Count == 0 || list3.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
@@ -656,7 +656,7 @@ namespace TimeManagerEngine
 				else if (obj.IsGardenTree)
 				{
 					GardenTree gardenTree = obj as GardenTree;
-					if (gardenTree.state == GardenTree.State.stone)
+					if (gardenTree.state == GardenTree.State.bed)
 					{
 						return ActionType.Act_Obj_Build;
 					}
@@ -762,7 +762,7 @@ namespace TimeManagerEngine
 				else if (obj.IsJackLantern)
 				{
 					JackLantern jackLantern = obj as JackLantern;
-					if (jackLantern.state == JackLantern.State.stone)
+					if (jackLantern.state == JackLantern.State.bed)
 					{
 						return ActionType.Act_Obj_Build;
 					}
@@ -778,7 +778,7 @@ namespace TimeManagerEngine
 				else if (obj.IsChristmasTree)
 				{
 					ChristmasTree christmasTree = obj as ChristmasTree;
-					if (christmasTree.state == ChristmasTree.State.stone)
+					if (christmasTree.state == ChristmasTree.State.bed)
 					{
 						return ActionType.Act_Obj_Build;
 					}
@@ -794,7 +794,7 @@ namespace TimeManagerEngine
 				else if (obj.IsChristmasBall)
 				{
 					ChristmasBall christmasBall = obj as ChristmasBall;
-					if (christmasBall.state == ChristmasBall.State.stone)
+					if (christmasBall.state == ChristmasBall.State.bed)
 					{
 						return ActionType.Act_Obj_Build;
 					}

@@ -621,7 +621,7 @@ namespace TimeManagerEngine
 
             // Products left by a building or an altar are rewarded by their creator, not by their
             // own type. An altar's reward also depends on which product was taken.
-            if (action == ActionType.Act_Res_Take && !obj.IsHall && (obj as Obstacle).creator != ObjectType.Nothing)
+            if (action == ActionType.Act_Res_Take && !obj.IsHall && (obj as Obstacle).creator != ObjectType.Obj_None)
             {
                 //взять продукт
                 if ((obj as Obstacle).creator == ObjectType.Obj_Altar)
@@ -891,7 +891,7 @@ namespace TimeManagerEngine
                     JackLantern jlantern = obj as JackLantern;
                     // One build step moves a jack lantern from idle to sprout, or from tree to
                     // enable. Any other state is left as it is.
-                    if (jlantern.state == JackLantern.State.idle)
+                    if (jlantern.state == JackLantern.State.bed)
                         jlantern.SetState(JackLantern.State.sprout);
                     else if (jlantern.state == JackLantern.State.tree)
                         jlantern.SetState(JackLantern.State.enable);
@@ -900,7 +900,7 @@ namespace TimeManagerEngine
                 else if (obj.IsChristmasTree)
                 {
                     ChristmasTree xTree = obj as ChristmasTree;
-                    if (xTree.state == ChristmasTree.State.idle)
+                    if (xTree.state == ChristmasTree.State.bed)
                         xTree.SetState(ChristmasTree.State.sprout);
                     else if (xTree.state == ChristmasTree.State.tree)
                         xTree.SetState(ChristmasTree.State.enable);
@@ -911,7 +911,7 @@ namespace TimeManagerEngine
                     ChristmasBall xBall = obj as ChristmasBall;
                     // A ball only moves from idle to sprout. Building it in any other state
                     // changes nothing.
-                    if (xBall.state == ChristmasBall.State.idle)
+                    if (xBall.state == ChristmasBall.State.bed)
                         xBall.SetState(ChristmasBall.State.sprout);
                     obj_new = obj;
                 }

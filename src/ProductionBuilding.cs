@@ -91,7 +91,7 @@ namespace TimeManagerEngine
             if (m_HumoristIcon)
             {
                 // The humorist icon is hidden whenever upgrading is the available action.
-                ActionType availableAction = GameLogicManager.I.GetAvailableAction(this);
+                ActionType availableAction = GameLogicManager.I.GetAvailableAction(this, true);
                 m_HumoristIcon.SetActive(
                     availableAction != ActionType.Act_Obj_Upgrade && HumoristExists()
                 );
@@ -126,7 +126,7 @@ namespace TimeManagerEngine
                 
                 if (m_HumoristIcon)
                 {
-                    ActionType availableAction = GameLogicManager.I.GetAvailableAction(this);
+                    ActionType availableAction = GameLogicManager.I.GetAvailableAction(this, true);
                     m_HumoristIcon.SetActive(
                         availableAction != ActionType.Act_Obj_Upgrade && HumoristExists()
                     );

@@ -197,20 +197,20 @@ namespace TimeManagerEngine
         public int wizard { get => resources[(int)ResourceType.Res_Wizard]; set => resources[(int)ResourceType.Res_Wizard] = value; }
         public int robotwork { get => resources[(int)ResourceType.Res_Robotwork]; set => resources[(int)ResourceType.Res_Robotwork] = value; }
 
-        public int bagpipes { get => resources[(int)ResourceType.Res_Bagpipes]; set => resources[(int)ResourceType.Res_Bagpipes] = value; }
-        public int balmoral { get => resources[(int)ResourceType.Res_Balmoral]; set => resources[(int)ResourceType.Res_Balmoral] = value; }
-        public int binoculars { get => resources[(int)ResourceType.Res_Binoculars]; set => resources[(int)ResourceType.Res_Binoculars] = value; }
-        public int cork_helmet { get => resources[(int)ResourceType.Res_Cork_Helmet]; set => resources[(int)ResourceType.Res_Cork_Helmet] = value; }
-        public int glass_ball { get => resources[(int)ResourceType.Res_Glass_Ball]; set => resources[(int)ResourceType.Res_Glass_Ball] = value; }
-        public int golden_plate { get => resources[(int)ResourceType.Res_Golden_Plate]; set => resources[(int)ResourceType.Res_Golden_Plate] = value; }
-        public int key { get => resources[(int)ResourceType.Res_Key]; set => resources[(int)ResourceType.Res_Key] = value; }
-        public int kilt { get => resources[(int)ResourceType.Res_Kilt]; set => resources[(int)ResourceType.Res_Kilt] = value; }
-        public int knights_hemlet { get => resources[(int)ResourceType.Res_Knights_Hemlet]; set => resources[(int)ResourceType.Res_Knights_Hemlet] = value; }
-        public int maliiski_shit { get => resources[(int)ResourceType.Res_Maliiski_Shit]; set => resources[(int)ResourceType.Res_Maliiski_Shit] = value; }
-        public int shotgun { get => resources[(int)ResourceType.Res_Shotgun]; set => resources[(int)ResourceType.Res_Shotgun] = value; }
-        public int stone_with { get => resources[(int)ResourceType.Res_Stone_With]; set => resources[(int)ResourceType.Res_Stone_With] = value; }
-        public int sword { get => resources[(int)ResourceType.Res_Sword]; set => resources[(int)ResourceType.Res_Sword] = value; }
-        public int toothy_coral { get => resources[(int)ResourceType.Res_Toothy_Coral]; set => resources[(int)ResourceType.Res_Toothy_Coral] = value; }
+        public int bagpipes { get => resources[(int)ResourceType.Res_bagpipes]; set => resources[(int)ResourceType.Res_bagpipes] = value; }
+        public int balmoral { get => resources[(int)ResourceType.Res_balmoral]; set => resources[(int)ResourceType.Res_balmoral] = value; }
+        public int binoculars { get => resources[(int)ResourceType.Res_binoculars]; set => resources[(int)ResourceType.Res_binoculars] = value; }
+        public int cork_helmet { get => resources[(int)ResourceType.Res_cork_helmet]; set => resources[(int)ResourceType.Res_cork_helmet] = value; }
+        public int glass_ball { get => resources[(int)ResourceType.Res_glass_ball]; set => resources[(int)ResourceType.Res_glass_ball] = value; }
+        public int golden_plate { get => resources[(int)ResourceType.Res_golden_plate]; set => resources[(int)ResourceType.Res_golden_plate] = value; }
+        public int key { get => resources[(int)ResourceType.Res_key]; set => resources[(int)ResourceType.Res_key] = value; }
+        public int kilt { get => resources[(int)ResourceType.Res_kilt]; set => resources[(int)ResourceType.Res_kilt] = value; }
+        public int knights_hemlet { get => resources[(int)ResourceType.Res_knights_hemlet]; set => resources[(int)ResourceType.Res_knights_hemlet] = value; }
+        public int maliiski_shit { get => resources[(int)ResourceType.Res_maliiski_shit]; set => resources[(int)ResourceType.Res_maliiski_shit] = value; }
+        public int shotgun { get => resources[(int)ResourceType.Res_shotgun]; set => resources[(int)ResourceType.Res_shotgun] = value; }
+        public int stone_with { get => resources[(int)ResourceType.Res_stone_with]; set => resources[(int)ResourceType.Res_stone_with] = value; }
+        public int sword { get => resources[(int)ResourceType.Res_sword]; set => resources[(int)ResourceType.Res_sword] = value; }
+        public int toothy_coral { get => resources[(int)ResourceType.Res_toothy_coral]; set => resources[(int)ResourceType.Res_toothy_coral] = value; }
         public int humorist { get => resources[(int)ResourceType.Res_Humorist]; set => resources[(int)ResourceType.Res_Humorist] = value; }
 
     }

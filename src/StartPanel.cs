@@ -43,7 +43,7 @@ namespace TimeManagerEngine
             {
                 // Every row starts hidden; Resource_Count marks an empty slot that stays hidden.
                 tasks[i].gameObject.transform.parent.gameObject.SetActive(false);
-                if (TaskManager.Instance.taskType[i] != GameConsts.ResourcesType.Resource_Count)
+                if (TaskManager.Instance.taskType[i] != (int)TaskType.NONE)
                 {
                     tasks[i].text = "^c620F" + LocalizationManager.GetLocalizedString(GameConsts.TaskToString(TaskManager.Instance.taskType[i])) 
                             + "^c00DF (" + TaskManager.Instance.taskAmount[i] + ")";

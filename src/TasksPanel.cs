@@ -50,7 +50,7 @@ namespace TimeManagerEngine
             for (i = 0; i < TaskManager.Instance.taskType.Length; i++)
             {
                 // Finished tasks and Resource_Count slots are hidden instead of laid out.
-                if (!isTaskFinished[i] && TaskManager.Instance.taskType[i] != GameConsts.ResourcesType.Resource_Count)
+                if (!isTaskFinished[i] && TaskManager.Instance.taskType[i] != (int)TaskType.NONE)
                 {
                     // Remaining count, clamped at 0; for example a need of 10 with 12 collected
                     // gives 0 and counts as done.

@@ -134,7 +134,7 @@ namespace TimeManagerEngine
             currReward.Clear();
             ActionsQueueManager.I.WorkerFinishedWork(this, currentAction, target);
 
-            if (target is Obstacle && (target as Obstacle).creator != ObjectType.Null)
+            if (target is Obstacle && (target as Obstacle).creator != ObjectType.Obj_None)
             {
 
                 if ((target as Obstacle).creator == ObjectType.Obj_Altar)
@@ -234,7 +234,7 @@ namespace TimeManagerEngine
             currReward.Clear();
             ActionsQueueManager.I.WorkerFinishedWork(this, currentAction, target);
 
-            if (target is Obstacle && (target as Obstacle).creator != ObjectType.Null)
+            if (target is Obstacle && (target as Obstacle).creator != ObjectType.Obj_None)
             {
 
                 if ((target as Obstacle).creator == ObjectType.Obj_Altar)

@@ -1,0 +1,241 @@
+// Stands in for what Unity draws: renderers, materials, textures, sprites, meshes, cameras, particles, colliders and IMGUI.
+using System;
+
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+		public int width { get; protected set; }
+		public int height { get; protected set; }
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+		}
+
+		/// <summary>Takes the size from PNG data; other data is refused.</summary>
+		public bool LoadImage(byte[] data)
+		{
+			byte[] png = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
+			if (data == null || data.Length < 24) return false;
+			for (int i = 0; i < png.Length; i++)
+				if (data[i] != png[i]) return false;
+			width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+			height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+			return true;
+		}
+	}
+
+	public class RenderTexture : Texture
+	{
+		public RenderTexture(int width, int height, int depth)
+		{
+			this.width = width;
+			this.height = height;
+		}
+	}
+
+	public class Sprite : Object { }
+
+	public class Material : Object
+	{
+		public Material() { }
+		public Material(Material source) { mainTexture = source.mainTexture; color = source.color; name = source.name; }
+		public Texture mainTexture { get; set; }
+		public Color color { get; set; } = Color.white;
+	}
+
+	public class Mesh : Object
+	{
+		public Vector3[] vertices { get; set; } = new Vector3[0];
+		public Vector2[] uv { get; set; } = new Vector2[0];
+		public Vector3[] normals { get; set; }
+		public Vector4[] tangents { get; set; }
+		public Color32[] colors32 { get; set; }
+		public int[] triangles { get; set; } = new int[0];
+		public Bounds bounds { get; set; }
+		public int vertexCount { get { return vertices.Length; } }
+
+		public void Clear()
+		{
+			vertices = new Vector3[0];
+			uv = new Vector2[0];
+			normals = null;
+			tangents = null;
+			colors32 = null;
+			triangles = new int[0];
+		}
+
+		public void MarkDynamic() { }
+	}
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh { get; set; }
+		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled { get; set; } = true;
+		public Material material { get; set; }
+		public Material sharedMaterial { get { return material; } set { material = value; } }
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class LineRenderer : Renderer
+	{
+		Vector3[] positions = new Vector3[2];
+
+		public int positionCount
+		{
+			get { return positions.Length; }
+			set { Array.Resize(ref positions, value); }
+		}
+
+		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+		public Vector3 GetPosition(int index) { return positions[index]; }
+	}
+
+	public class TrailRenderer : Renderer
+	{
+		public float time { get; set; } = 5f;
+	}
+
+	public class Camera : Behaviour
+	{
+		public bool orthographic { get; set; } = true;
+		public float orthographicSize { get; set; } = 5f;
+		public int cullingMask { get; set; } = -1;
+		public RenderTexture targetTexture { get; set; }
+
+		/// <summary>Draws nothing: there is no screen here.</summary>
+		public void Render() { }
+
+		/// <summary>The first enabled camera tagged "MainCamera".</summary>
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject go in EngineLoop.AllObjects)
+					if (go.activeInHierarchy && go.tag == "MainCamera")
+						foreach (Camera c in go.GetComponents<Camera>())
+							if (c.enabled) return c;
+				return null;
+			}
+		}
+
+		public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+		/// <summary>Viewport (0..1) to world, for an orthographic camera looking along +z.</summary>
+		public Vector3 ViewportToWorldPoint(Vector3 position)
+		{
+			float h = orthographicSize * 2f, w = h * aspect;
+			return transform.TransformPoint(new Vector3((position.x - 0.5f) * w, (position.y - 0.5f) * h, position.z));
+		}
+	}
+
+	/// <summary>Keeps its state; after Play it counts as playing for duration seconds, or until Stop if it loops.</summary>
+	public class ParticleSystem : Component
+	{
+		bool playing;
+		double playEnd;
+
+		public float duration { get; set; } = 5f;
+		public bool loop { get; set; }
+		public float startRotation { get; set; }
+
+		public bool isPlaying
+		{
+			get { return playing && gameObject.activeInHierarchy && (loop || EngineLoop.time < playEnd); }
+		}
+
+		public void Play()
+		{
+			playing = true;
+			playEnd = EngineLoop.time + duration;
+		}
+
+		public void Stop() { playing = false; }
+
+		public void Clear() { }
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled { get; set; } = true;
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center { get; set; }
+		public Vector3 size { get; set; } = Vector3.one;
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center { get; set; }
+		public float radius { get; set; } = 0.5f;
+	}
+
+	public class MeshCollider : Collider
+	{
+		public Mesh sharedMesh { get; set; }
+	}
+
+	public struct RaycastHit
+	{
+		public Collider collider { get; set; }
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+		public Vector3 point { get; set; }
+		public float distance { get; set; }
+	}
+
+	public static class Physics
+	{
+		/// <summary>Nothing is hit: there is no physics scene here.</summary>
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity)
+		{
+			return new RaycastHit[0];
+		}
+	}
+
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+	public class GUIStyle
+	{
+		public TextAnchor alignment { get; set; }
+	}
+
+	public class GUISkin : Object
+	{
+		public GUIStyle label { get; } = new GUIStyle();
+	}
+
+	public sealed class GUILayoutOption { }
+
+	public static class GUI
+	{
+		public static GUISkin skin { get; } = new GUISkin();
+		public static void Box(Rect position, string text) { }
+	}
+
+	public static class GUILayout
+	{
+		public static void BeginArea(Rect screenRect) { }
+		public static void EndArea() { }
+		public static void BeginHorizontal(params GUILayoutOption[] options) { }
+		public static void EndHorizontal() { }
+		public static void BeginVertical(params GUILayoutOption[] options) { }
+		public static void EndVertical() { }
+		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption(); }
+		public static void Label(string text, params GUILayoutOption[] options) { }
+		public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) { return selected; }
+		public static void Space(float pixels) { }
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using GamePlayer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using TimeManagerEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TimeManagerEngine.Tests
+{
+	/// <summary>
+	/// Each test starts the player afresh with its persistent data in a new temporary folder and
+	/// drives it through the console, as a player does.
+	/// </summary>
+	public abstract class GameTest : IDisposable
+	{
+		protected readonly string DataDir = Path.Combine(Path.GetTempPath(), "tme-test-" + Guid.NewGuid().ToString("N"));
+		protected readonly StringWriter Output = new StringWriter();
+		protected readonly PlayerConsole Console;
+
+		protected GameTest()
+		{
+			Directory.CreateDirectory(DataDir);
+			Environment.SetEnvironmentVariable("TME_PERSISTENT_DATA", DataDir);
+			Console = new PlayerConsole(Output);
+			Restart();
+		}
+
+		/// <summary>Ends the running game and starts the player again at the main menu.</summary>
+		protected void Restart()
+		{
+			EngineLoop.Reset();
+			Player.I.Load();
+			SceneManager.LoadScene("MainMenu");
+			EngineLoop.Run(PlayerConsole.SettleSeconds * 2);
+		}
+
+		/// <summary>Runs console commands and returns what they printed.</summary>
+		protected string Run(params string[] commands)
+		{
+			Output.GetStringBuilder().Clear();
+			foreach (string command in commands)
+				Console.Execute(command);
+			return Output.ToString();
+		}
+
+		protected static T Find<T>(string name) where T : Component
+		{
+			return GameObject.Find(name).GetComponent<T>();
+		}
+
+		public void Dispose()
+		{
+			EngineLoop.Reset();
+			Directory.Delete(DataDir, true);
+		}
+	}
+}
