@@ -43,6 +43,7 @@ namespace Scenes
 
 			int layer = LayerMask.NameToLayer("BackTexture");
 			Background background = Obj<Background>("Background", baker.transform);
+			baker.background = background;
 			tk2dSpriteCollectionData atlas = EngineLoop.Prefab("BackgroundAtlas").AddComponent<tk2dSpriteCollectionData>();
 			atlas.spriteDefinitions = Grounds.Concat(Grounds.Select(g => g.Replace("ground_", "ground_top_")))
 				.Select(s => new tk2dSpriteDefinition { name = s }).ToArray();

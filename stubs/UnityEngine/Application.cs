@@ -33,13 +33,10 @@ namespace UnityEngine
 			}
 		}
 
-		[Obsolete("Use SceneManager.GetActiveScene")]
 		public static string loadedLevelName { get { return EngineLoop.loadedLevelName; } }
 
-		[Obsolete("Use SceneManager.LoadScene")]
 		public static void LoadLevel(string name) { EngineLoop.LoadScene(name); }
 
-		[Obsolete("Use SceneManager.LoadSceneAsync")]
 		public static AsyncOperation LoadLevelAsync(string levelName) { return EngineLoop.LoadSceneAsync(levelName); }
 
 		public static void Quit() { EngineLoop.QuitRequested = true; }

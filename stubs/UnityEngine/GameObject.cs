@@ -45,7 +45,6 @@ namespace UnityEngine
 			get { return selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
-		[Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public bool CompareTag(string tag) { return this.tag == tag; }

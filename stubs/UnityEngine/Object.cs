@@ -150,7 +150,7 @@ namespace UnityEngine
 		// Engine and toolkit types keep all their state; the game's own types keep what Unity serializes.
 		static bool ShouldCopy(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) return false;
+			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
 			if (IsEngineType(f.DeclaringType)) return true;
 			return (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializable(f.FieldType);
