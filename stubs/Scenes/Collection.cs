@@ -32,7 +32,7 @@ namespace Scenes
 			Transform root = scene.transform;
 			Label("Title", root, "collection_txt_header");
 
-			// The info panel under the last collectible shown; its frames come on with the first.
+			// The info panel, placed under the collectible whose info it shows; its frames stay off until the first.
 			CollectionInfoPanel info = Obj<CollectionInfoPanel>("InfoPanel", root);
 			info.bigsizeList = new List<GameObject> { Obj<tk2dSprite>("BigBackground", info.transform).gameObject, Obj<tk2dSprite>("BigFrame", info.transform).gameObject };
 			info.mediumsizeList = new List<GameObject> { Obj<tk2dSprite>("MediumBackground", info.transform).gameObject, Obj<tk2dSprite>("MediumFrame", info.transform).gameObject };

@@ -57,7 +57,7 @@ namespace UnityEngine
 			Input.BeginFrame();
 			if (pendingScene != null) LoadPending();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (!mb.started && Runs(mb))
+				if (!mb.started && Runs(mb) && !Doomed(mb))
 				{
 					mb.started = true;
 					if (Message(mb, "Start") is IEnumerator routine) StartCoroutine(mb, routine, null);
@@ -195,6 +195,12 @@ namespace UnityEngine
 		}
 
 		internal static void QueueDestroy(Object target, float delay) { destroyQueue.Add((target, time + delay)); }
+
+		/// <summary>Whether the behaviour or its object goes at the end of this frame: such a one gets no Start, as in Unity.</summary>
+		static bool Doomed(MonoBehaviour mb)
+		{
+			return destroyQueue.Exists(e => e.due <= time + Epsilon && (e.target == (Object)mb || e.target == (Object)mb.gameObject));
+		}
 
 		static void RunDestroys()
 		{
