@@ -32,6 +32,8 @@ namespace GamePlayer
 			{
 				case "look": Look(); break;
 				case "click": Act(arg, go => FindItem(go).SimulateClick()); break;
+				case "press": Act(arg, go => FindItem(go).SimulateDown()); break;
+				case "release": Act(arg, go => FindItem(go).SimulateRelease()); break;
 				case "hover": Act(arg, go => { FindItem(go)?.SimulateHoverOver(); go.SendMessage("OnMouseOver", null, SendMessageOptions.DontRequireReceiver); }); break;
 				case "out": Act(arg, go => { FindItem(go)?.SimulateHoverOut(); go.SendMessage("OnMouseExit", null, SendMessageOptions.DontRequireReceiver); }); break;
 				case "type": ActWithValue(arg, (go, text) => go.GetComponent<tk2dUITextInput>().Text = text); break;

@@ -26,11 +26,27 @@ public class tk2dUIItem : MonoBehaviour
 	/// </summary>
 	public void SimulateClick()
 	{
+		SimulateDown();
+		SimulateRelease();
+	}
+
+	/// <summary>
+	/// For the console: the button is pressed and held.
+	/// </summary>
+	public void SimulateDown()
+	{
 		if (OnDown != null)
 		{
 			OnDown();
 		}
 		DoSendMessage(SendMessageOnDownMethodName);
+	}
+
+	/// <summary>
+	/// For the console: the held button is let go over the item, which clicks it.
+	/// </summary>
+	public void SimulateRelease()
+	{
 		if (OnUp != null)
 		{
 			OnUp();
