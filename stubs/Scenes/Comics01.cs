@@ -60,11 +60,5 @@ namespace Scenes
 			Set(comics, "windowManager", windows);
 		}
 
-		private static void AddClip(Animation animation, string name)
-		{
-			var clip = new AnimationClip();
-			clip.name = name;
-			animation.AddClip(clip, name);
-		}
 	}
 }

@@ -44,10 +44,7 @@ namespace Scenes
 			int layer = LayerMask.NameToLayer("BackTexture");
 			Background background = Obj<Background>("Background", baker.transform);
 			baker.background = background;
-			tk2dSpriteCollectionData atlas = EngineLoop.Prefab("BackgroundAtlas").AddComponent<tk2dSpriteCollectionData>();
-			atlas.spriteDefinitions = Grounds.Concat(Grounds.Select(g => g.Replace("ground_", "ground_top_")))
-				.Select(s => new tk2dSpriteDefinition { name = s }).ToArray();
-			background.backAtlas = atlas;
+			background.backAtlas = Atlas("BackgroundAtlas", Grounds.Concat(Grounds.Select(g => g.Replace("ground_", "ground_top_"))).ToArray());
 			background.backSprite = Obj<tk2dSprite>("Ground", background.transform);
 			background.topImageSprite = Obj<tk2dSprite>("GroundTop", background.transform);
 			background.m_ParticlesPack01 = Obj("ParticlesPack01", background.transform);

@@ -147,17 +147,11 @@ namespace Scenes
 			Set(audio, "gameMusicIds", new List<AudioClipId> { AudioClipId.music_01, AudioClipId.music_02, AudioClipId.music_03, AudioClipId.music_04, AudioClipId.music_05 });
 		}
 
-		private static void AddClip(Animation animation, string name)
-		{
-			var clip = new AnimationClip();
-			clip.name = name;
-			animation.AddClip(clip, name);
-		}
 
 		/// <summary>
 		/// A window object under the window manager, with its title.
 		/// </summary>
-		private static T Window<T>(string name, Transform parent, string titleId) where T : wqWindow
+		internal static T Window<T>(string name, Transform parent, string titleId) where T : wqWindow
 		{
 			T wnd = Obj<T>(name, parent);
 			if (titleId != null)
@@ -211,7 +205,7 @@ namespace Scenes
 			return wnd;
 		}
 
-		private static wqWindow BuildSettingsPanel(Transform parent, wqWindowManager windows)
+		internal static wqWindow BuildSettingsPanel(Transform parent, wqWindowManager windows)
 		{
 			SettingsPanel wnd = Window<SettingsPanel>("SettingsPanel", parent, "options_txt_header");
 			Transform t = wnd.transform;
@@ -251,7 +245,7 @@ namespace Scenes
 			return toggle;
 		}
 
-		private static wqWindow BuildCreditsPanel(Transform parent)
+		internal static wqWindow BuildCreditsPanel(Transform parent)
 		{
 			CreditsPanel wnd = Window<CreditsPanel>("CreditsPanel", parent, "credits_txt_header");
 			Label("Body", wnd.transform, "credits_txt_body");
@@ -263,7 +257,7 @@ namespace Scenes
 		/// The difficulty buttons are children of the panel (complexitybutton reads the panel from its parent); their
 		/// hint is the sixth child of the info panel.
 		/// </summary>
-		private static wqWindow BuildComplexityPanel(Transform parent)
+		internal static wqWindow BuildComplexityPanel(Transform parent)
 		{
 			ComplexityPanel wnd = Window<ComplexityPanel>("ComplexityPanel", parent, "options_txt_complexity_header");
 			Transform t = wnd.transform;
@@ -292,12 +286,10 @@ namespace Scenes
 		/// The trophy slots in rows, the collectibles below them, and the one description pop-up they share; a slot
 		/// shows its description while pressed, below it on the top row and above it elsewhere.
 		/// </summary>
-		private static wqWindow BuildAchievementsPanel(Transform parent)
+		internal static wqWindow BuildAchievementsPanel(Transform parent)
 		{
 			AchievementsPanel wnd = Window<AchievementsPanel>("AchievementsPanel", parent, "achievements_txt_header");
-			tk2dSpriteCollectionData atlas = Obj<tk2dSpriteCollectionData>("TrophiesAtlas", wnd.transform);
-			atlas.spriteDefinitions = TrophySprites.Concat(TrophySprites.Select(s => s + "_dis")).Concat(Collectibles)
-				.Select(s => new tk2dSpriteDefinition { name = s }).ToArray();
+			tk2dSpriteCollectionData atlas = Atlas("TrophiesAtlas", TrophySprites.Concat(TrophySprites.Select(s => s + "_dis")).Concat(Collectibles).ToArray());
 
 			Transform trophies = Obj<AchievementPanel>("Trophies", wnd.transform).transform;
 			for (int i = 0; i < Trophies.Length; i++)

@@ -2,6 +2,7 @@
 using System.Linq;
 using UnityEngine;
 using TimeManagerEngine;
+using static Scenes.MainMenu;
 using static Scenes.SceneBuilder;
 
 namespace Scenes
@@ -17,38 +18,6 @@ namespace Scenes
 		/// The decorations that come alive once their level is open, by level.
 		/// </summary>
 		private static readonly int[] EnvironmentLevels = { 5, 15, 25, 35, 45, 55 };
-
-		/// <summary>
-		/// The trophy slots of the trophies window, as in the main menu: the goals, then the missions.
-		/// </summary>
-		private static readonly AchievementType[] Trophies =
-		{
-			AchievementType.Expert01, AchievementType.Expert02, AchievementType.Expert03, AchievementType.Expert04,
-			AchievementType.ExpertSE, AchievementType.Worker, AchievementType.IskIntellect, AchievementType.OpenedChest20,
-			AchievementType.AllLevelResource99, AchievementType.RestoreBridge20, AchievementType.TakeResource1000,
-			AchievementType.OtkrPuti, AchievementType.Builder, AchievementType.Champion, AchievementType.AllTrophies,
-		};
-
-		/// <summary>
-		/// The sprite of each trophy slot as AchievementElement names it (a trophy not earned adds "_dis").
-		/// </summary>
-		private static readonly string[] TrophySprites =
-		{
-			"zolotoi_shotland_ostrov_dis", "zolotaya_malta_dis", "zolotaya_savanna_dis", "zolotaya_evropa_dis",
-			"zoloto_imperyi", "prorab", "iskustvenniy_intelekt", "opytniy_vzlomshik",
-			"vse_po_99", "mostostroitel", "velikiy_sobiretel",
-			"iotkritiy_puti", "nastoyashiy_stroitel", "chempion", "pobeditel_po_zizni",
-		};
-
-		/// <summary>
-		/// The collectibles shown beside the trophies, in the order of their info texts (01 to 14).
-		/// </summary>
-		private static readonly string[] Collectibles =
-		{
-			"kilt", "bagpipes", "balmoral", "sword", "knight's_helmet", "maltese_shield", "cork_helmet",
-			"binoculars", "shotgun", "glass_ball_with_gothic_cathedral", "golden_plate_with_bridge", "key_to_the_city",
-			"toothy_coral", "stone_with_Yorick's_face",
-		};
 
 		public static void Build()
 		{
@@ -209,164 +178,6 @@ namespace Scenes
 			}
 			Set(windows, "windows", all);
 			Fill(windows);
-		}
-
-		/// <summary>
-		/// An atlas asset holding blank sprites of these names.
-		/// </summary>
-		private static tk2dSpriteCollectionData Atlas(string name, params string[] sprites)
-		{
-			tk2dSpriteCollectionData atlas = EngineLoop.Prefab(name).AddComponent<tk2dSpriteCollectionData>();
-			atlas.spriteDefinitions = sprites.Select(s => new tk2dSpriteDefinition { name = s }).ToArray();
-			return atlas;
-		}
-
-		private static void AddClip(Animation animation, string name)
-		{
-			var clip = new AnimationClip();
-			clip.name = name;
-			animation.AddClip(clip, name);
-		}
-
-		/// <summary>
-		/// A window object under the window manager, with its title.
-		/// </summary>
-		private static T Window<T>(string name, Transform parent, string titleId) where T : wqWindow
-		{
-			T wnd = Obj<T>(name, parent);
-			if (titleId != null)
-				Label("Title", wnd.transform, titleId);
-			return wnd;
-		}
-
-		private static wqWindow BuildSettingsPanel(Transform parent, wqWindowManager windows)
-		{
-			SettingsPanel wnd = Window<SettingsPanel>("SettingsPanel", parent, "options_txt_header");
-			Transform t = wnd.transform;
-			Label("SoundLabel", t, "options_txt_sound");
-			wnd.soundButton = Button("SoundButton", t, wnd, "OnButtonSound_Clicked").gameObject.AddComponent<tk2dSpriteButton>();
-			wnd.soundSlider = Slider("SoundSlider", t, wnd, "OnSliderSound_ValueChanged");
-			Label("MusicLabel", t, "options_txt_music");
-			wnd.musicButton = Button("MusicButton", t, wnd, "OnButtonMusic_Clicked").gameObject.AddComponent<tk2dSpriteButton>();
-			wnd.musicSlider = Slider("MusicSlider", t, wnd, "OnSliderMusic_ValueChanged");
-			wnd.fullScreenToggle = Toggle("FullscreenToggle", t, wnd, "OnToggleFullscreen_Toggle", "options_txt_fullscreen");
-			wnd.systemCursorToggle = Toggle("SystemCursorToggle", t, wnd, "OnToggleSystemCursor_Changed", "options_txt_system_cursor");
-			wnd.complexityButton = Button("ComplexityButton", t, wnd, "OnButtonComplexity_Clicked", "options_btn_complexity").gameObject.AddComponent<tk2dSpriteButton>();
-			Button("CreditsButton", t, wnd, "OnButtonCredits_Clicked", "options_btn_credits");
-			Button("OkButton", t, wnd, "OnButtonOk_Clicked", "common_btn_ok");
-			Button("DeclineButton", t, wnd, "OnButtonDecline_Clicked", "common_btn_cancel");
-			wnd.m_ShowCreditsEvent = new UnityEngine.Events.UnityEvent();
-			wnd.m_ShowCreditsEvent.AddListener(() => windows.ChangeWndTo("CreditsPanel"));
-			return wnd;
-		}
-
-		private static tk2dUIScrollbar Slider(string name, Transform parent, Component target, string handler)
-		{
-			tk2dUIScrollbar slider = Obj<tk2dUIScrollbar>(name, parent);
-			slider.sendMessageTarget = target.gameObject;
-			slider.SendMessageOnScrollMethodName = handler;
-			return slider;
-		}
-
-		private static tk2dUIToggleButton Toggle(string name, Transform parent, Component target, string handler, string captionId)
-		{
-			tk2dUIToggleButton toggle = Obj<tk2dUIToggleButton>(name, parent);
-			toggle.uiItem = toggle.gameObject.AddComponent<tk2dUIItem>();
-			toggle.gameObject.AddComponent<ButtonSound>();
-			toggle.sendMessageTarget = target.gameObject;
-			toggle.SendMessageOnToggleMethodName = handler;
-			Caption(toggle.gameObject, captionId);
-			return toggle;
-		}
-
-		private static wqWindow BuildCreditsPanel(Transform parent)
-		{
-			CreditsPanel wnd = Window<CreditsPanel>("CreditsPanel", parent, "credits_txt_header");
-			Label("Body", wnd.transform, "credits_txt_body");
-			Button("OkButton", wnd.transform, wnd, "OnButtonOk_Clicked", "common_btn_ok");
-			return wnd;
-		}
-
-		/// <summary>
-		/// The difficulty buttons are children of the panel (complexitybutton reads the panel from its parent); their
-		/// hint is the sixth child of the info panel.
-		/// </summary>
-		private static wqWindow BuildComplexityPanel(Transform parent)
-		{
-			ComplexityPanel wnd = Window<ComplexityPanel>("ComplexityPanel", parent, "options_txt_complexity_header");
-			Transform t = wnd.transform;
-			wnd.easyButton = ComplexityButton("EasyButton", wnd, "OnButtonEasy_Clicked", "options_btn_relaxed", 1);
-			wnd.normalButton = ComplexityButton("NormalButton", wnd, "OnButtonNormal_Clicked", "options_btn_normal", 2);
-			wnd.hardButton = ComplexityButton("HardButton", wnd, "OnButtonHard_Clicked", "options_btn_hard", 3);
-			Button("OkButton", t, wnd, "OnButtonOk_Clicked", "common_btn_ok");
-			Button("CancelButton", t, wnd, "OnButtonCancel_Clicked", "common_btn_cancel");
-			wnd.InfoPanel = Obj("InfoPanel", t).transform;
-			foreach (string part in new[] { "Background", "Frame", "Arrow", "Shadow", "Icon" })
-				Obj<tk2dSprite>(part, wnd.InfoPanel);
-			Label("Text", wnd.InfoPanel, "options_txt_normal_mode");
-			wnd.InfoPanel.gameObject.SetActive(false);
-			return wnd;
-		}
-
-		private static tk2dSpriteButton ComplexityButton(string name, ComplexityPanel wnd, string handler, string captionId, int complexity)
-		{
-			tk2dUIItem item = Button(name, wnd.transform, wnd, handler, captionId);
-			item.transform.localPosition = new Vector3(-200, 100 - 100 * complexity, 0);
-			item.gameObject.AddComponent<complexitybutton>().complexity = complexity;
-			return item.gameObject.AddComponent<tk2dSpriteButton>();
-		}
-
-		/// <summary>
-		/// The trophy slots in rows, the collectibles below them, and the one description pop-up they share; a slot
-		/// shows its description while pressed, below it on the top row and above it elsewhere.
-		/// </summary>
-		private static wqWindow BuildAchievementsPanel(Transform parent)
-		{
-			AchievementsPanel wnd = Window<AchievementsPanel>("AchievementsPanel", parent, "achievements_txt_header");
-			tk2dSpriteCollectionData atlas = Atlas("TrophiesAtlas", TrophySprites.Concat(TrophySprites.Select(s => s + "_dis")).Concat(Collectibles).ToArray());
-
-			Transform trophies = Obj<AchievementPanel>("Trophies", wnd.transform).transform;
-			for (int i = 0; i < Trophies.Length; i++)
-			{
-				AchievementElement slot = Slot("Trophy_" + Trophies[i], trophies, atlas, -300 + 120 * (i % 8), 250 - 150 * (i / 8));
-				slot.type = Trophies[i];
-				slot.offsetDirection = i < 8 ? -1 : 1;
-			}
-			Transform collectibles = Obj("Collectibles", wnd.transform).transform;
-			for (int i = 0; i < Collectibles.Length; i++)
-			{
-				AchievementElement slot = Slot("Collectible_" + Collectibles[i], collectibles, atlas, -360 + 120 * (i % 7), -100 - 120 * (i / 7));
-				slot.CollectionItem = true;
-				((tk2dSprite)slot.trophieSprite).SetSprite(atlas, Collectibles[i]);
-				CollectorsElement collector = slot.gameObject.AddComponent<CollectorsElement>();
-				collector.achievmentelement = slot;
-				collector.achievmentPanel = true;
-			}
-
-			AchievementDescription description = Obj<AchievementDescription>("AchievementDescription", wnd.transform);
-			description.panel = Obj("Panel", description.transform);
-			description.titleLabel = Label("Title", description.panel.transform);
-			description.bodyLabel = Label("Body", description.panel.transform);
-			description.panel.SetActive(false);
-
-			Button("OkButton", wnd.transform, wnd, "OnButtonOk_Clicked", "common_btn_ok");
-			return wnd;
-		}
-
-		/// <summary>
-		/// A trophy or collectible slot: pressing it sends OnButtonAchievement_Down, releasing it OnButtonAchievement_Up;
-		/// its first child is the sprite.
-		/// </summary>
-		private static AchievementElement Slot(string name, Transform parent, tk2dSpriteCollectionData atlas, float x, float y)
-		{
-			AchievementElement slot = Obj(name, parent, x, y).AddComponent<AchievementElement>();
-			slot.trophieAtlas = atlas;
-			slot.trophieSprite = Obj<tk2dSprite>("Sprite", slot.transform);
-			tk2dUIItem item = slot.gameObject.AddComponent<tk2dUIItem>();
-			item.sendMessageTarget = slot.gameObject;
-			item.SendMessageOnDownMethodName = "OnButtonAchievement_Down";
-			item.SendMessageOnUpMethodName = "OnButtonAchievement_Up";
-			return slot;
 		}
 
 		/// <summary>

@@ -12,6 +12,26 @@ namespace Scenes
 		private const BindingFlags InstanceFields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		/// <summary>
+		/// An atlas asset holding blank sprites of these names.
+		/// </summary>
+		public static tk2dSpriteCollectionData Atlas(string name, params string[] sprites)
+		{
+			tk2dSpriteCollectionData atlas = EngineLoop.Prefab(name).AddComponent<tk2dSpriteCollectionData>();
+			atlas.spriteDefinitions = sprites.Select(s => new tk2dSpriteDefinition { name = s }).ToArray();
+			return atlas;
+		}
+
+		/// <summary>
+		/// A blank clip of that name on the animation.
+		/// </summary>
+		public static void AddClip(Animation animation, string name)
+		{
+			var clip = new AnimationClip();
+			clip.name = name;
+			animation.AddClip(clip, name);
+		}
+
+		/// <summary>
 		/// A new object under parent (a root object when parent is null).
 		/// </summary>
 		public static GameObject Obj(string name, Transform parent = null)
