@@ -84,32 +84,12 @@ namespace Scenes
 			Set(menu, "otherGamesButton", Obj("OtherGamesButton", panel));
 
 			// The window manager, also the one the shared panels reach through wqSingleWindowManager.
-			wqWindowManager windows = Obj<wqWindowManager>("WindowManager", root);
-			windows.ManagerName = "MainMenu";
-			windows.gameObject.AddComponent<wqSingleWindowManager>().wndManager = windows;
+			wqWindowManager windows = WindowManager("MainMenu", root);
 			menu.windowManager = windows;
-			tk2dSprite shadow = Obj<tk2dSprite>("Shadow", windows.transform);
-			shadow.color = new Color(0, 0, 0, 0);
-			shadow.gameObject.SetActive(false);
-			windows.shadow = shadow.gameObject;
-			// A clip with no curves: the window shows or hides at once, through OnStartShow and OnFinishShow.
-			wqCustomClip clip = Obj<wqCustomClip>("WindowClip", windows.transform);
-
 			Transform wnds = windows.transform;
-			wqWindow[] all =
-			{
+			AddWindows(windows,
 				BuildPlayersPanel(wnds), BuildNewPlayerPanel(wnds), BuildMessagePanel(wnds), BuildConfirmPanel(wnds),
-				BuildSettingsPanel(wnds, windows), BuildCreditsPanel(wnds), BuildComplexityPanel(wnds), BuildAchievementsPanel(wnds),
-			};
-			foreach (wqWindow wnd in all)
-			{
-				Set(wnd, "animShowClip", clip);
-				Set(wnd, "animHideClip", clip);
-				Fill(wnd);
-				wnd.gameObject.SetActive(false);
-			}
-			Set(windows, "windows", all);
-			Fill(windows);
+				BuildSettingsPanel(wnds, windows), BuildCreditsPanel(wnds), BuildComplexityPanel(wnds), BuildAchievementsPanel(wnds));
 		}
 
 		private static void BuildProjectSettings()

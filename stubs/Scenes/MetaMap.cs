@@ -152,32 +152,12 @@ namespace Scenes
 		/// </summary>
 		private static void BuildWindows(MetaMapManager map)
 		{
-			wqWindowManager windows = Obj<wqWindowManager>("WindowManager", map.transform);
-			windows.ManagerName = "MetaMap";
-			windows.gameObject.AddComponent<wqSingleWindowManager>().wndManager = windows;
+			wqWindowManager windows = WindowManager("MetaMap", map.transform);
 			map.windowManager = windows;
-			tk2dSprite shadow = Obj<tk2dSprite>("Shadow", windows.transform);
-			shadow.color = new Color(0, 0, 0, 0);
-			shadow.gameObject.SetActive(false);
-			windows.shadow = shadow.gameObject;
-			// A clip with no curves: the window shows or hides at once, through OnStartShow and OnFinishShow.
-			wqCustomClip clip = Obj<wqCustomClip>("WindowClip", windows.transform);
-
 			Transform wnds = windows.transform;
-			wqWindow[] all =
-			{
+			AddWindows(windows,
 				BuildSettingsPanel(wnds, windows), BuildCreditsPanel(wnds), BuildComplexityPanel(wnds), BuildAchievementsPanel(wnds),
-				BuildUnlockLevelsPanel(wnds), BuildRatePanel(wnds),
-			};
-			foreach (wqWindow wnd in all)
-			{
-				Set(wnd, "animShowClip", clip);
-				Set(wnd, "animHideClip", clip);
-				Fill(wnd);
-				wnd.gameObject.SetActive(false);
-			}
-			Set(windows, "windows", all);
-			Fill(windows);
+				BuildUnlockLevelsPanel(wnds), BuildRatePanel(wnds));
 		}
 
 		/// <summary>

@@ -12,6 +12,40 @@ namespace Scenes
 		private const BindingFlags InstanceFields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		/// <summary>
+		/// A window manager under parent with its backdrop, also the one the shared panels reach
+		/// through wqSingleWindowManager.
+		/// </summary>
+		public static wqWindowManager WindowManager(string managerName, Transform parent)
+		{
+			wqWindowManager windows = Obj<wqWindowManager>("WindowManager", parent);
+			windows.ManagerName = managerName;
+			windows.gameObject.AddComponent<wqSingleWindowManager>().wndManager = windows;
+			tk2dSprite shadow = Obj<tk2dSprite>("Shadow", windows.transform);
+			shadow.color = new Color(0, 0, 0, 0);
+			shadow.gameObject.SetActive(false);
+			windows.shadow = shadow.gameObject;
+			return windows;
+		}
+
+		/// <summary>
+		/// Hands the windows to their manager, each inactive until shown. They share a clip with no
+		/// curves: a window shows or hides at once, through OnStartShow and OnFinishShow.
+		/// </summary>
+		public static void AddWindows(wqWindowManager windows, params wqWindow[] all)
+		{
+			wqCustomClip clip = Obj<wqCustomClip>("WindowClip", windows.transform);
+			foreach (wqWindow wnd in all)
+			{
+				Set(wnd, "animShowClip", clip);
+				Set(wnd, "animHideClip", clip);
+				Fill(wnd);
+				wnd.gameObject.SetActive(false);
+			}
+			Set(windows, "windows", all);
+			Fill(windows);
+		}
+
+		/// <summary>
 		/// An atlas asset holding blank sprites of these names.
 		/// </summary>
 		public static tk2dSpriteCollectionData Atlas(string name, params string[] sprites)
