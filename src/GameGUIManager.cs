@@ -5,8 +5,8 @@ namespace TimeManagerEngine
 {
 	/// <summary>
 	/// Runs the game scene's windows: the start panel when the level opens, the game panel and the
-	/// start message after it, the pause panel, the finish panel when every task is done, the UI
-	/// blocker the tutorials switch, and the fades out of the scene. Every move to another scene
+	/// start message after it, the finish panel when every task is done, the UI blocker the
+	/// tutorials switch, and the fades out of the scene. Every move to another scene
 	/// goes through the "Loader" scene, which loads Player.I.NextScene.
 	/// </summary>
 	public class GameGUIManager : wqLocalSingletonBehaviour<GameGUIManager>
@@ -73,18 +73,9 @@ namespace TimeManagerEngine
 		}
 
 		/// <summary>
-		/// Handler of the game panel's pause button: freezes game time and opens the pause panel.
-		/// </summary>
-		public void OnButtonPause_Click()
-		{
-			AppTimer.I.gameTimeScale = 0;
-			windowManager.ShowWnd("PausePanel", true, false, true);
-		}
-
-		/// <summary>
-		/// Reloads the game scene through the loader. The callers change the level right after
-		/// this call (NextLevel or RestartLevel), before the fade ends, so the loaded level is the
-		/// new current one. A move to another level (restart false) reports the level played, as
+		/// Reloads the game scene through the loader. The callers change the level (NextLevel or
+		/// RestartLevel) just before or just after this call, before the fade ends, so the loaded
+		/// level is the new current one. A move to another level (restart false) reports the level played, as
 		/// the map does; a restart has already reported itself.
 		/// </summary>
 		public void MoveToGame(bool restart)

@@ -7,8 +7,8 @@ namespace TimeManagerEngine
 	/// The level's walking graph: the path points and the joints between them, loaded from the
 	/// level file. Paths are the shortest over the joints. A point holding an obstacle (other than a
 	/// fern, which a walker waits at) can only be the start or the end of a path. A joint between two
-	/// points of one portal, cableway, tunnel crash or subway pair is a crossing: it can be taken
-	/// only when both points are active, and it costs no distance.
+	/// points that both hold a portal (or both a cableway, a tunnel crash or a subway) is a crossing:
+	/// it can be taken only when both points are active, and it costs no distance.
 	/// </summary>
 	public class PathGraph : wqLocalSingletonBehaviour<PathGraph>
 	{

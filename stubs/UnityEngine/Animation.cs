@@ -7,11 +7,11 @@ namespace UnityEngine
 
 	public class AnimationClip : Motion
 	{
-		/// <summary>Seconds; settable so scene stand-ins can give a clip its length.</summary>
-		public float length { get; set; }
+		/// <summary>Seconds; the blank clips here last none.</summary>
+		public float length { get; }
 	}
 
-	/// <summary>A named clip plays for its length (scaled time).</summary>
+	/// <summary>A named clip plays for its length.</summary>
 	public class Animation : Behaviour
 	{
 		readonly List<KeyValuePair<string, AnimationClip>> clips = new List<KeyValuePair<string, AnimationClip>>();

@@ -6,11 +6,10 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
-		Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+		IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
 	}
 
-	public enum SystemLanguage { English = 10, French = 14, German = 15, Russian = 30, Spanish = 34, Unknown = 42 }
+	public enum SystemLanguage { English = 10, French = 14, Russian = 30 }
 
 	public static class Application
 	{
@@ -45,7 +44,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Out.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Out.WriteLine(message); }
 		public static void LogError(object message) { Console.Out.WriteLine("Error: " + message); }
 		public static void LogException(Exception exception) { Console.Out.WriteLine("Error: " + exception); }
 	}
@@ -57,30 +55,22 @@ namespace UnityEngine
 		public bool allowSceneActivation { get; set; } = true;
 	}
 
-	/// <summary>Reads a file path or file:// URL at once: text, bytes and texture.</summary>
-	public class WWW : IDisposable
+	/// <summary>Reads a file path or file:// URL at once: text and texture.</summary>
+	public class WWW
 	{
 		readonly byte[] data;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			string path = url.StartsWith("file://") ? url.Substring("file://".Length) : url;
-			if (File.Exists(path)) data = File.ReadAllBytes(path);
-			else error = "Couldn't open file " + path;
+			data = File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
 		}
-
-		public string url { get; }
-		public string error { get; }
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public byte[] bytes { get { return data ?? new byte[0]; } }
 
 		public string text
 		{
 			get
 			{
-				using (StreamReader reader = new StreamReader(new MemoryStream(bytes))) return reader.ReadToEnd();
+				using (StreamReader reader = new StreamReader(new MemoryStream(data))) return reader.ReadToEnd();
 			}
 		}
 
@@ -89,12 +79,10 @@ namespace UnityEngine
 			get
 			{
 				Texture2D t = new Texture2D(2, 2);
-				t.LoadImage(bytes);
+				t.LoadImage(data);
 				return t;
 			}
 		}
-
-		public void Dispose() { }
 	}
 }
 

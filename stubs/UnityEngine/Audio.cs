@@ -4,17 +4,16 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public int samples { get; private set; }
-		public int channels { get; private set; }
 		public int frequency { get; private set; }
 		public float length { get { return frequency == 0 ? 0f : (float)samples / frequency; } }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+			return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
 		}
 	}
 
-	/// <summary>After Play it counts as playing for the clip's length (real time), or until Stop/Pause if it loops.</summary>
+	/// <summary>After Play it counts as playing for the clip's length (game time), or until Stop/Pause if it loops.</summary>
 	public class AudioSource : Behaviour
 	{
 		bool playing;
@@ -26,14 +25,14 @@ namespace UnityEngine
 
 		public bool isPlaying
 		{
-			get { return playing && isActiveAndEnabled && (loop || EngineLoop.unscaledTime < playEnd); }
+			get { return playing && isActiveAndEnabled && (loop || EngineLoop.time < playEnd); }
 		}
 
 		public void Play()
 		{
 			if (clip == null) return;
 			playing = true;
-			playEnd = EngineLoop.unscaledTime + clip.length;
+			playEnd = EngineLoop.time + clip.length;
 		}
 
 		public void Stop() { playing = false; }

@@ -1,4 +1,4 @@
-// Stands in for the Unity player loop: frames, lifecycle messages, coroutines, scene loading and the destroy queue.
+// Stands in for the Unity player loop (frames, lifecycle messages, coroutines, scene loading, the destroy queue) and Time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class EngineLoop
 	{
-		/// <summary>Unscaled time one frame takes.</summary>
+		/// <summary>Time one frame takes (nothing sets Time.timeScale, so there is one clock).</summary>
 		public const float FrameTime = 0.02f;
 		const double Epsilon = 1e-5;
 		const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -23,9 +23,8 @@ namespace UnityEngine
 		static string pendingScene;
 		static AsyncOperation pendingOperation;
 		static bool building;
-		internal static double time, unscaledTime;
+		internal static double time;
 		internal static long frameCount;
-		internal static float timeScale = 1f;
 		internal static string loadedLevelName = "";
 
 		public static bool QuitRequested { get; internal set; }
@@ -70,14 +69,13 @@ namespace UnityEngine
 				if (mb.started && Runs(mb)) Message(mb, "LateUpdate");
 			RunCoroutines(true);
 			RunDestroys();
-			time += FrameTime * timeScale;
-			unscaledTime += FrameTime;
+			time += FrameTime;
 			frameCount++;
 			behaviours.RemoveAll(mb => mb.destroyed || mb.gameObject.isAsset);
 			objects.RemoveAll(go => go.destroyed || go.isAsset);
 		}
 
-		/// <summary>Runs frames for that much unscaled time.</summary>
+		/// <summary>Runs frames for that much time.</summary>
 		public static void Run(float seconds)
 		{
 			int frames = (int)Math.Ceiling(seconds / FrameTime - 1e-4);
@@ -97,9 +95,8 @@ namespace UnityEngine
 			pendingScene = null;
 			pendingOperation = null;
 			building = false;
-			time = unscaledTime = 0;
+			time = 0;
 			frameCount = 0;
-			timeScale = 1f;
 			loadedLevelName = "";
 			QuitRequested = false;
 			Input.Clear();
@@ -164,34 +161,35 @@ namespace UnityEngine
 				mb.awoken = true;
 				Message(mb, "Awake");
 			}
-			if (mb.enabled && !mb.enableCalled && !mb.destroyed && mb.gameObject.activeInHierarchy)
-			{
-				mb.enableCalled = true;
-				Message(mb, "OnEnable");
-			}
+			Enable(mb);
 		}
 
-		static void Deactivate(MonoBehaviour mb)
+		static void Enable(MonoBehaviour mb)
 		{
-			StopCoroutines(mb, c => true);
+			if (!mb.enabled || mb.enableCalled || mb.destroyed || !mb.gameObject.activeInHierarchy) return;
+			mb.enableCalled = true;
+			Message(mb, "OnEnable");
+		}
+
+		static void Disable(MonoBehaviour mb)
+		{
 			if (!mb.enableCalled) return;
 			mb.enableCalled = false;
 			Message(mb, "OnDisable");
 		}
 
+		/// <summary>Leaving the active hierarchy also stops the coroutines; a disabled behaviour keeps them, as in Unity.</summary>
+		static void Deactivate(MonoBehaviour mb)
+		{
+			StopCoroutines(mb, c => true);
+			Disable(mb);
+		}
+
 		internal static void EnabledChanged(MonoBehaviour mb)
 		{
-			if (mb.gameObject.isAsset || !mb.awoken || !mb.gameObject.activeInHierarchy) return;
-			if (mb.enabled && !mb.enableCalled)
-			{
-				mb.enableCalled = true;
-				Message(mb, "OnEnable");
-			}
-			else if (!mb.enabled && mb.enableCalled)
-			{
-				mb.enableCalled = false;
-				Message(mb, "OnDisable");
-			}
+			if (mb.gameObject.isAsset || !mb.awoken) return;
+			if (mb.enabled) Enable(mb);
+			else Disable(mb);
 		}
 
 		internal static void QueueDestroy(Object target, float delay) { destroyQueue.Add((target, time + delay)); }
@@ -424,11 +422,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime { get { return EngineLoop.FrameTime * EngineLoop.timeScale; } }
-		public static float unscaledDeltaTime { get { return EngineLoop.FrameTime; } }
+		public static float deltaTime { get { return EngineLoop.FrameTime; } }
 		public static float time { get { return (float)EngineLoop.time; } }
-		public static float unscaledTime { get { return (float)EngineLoop.unscaledTime; } }
-		public static float timeScale { get { return EngineLoop.timeScale; } set { EngineLoop.timeScale = value; } }
-		public static int frameCount { get { return (int)EngineLoop.frameCount; } }
 	}
 }

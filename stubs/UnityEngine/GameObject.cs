@@ -5,7 +5,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+	public enum PrimitiveType { Sphere }
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
@@ -15,8 +15,6 @@ namespace UnityEngine
 		internal bool isAsset;
 		internal bool keepOnLoad;
 		bool selfActive = true;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name) : this(name, false) { }
 
@@ -45,9 +43,7 @@ namespace UnityEngine
 			get { return selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
+		public bool active { get { return activeInHierarchy; } }
 
 		public void SetActive(bool value)
 		{
@@ -57,15 +53,10 @@ namespace UnityEngine
 			if (before != activeInHierarchy) EngineLoop.ActiveChanged(this);
 		}
 
+		/// <summary>The sphere (the one primitive the scripts make): mesh, renderer and a sphere collider.</summary>
 		public static GameObject CreatePrimitive(PrimitiveType type)
 		{
-			GameObject go = new GameObject(type.ToString());
-			go.AddComponent<MeshFilter>();
-			go.AddComponent<MeshRenderer>();
-			if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
-			else if (type != PrimitiveType.Plane) go.AddComponent<BoxCollider>();
-			else go.AddComponent<MeshCollider>();
-			return go;
+			return new GameObject(type.ToString(), typeof(MeshFilter), typeof(MeshRenderer), typeof(SphereCollider));
 		}
 
 		/// <summary>Finds an active scene object by name, or by path "parent/child" ("/root/child" from a root).</summary>
@@ -88,8 +79,7 @@ namespace UnityEngine
 		public Component AddComponent(Type componentType)
 		{
 			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (t != null && GetComponent(t) == null) AddComponent(t);
+				if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
 			if (typeof(Transform).IsAssignableFrom(componentType) && transform.GetType() == componentType) return transform;
 			Component c = AddComponentRaw(componentType);
 			EngineLoop.ComponentAdded(c);
@@ -162,22 +152,6 @@ namespace UnityEngine
 				if (c is T t) found.Add(t);
 			for (int i = 0; i < transform.childCount; i++)
 				transform.GetChild(i).gameObject.CollectInChildren(includeInactive, found);
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				if (!t.gameObject.activeInHierarchy) continue;
-				T found = t.gameObject.GetComponent<T>();
-				if (found != null) return found;
-			}
-			return default(T);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
 		}
 
 		/// <summary>Calls the instance method of that name (0 or 1 parameter) on every component.</summary>

@@ -6,23 +6,15 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags
-	{
-		None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8,
-		DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
-	}
+	public enum HideFlags { DontSave = 52 }
 
 	public class Object
 	{
-		static int lastId;
 		[NonSerialized] internal bool destroyed;
-		[NonSerialized] readonly int instanceId = ++lastId;
 		string objectName = "";
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 		public HideFlags hideFlags { get; set; }
-
-		public int GetInstanceID() { return instanceId; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -61,11 +53,8 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>()
 		{
-			foreach (GameObject go in EngineLoop.AllObjects)
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is T t) return t;
-			return default(T);
+			T[] all = FindObjectsOfType<T>();
+			return all.Length > 0 ? all[0] : default(T);
 		}
 
 		public static T[] FindObjectsOfType<T>()
@@ -80,41 +69,23 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return Clone(original, null, null, null);
+			return Clone(original, null, null);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return Clone(original, position, rotation, null);
+			return Clone(original, position, rotation);
 		}
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
+		/// <summary>Copies the GameObject (or the component's GameObject) as a new root object at the original's world place, or at position/rotation.</summary>
+		static T Clone<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
 		{
-			return Clone(original, null, null, parent);
-		}
-
-		static T Clone<T>(T original, Vector3? position, Quaternion? rotation, Transform parent) where T : Object
-		{
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null)
-			{
-				Object copy = (Object)original.MemberwiseClone();
-				copy.name = original.name + "(Clone)";
-				return (T)copy;
-			}
+			GameObject source = original as GameObject ?? (original as Component).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CloneTree(source, map);
 			root.name = source.name + "(Clone)";
-			Transform rt = root.transform, st = source.transform;
-			if (parent != null)
-				rt.SetParent(parent, false);
-			else
-			{
-				rt.localPosition = st.position;
-				rt.localRotation = st.rotation;
-			}
-			if (position.HasValue) rt.position = position.Value;
-			if (rotation.HasValue) rt.rotation = rotation.Value;
+			root.transform.position = position ?? source.transform.position;
+			root.transform.rotation = rotation ?? source.transform.rotation;
 			foreach (KeyValuePair<object, object> pair in map)
 				if (pair.Key is Component c && !(c is Transform))
 					CopyFields(c, pair.Value, c.GetType(), map);

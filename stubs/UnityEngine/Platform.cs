@@ -7,21 +7,19 @@ namespace UnityEngine
 	{
 		public int width { get; set; }
 		public int height { get; set; }
-		public int refreshRate { get; set; }
 	}
 
 	public static class Screen
 	{
 		static readonly Resolution[] all =
 		{
-			new Resolution { width = 1024, height = 768, refreshRate = 60 },
-			new Resolution { width = 1280, height = 720, refreshRate = 60 },
-			new Resolution { width = 1366, height = 768, refreshRate = 60 },
-			new Resolution { width = 1920, height = 1080, refreshRate = 60 }
+			new Resolution { width = 1024, height = 768 },
+			new Resolution { width = 1280, height = 720 },
+			new Resolution { width = 1366, height = 768 },
+			new Resolution { width = 1920, height = 1080 }
 		};
 
 		public static Resolution[] resolutions { get { return (Resolution[])all.Clone(); } }
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
 		public static int width { get; private set; } = 1280;
 		public static int height { get; private set; } = 720;
 		public static bool fullScreen { get; set; }
@@ -41,19 +39,14 @@ namespace UnityEngine
 		public int renderingHeight { get { return Screen.height; } }
 	}
 
-	public enum CursorMode { Auto, ForceSoftware }
+	public enum CursorMode { Auto }
 
 	public static class Cursor
 	{
 		/// <summary>The texture last given to SetCursor (null = the system cursor).</summary>
 		public static Texture2D CurrentTexture { get; private set; }
-		public static Vector2 CurrentHotspot { get; private set; }
 
-		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
-		{
-			CurrentTexture = texture;
-			CurrentHotspot = hotspot;
-		}
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { CurrentTexture = texture; }
 	}
 
 	public enum KeyCode
@@ -90,8 +83,6 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "BackTexture" };
-
-		public int value;
 
 		public static int NameToLayer(string layerName) { return System.Array.IndexOf(names, layerName); }
 	}

@@ -1,52 +1,35 @@
 // Stands in for what Unity draws: renderers, materials, textures, sprites, meshes, cameras, particles, colliders and IMGUI.
-using System;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public int width { get; protected set; }
-		public int height { get; protected set; }
-	}
+	public class Texture : Object { }
 
+	/// <summary>Holds no pixels: nothing reads them or the size.</summary>
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
+		public Texture2D(int width, int height) { }
 
-		/// <summary>Takes the size from PNG data; other data is refused.</summary>
+		/// <summary>Accepts PNG data only, as the blank placeholder art is.</summary>
 		public bool LoadImage(byte[] data)
 		{
 			byte[] png = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
-			if (data == null || data.Length < 24) return false;
+			if (data.Length < png.Length) return false;
 			for (int i = 0; i < png.Length; i++)
 				if (data[i] != png[i]) return false;
-			width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
-			height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
 			return true;
 		}
 	}
 
 	public class RenderTexture : Texture
 	{
-		public RenderTexture(int width, int height, int depth)
-		{
-			this.width = width;
-			this.height = height;
-		}
+		public RenderTexture(int width, int height, int depth) { }
 	}
 
 	public class Sprite : Object { }
 
 	public class Material : Object
 	{
-		public Material() { }
-		public Material(Material source) { mainTexture = source.mainTexture; color = source.color; name = source.name; }
 		public Texture mainTexture { get; set; }
-		public Color color { get; set; } = Color.white;
 	}
 
 	public class Mesh : Object
@@ -76,30 +59,22 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh mesh { get; set; }
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled { get; set; } = true;
 		public Material material { get; set; }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material sharedMaterial { get { return material; } }
 	}
 
 	public class MeshRenderer : Renderer { }
 
 	public class LineRenderer : Renderer
 	{
-		Vector3[] positions = new Vector3[2];
-
-		public int positionCount
-		{
-			get { return positions.Length; }
-			set { Array.Resize(ref positions, value); }
-		}
+		readonly Vector3[] positions = new Vector3[2];
 
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public Vector3 GetPosition(int index) { return positions[index]; }
 	}
 
 	public class TrailRenderer : Renderer
@@ -110,7 +85,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public bool orthographic { get; set; } = true;
-		public float orthographicSize { get; set; } = 5f;
+		public float orthographicSize { get; } = 5f;
 		public int cullingMask { get; set; } = -1;
 		public RenderTexture targetTexture { get; set; }
 
@@ -140,25 +115,24 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Keeps its state; after Play it counts as playing for duration seconds, or until Stop if it loops.</summary>
+	/// <summary>Keeps its state; after Play it counts as playing for Unity's default duration, 5 seconds, or until Stop.</summary>
 	public class ParticleSystem : Component
 	{
+		const float Duration = 5f;
 		bool playing;
 		double playEnd;
 
-		public float duration { get; set; } = 5f;
-		public bool loop { get; set; }
 		public float startRotation { get; set; }
 
 		public bool isPlaying
 		{
-			get { return playing && gameObject.activeInHierarchy && (loop || EngineLoop.time < playEnd); }
+			get { return playing && gameObject.activeInHierarchy && EngineLoop.time < playEnd; }
 		}
 
 		public void Play()
 		{
 			playing = true;
-			playEnd = EngineLoop.time + duration;
+			playEnd = EngineLoop.time + Duration;
 		}
 
 		public void Stop() { playing = false; }
@@ -171,29 +145,17 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 	}
 
-	public class BoxCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public Vector3 size { get; set; } = Vector3.one;
-	}
+	public class BoxCollider : Collider { }
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-	}
+	public class SphereCollider : Collider { }
 
-	public class MeshCollider : Collider
-	{
-		public Mesh sharedMesh { get; set; }
-	}
+	public class MeshCollider : Collider { }
 
 	public struct RaycastHit
 	{
-		public Collider collider { get; set; }
+		public Collider collider { get; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Vector3 point { get; set; }
-		public float distance { get; set; }
+		public float distance { get; }
 	}
 
 	public static class Physics
@@ -205,7 +167,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { MiddleCenter = 4 }
 
 	public class GUIStyle
 	{

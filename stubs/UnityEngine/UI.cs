@@ -17,7 +17,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 
 		public void Invoke()
 		{
@@ -36,23 +35,17 @@ namespace UnityEngine.UI
 	using UnityEngine.Events;
 	using UnityEngine.EventSystems;
 
-	public class Selectable : UIBehaviour
-	{
-		public bool interactable { get; set; } = true;
-	}
+	public class Selectable : UIBehaviour { }
 
 	public class Button : Selectable
 	{
 		[Serializable]
 		public class ButtonClickedEvent : UnityEvent { }
 
-		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+		public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 	}
 
-	public class Graphic : UIBehaviour
-	{
-		public Color color { get; set; } = Color.white;
-	}
+	public class Graphic : UIBehaviour { }
 
 	public class MaskableGraphic : Graphic { }
 

@@ -99,16 +99,7 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 	/// </summary>
 	public bool SetSprite(string spriteName)
 	{
-		int id = collectionInst.GetSpriteIdByName(spriteName);
-		if (id != -1)
-		{
-			SetSprite(id);
-		}
-		else
-		{
-			Debug.LogError("SetSprite - Sprite not found in collection: " + spriteName);
-		}
-		return id != -1;
+		return SetSprite(collectionInst, spriteName);
 	}
 
 	public void SetSprite(tk2dSpriteCollectionData newCollection, int newSpriteId)

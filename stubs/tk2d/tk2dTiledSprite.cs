@@ -13,6 +13,5 @@ public class tk2dTiledSprite : tk2dBaseSprite
 	public Vector2 dimensions
 	{
 		get { return _dimensions; }
-		set { _dimensions = value; }
 	}
 }

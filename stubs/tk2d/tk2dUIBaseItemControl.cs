@@ -1,6 +1,10 @@
 // Stand-in for the 2D Toolkit's tk2dUIBaseItemControl: base of the UI controls that send a message to a target.
 using UnityEngine;
 
+/// <summary>
+/// In the stand-in also the base of tk2dUIItem and tk2dUIScrollbar, which send their messages
+/// the same way.
+/// </summary>
 public class tk2dUIBaseItemControl : MonoBehaviour
 {
 	public GameObject sendMessageTarget = null;

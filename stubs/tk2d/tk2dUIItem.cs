@@ -7,9 +7,8 @@ using UnityEngine;
 /// message (if named) is sent to sendMessageTarget with the item as argument; the release
 /// message comes last.
 /// </summary>
-public class tk2dUIItem : MonoBehaviour
+public class tk2dUIItem : tk2dUIBaseItemControl
 {
-	public GameObject sendMessageTarget = null;
 	public string SendMessageOnDownMethodName = "";
 	public string SendMessageOnUpMethodName = "";
 	public string SendMessageOnClickMethodName = "";
@@ -39,7 +38,7 @@ public class tk2dUIItem : MonoBehaviour
 		{
 			OnDown();
 		}
-		DoSendMessage(SendMessageOnDownMethodName);
+		DoSendMessage(SendMessageOnDownMethodName, this);
 	}
 
 	/// <summary>
@@ -51,13 +50,13 @@ public class tk2dUIItem : MonoBehaviour
 		{
 			OnUp();
 		}
-		DoSendMessage(SendMessageOnUpMethodName);
+		DoSendMessage(SendMessageOnUpMethodName, this);
 		if (OnClick != null)
 		{
 			OnClick();
 		}
-		DoSendMessage(SendMessageOnClickMethodName);
-		DoSendMessage(SendMessageOnReleaseMethodName);
+		DoSendMessage(SendMessageOnClickMethodName, this);
+		DoSendMessage(SendMessageOnReleaseMethodName, this);
 	}
 
 	/// <summary>
@@ -79,14 +78,6 @@ public class tk2dUIItem : MonoBehaviour
 		if (OnHoverOut != null)
 		{
 			OnHoverOut();
-		}
-	}
-
-	private void DoSendMessage(string methodName)
-	{
-		if (sendMessageTarget != null && !string.IsNullOrEmpty(methodName))
-		{
-			sendMessageTarget.SendMessage(methodName, this, SendMessageOptions.RequireReceiver);
 		}
 	}
 }

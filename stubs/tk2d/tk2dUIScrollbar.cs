@@ -6,9 +6,8 @@ using UnityEngine;
 /// A change of Value raises OnScroll and sends SendMessageOnScrollMethodName to sendMessageTarget
 /// with the scrollbar as argument.
 /// </summary>
-public class tk2dUIScrollbar : MonoBehaviour
+public class tk2dUIScrollbar : tk2dUIBaseItemControl
 {
-	public GameObject sendMessageTarget = null;
 	public string SendMessageOnScrollMethodName = "";
 	[SerializeField]
 	private float percent = 0f;
@@ -31,10 +30,7 @@ public class tk2dUIScrollbar : MonoBehaviour
 				{
 					OnScroll(this);
 				}
-				if (sendMessageTarget != null && !string.IsNullOrEmpty(SendMessageOnScrollMethodName))
-				{
-					sendMessageTarget.SendMessage(SendMessageOnScrollMethodName, this, SendMessageOptions.RequireReceiver);
-				}
+				DoSendMessage(SendMessageOnScrollMethodName, this);
 			}
 		}
 	}
