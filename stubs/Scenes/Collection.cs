@@ -68,15 +68,10 @@ namespace Scenes
 			Set(manager, "uiitems", uiitems);
 			Set(scene, "collectionManager", manager);
 
-			tk2dSprite shadowScene = Obj<tk2dSprite>("ShadowScene", root);
-			shadowScene.color = Color.black;
-			Set(scene, "shadowScene", shadowScene);
-
 			// The bottom panel with the ways back.
-			Animation bottomPanel = Obj<Animation>("BottomPanel", root);
-			Set(scene, "bottomPanelAnim", bottomPanel);
-			Button("MainMenuButton", bottomPanel.transform, scene, "MoveToMainMenu", "map_btn_main_menu");
-			Button("MapButton", bottomPanel.transform, scene, "MoveToMetaMap", "collection_btn_map");
+			Transform panel = ShadowAndBottomPanel(scene, root);
+			Button("MainMenuButton", panel, scene, "MoveToMainMenu", "map_btn_main_menu");
+			Button("MapButton", panel, scene, "MoveToMetaMap", "collection_btn_map");
 
 			scene.m_ShadowBack = Obj<tk2dSprite>("LoadingShadow", root);
 			scene.m_ShadowBack.gameObject.SetActive(false);

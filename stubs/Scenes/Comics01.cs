@@ -37,16 +37,9 @@ namespace Scenes
 			Set(comics, "panels", panels);
 			Set(comics, "lastTextMesh", caption);
 
-			tk2dSprite shadowScene = Obj<tk2dSprite>("ShadowScene", root);
-			shadowScene.color = Color.black;
-			Set(comics, "shadowScene", shadowScene);
-
 			// The bottom panel with the Next button.
-			Animation bottomPanel = Obj<Animation>("BottomPanel", root);
-			AddClip(bottomPanel, "bottom_panel_show");
-			AddClip(bottomPanel, "bottom_panel_hide");
-			Set(comics, "bottomPanelAnim", bottomPanel);
-			Button("NextButton", bottomPanel.transform, comics, "OnButton_Next", "comics_btn_next");
+			Transform panel = ShadowAndBottomPanel(comics, root);
+			Button("NextButton", panel, comics, "OnButton_Next", "comics_btn_next");
 
 			// The scene's window manager holds no window: a profile is always chosen in the main menu first.
 			wqWindowManager windows = Obj<wqWindowManager>("WindowManager", root);

@@ -64,16 +64,8 @@ namespace Scenes
 			Set(menu, "welcomeLabel", welcome.gameObject);
 			CopyrightText copyright = Obj<CopyrightText>("CopyrightText", root);
 			copyright.copyrightText = copyright.gameObject.AddComponent<tk2dTextMesh>();
-			tk2dSprite shadowScene = Obj<tk2dSprite>("ShadowScene", root);
-			shadowScene.color = Color.black;
-			Set(menu, "shadowScene", shadowScene);
-
 			// The bottom panel with the menu's buttons; the bonus and other-games buttons are hidden by the menu.
-			Animation bottomPanel = Obj<Animation>("BottomPanel", root);
-			AddClip(bottomPanel, "bottom_panel_show");
-			AddClip(bottomPanel, "bottom_panel_hide");
-			Set(menu, "bottomPanelAnim", bottomPanel);
-			Transform panel = bottomPanel.transform;
+			Transform panel = ShadowAndBottomPanel(menu, root);
 			Button("PlayButton", panel, menu, "MoveToMap", "title_btn_play");
 			Set(menu, "collectionsButton", Button("CollectionsButton", panel, menu, "MovetoCollectionPanel", "title_btn_collections").gameObject);
 			Set(menu, "profilesButton", Button("ProfilesButton", panel, menu, "OpenPlayerPanel", "title_btn_profiles").gameObject);

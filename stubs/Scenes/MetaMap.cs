@@ -42,16 +42,8 @@ namespace Scenes
 			Button("NextMapButton", map.Map1.transform, map, "ChangeMap", "map_btn_map2").transform.localPosition = new Vector3(900, 0, 0);
 			Button("PrevMapButton", map.Map2.transform, map, "ChangeMap", "map_btn_map1").transform.localPosition = new Vector3(-900, 0, 0);
 
-			tk2dSprite shadowScene = Obj<tk2dSprite>("ShadowScene", root);
-			shadowScene.color = Color.black;
-			Set(map, "shadowScene", shadowScene);
-
 			// The bottom panel; the map hides the other-games, change-map, buy and restore buttons.
-			Animation bottomPanel = Obj<Animation>("BottomPanel", root);
-			AddClip(bottomPanel, "bottom_panel_show");
-			AddClip(bottomPanel, "bottom_panel_hide");
-			Set(map, "bottomPanelAnim", bottomPanel);
-			Transform panel = bottomPanel.transform;
+			Transform panel = ShadowAndBottomPanel(map, root);
 			Button("PlayButton", panel, map, "MoveToGame", "title_btn_play");
 			Button("MainMenuButton", panel, map, "MoveToMainMenu", "map_btn_main_menu");
 			Button("CollectionsButton", panel, map, "MoveToCollection", "title_btn_collections");

@@ -46,6 +46,22 @@ namespace Scenes
 		}
 
 		/// <summary>
+		/// The black overlay the scene fades through and the bottom panel with its show and hide
+		/// clips, set as the manager's shadowScene and bottomPanelAnim; returns the panel.
+		/// </summary>
+		public static Transform ShadowAndBottomPanel(Component manager, Transform root)
+		{
+			tk2dSprite shadowScene = Obj<tk2dSprite>("ShadowScene", root);
+			shadowScene.color = Color.black;
+			Set(manager, "shadowScene", shadowScene);
+			Animation bottomPanel = Obj<Animation>("BottomPanel", root);
+			AddClip(bottomPanel, "bottom_panel_show");
+			AddClip(bottomPanel, "bottom_panel_hide");
+			Set(manager, "bottomPanelAnim", bottomPanel);
+			return bottomPanel.transform;
+		}
+
+		/// <summary>
 		/// An atlas asset holding blank sprites of these names.
 		/// </summary>
 		public static tk2dSpriteCollectionData Atlas(string name, params string[] sprites)
