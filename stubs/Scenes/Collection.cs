@@ -24,9 +24,7 @@ namespace Scenes
 
 		public static void Build()
 		{
-			GameObject camera = Obj("Main Camera");
-			camera.tag = "MainCamera";
-			camera.AddComponent<Camera>().orthographic = true;
+			MainCamera();
 
 			CollectionSceneManager scene = Obj<CollectionSceneManager>("Collection");
 			Transform root = scene.transform;

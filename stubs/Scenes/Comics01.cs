@@ -15,9 +15,7 @@ namespace Scenes
 
 		public static void Build()
 		{
-			GameObject camera = Obj("Main Camera");
-			camera.tag = "MainCamera";
-			camera.AddComponent<Camera>().orthographic = true;
+			MainCamera();
 
 			ComicsManager comics = Obj<ComicsManager>("Comics");
 			Transform root = comics.transform;

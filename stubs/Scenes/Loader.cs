@@ -15,9 +15,7 @@ namespace Scenes
 
 		public static void Build()
 		{
-			GameObject camera = Obj("Main Camera");
-			camera.tag = "MainCamera";
-			camera.AddComponent<Camera>().orthographic = true;
+			MainCamera();
 
 			// The loading screen: the bar's renderer stays off until the first step fills it.
 			TimeManagerEngine.Loader loader = Obj<TimeManagerEngine.Loader>("Loader");

@@ -44,9 +44,7 @@ namespace Scenes
 
 		public static void Build()
 		{
-			GameObject camera = Obj("Main Camera");
-			camera.tag = "MainCamera";
-			camera.AddComponent<Camera>().orthographic = true;
+			MainCamera();
 
 			// The global managers, each on a root object of its own; the first load keeps them.
 			Obj<LocalizationManager>("LocalizationManager");

@@ -21,9 +21,7 @@ namespace Scenes
 
 		public static void Build()
 		{
-			GameObject camera = Obj("Main Camera");
-			camera.tag = "MainCamera";
-			camera.AddComponent<Camera>().orthographic = true;
+			MainCamera();
 
 			MetaMapManager map = Obj<MetaMapManager>("MetaMap");
 			Transform root = map.transform;

@@ -62,6 +62,16 @@ namespace Scenes
 		}
 
 		/// <summary>
+		/// The scene's orthographic camera, tagged so that Camera.main finds it.
+		/// </summary>
+		public static void MainCamera()
+		{
+			GameObject camera = Obj("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>().orthographic = true;
+		}
+
+		/// <summary>
 		/// An atlas asset holding blank sprites of these names.
 		/// </summary>
 		public static tk2dSpriteCollectionData Atlas(string name, params string[] sprites)
