@@ -67,6 +67,16 @@ namespace TimeManagerEngine
 			windowManager.ShowWnd(windowManager.startMessage, true, false, true);
 		}
 
+		/// <summary>
+		/// The game panel's pause button: game time stops and the pause panel opens; its Continue
+		/// sets the time going again.
+		/// </summary>
+		public void OnButtonPause_Click()
+		{
+			AppTimer.I.gameTimeScale = 0;
+			windowManager.ShowWnd("PausePanel", true, false, true);
+		}
+
 		public void UIBlockerSetActive(bool value)
 		{
 			uiBlocker.SetActive(value);

@@ -165,7 +165,7 @@ namespace Scenes
 			return wnd;
 		}
 
-		private static wqWindow BuildConfirmPanel(Transform parent)
+		internal static wqWindow BuildConfirmPanel(Transform parent)
 		{
 			ConfirmPanel wnd = Window<ConfirmPanel>("ConfirmPanel", parent, null);
 			Set(wnd, "textTitle", Label("Title", wnd.transform));
@@ -259,7 +259,7 @@ namespace Scenes
 		internal static wqWindow BuildAchievementsPanel(Transform parent)
 		{
 			AchievementsPanel wnd = Window<AchievementsPanel>("AchievementsPanel", parent, "achievements_txt_header");
-			tk2dSpriteCollectionData atlas = Atlas("TrophiesAtlas", TrophySprites.Concat(TrophySprites.Select(s => s + "_dis")).Concat(Collectibles).ToArray());
+			tk2dSpriteCollectionData atlas = TrophiesAtlas();
 
 			Transform trophies = Obj<AchievementPanel>("Trophies", wnd.transform).transform;
 			for (int i = 0; i < Trophies.Length; i++)
@@ -290,10 +290,18 @@ namespace Scenes
 		}
 
 		/// <summary>
+		/// The trophies' sprites, earned and not ("_dis"), and the collectibles'.
+		/// </summary>
+		internal static tk2dSpriteCollectionData TrophiesAtlas()
+		{
+			return Atlas("TrophiesAtlas", TrophySprites.Concat(TrophySprites.Select(s => s + "_dis")).Concat(Collectibles).ToArray());
+		}
+
+		/// <summary>
 		/// A trophy or collectible slot: pressing it sends OnButtonAchievement_Down, releasing it OnButtonAchievement_Up;
 		/// its first child is the sprite.
 		/// </summary>
-		private static AchievementElement Slot(string name, Transform parent, tk2dSpriteCollectionData atlas, float x, float y)
+		internal static AchievementElement Slot(string name, Transform parent, tk2dSpriteCollectionData atlas, float x, float y)
 		{
 			AchievementElement slot = Obj(name, parent, x, y).AddComponent<AchievementElement>();
 			slot.trophieAtlas = atlas;

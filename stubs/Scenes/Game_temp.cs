@@ -1,0 +1,513 @@
+// Stands in for the Game_temp scene file: the level's managers, the map objects' prefabs, the game panel and the game's windows.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using TimeManagerEngine;
+using static Scenes.MainMenu;
+using static Scenes.SceneBuilder;
+
+namespace Scenes
+{
+	public static class Game_temp
+	{
+		/// <summary>
+		/// The sprites that the map objects' scripts set by name: obstacles and resources (their
+		/// type in lower case), the building place and the building areas' symbols.
+		/// </summary>
+		private static readonly string[] ObjectSprites =
+		{
+			"obst_stone01", "obst_stone02", "obst_stone03", "obst_wood01", "obst_wood02", "obst_wood03",
+			"res_food", "res_wood", "res_stone", "res_gem", "res_empty", "building_place01",
+			"symbol_stone_1", "symbol_eat_1", "symbol_builder_1", "symbol_cristall_1", "symbol_mage_1",
+			"symbol_firefighter_1", "symbol_wood_1", "symbol_workshop_1",
+		};
+
+		/// <summary>
+		/// The resource and worker icons that GameIconView sets.
+		/// </summary>
+		private static readonly string[] IconSprites =
+		{
+			"resurses_food_1", "resurses_wood_1", "resurses_stone_1", "resurses_coal_1", "ico_head_builder", "ico_head_agent",
+			"ico_head_engener", "ico_head_humorist", "resurses_coil_1", "resurses_barrel_1", "resurses_cart_1",
+			"resurses_scrapmetal_1", "resurses_powerhouse_1", "resurses_metalcoil_1",
+		};
+
+		/// <summary>
+		/// A worker house's sprites by id, as House shows a level with its workers out (busy) or
+		/// at home (free).
+		/// </summary>
+		private static readonly string[] HouseSprites =
+		{
+			"house02_busy", "house01_busy", "house02_free", "house01_free", "house03_busy", "house03_free",
+		};
+
+		/// <summary>
+		/// The task slots a level has, as TaskManager holds them.
+		/// </summary>
+		private static int taskCount;
+
+		public static void Build()
+		{
+			MainCamera();
+
+			// The managers, in the order their Start runs: the config, then the level, then the
+			// windows that show it.
+			Obj<ObjectsDataManager>("ObjectsDataManager");
+			Obj<LevelDataManager>("LevelDataManager");
+			taskCount = Obj<TaskManager>("TaskManager").taskType.Length;
+			Obj<ScheduleHelper>("ScheduleHelper");
+			Obj<PathGraph>("PathGraph");
+			Obj<PathesUtility>("PathesUtility");
+			Obj<ActionsQueueManager>("ActionsQueueManager");
+			Obj<EnemyManager>("EnemyManager");
+			Obj<BoostsManager>("BoostsManager");
+			Set(Obj<AnimationsLibsManager>("AnimationsLibsManager"), "animationLibs", new AnimationsLibsManager.ObjectAnimationLib[0]);
+			Obj<ObjectsHighlighter>("ObjectsHighlighter").HighlightingAtlas = Atlas("HighlightingAtlas");
+			BuildHexGrid();
+			BuildEnvironment();
+			tk2dSpriteCollectionData icons = Atlas("IconsAtlas", IconSprites);
+			BuildEffects(icons);
+			ObjectsManager objects = BuildObjects(icons);
+			Obj<GameLogicManager>("GameLogicManager").objectsManager = objects;
+
+			BuildGui(objects, icons);
+		}
+
+		private static void BuildHexGrid()
+		{
+			HexGrid grid = Obj<HexGrid>("HexGrid");
+			HexCell cell = EngineLoop.Prefab("HexCell").AddComponent<HexCell>();
+			tk2dSprite tile = cell.gameObject.AddComponent<tk2dSprite>();
+			tile.Collection = Atlas("TilesAtlas", "tile_0", "tile_1", "tile_2", "tile_3");
+			Set(cell, "spriteTile", tile);
+			Set(grid, "cellPrefab", cell);
+		}
+
+		private static void BuildEnvironment()
+		{
+			EnvironmentManager env = Obj<EnvironmentManager>("EnvironmentManager");
+			GameObject prefab = EngineLoop.Prefab("EnvObject");
+			AnimatedEnvObject obj = prefab.AddComponent<AnimatedEnvObject>();
+			obj.spriteEnvObject = prefab.AddComponent<tk2dSprite>();
+			obj.objectsEnvAtlas = Atlas("EnvironmentAtlas", System.Enum.GetNames(typeof(EnvironmentType)).Select(n => n.ToLower()).ToArray());
+			env.baseEnvObjectPrefab = prefab;
+			env.AnimatedEnvironmentObjects = new List<GameObject>();
+		}
+
+		/// <summary>
+		/// The effect prefabs in EffectType order, each a blank particle system or clip that plays
+		/// for its length.
+		/// </summary>
+		private static void BuildEffects(tk2dSpriteCollectionData icons)
+		{
+			EffectManager effects = Obj<EffectManager>("EffectManager");
+			effects.effectFinishLevel = Effect<EffectFinishLevel>("EffectFinishLevel", icons);
+			effects.effectBuildingEnd = Effect<EffectDefault>("EffectBuildingEnd", icons);
+			effects.effectBuildingLevelUp = Effect<EffectBuildingLevelUp>("EffectBuildingLevelUp", icons);
+			effects.effectBuildingLoop = Effect<EffectDefault>("EffectBuildingLoop", icons);
+			effects.effectStoneDestruction = Effect<EffectDefault>("EffectStoneDestruction", icons);
+			effects.effectWoodDestruction = Effect<EffectDefault>("EffectWoodDestruction", icons);
+			effects.effectWorkSpark = Effect<EffectDefault>("EffectWorkSpark", icons);
+			effects.effectFallDownResource = Effect<EffectResource>("EffectFallDownResource", icons);
+			effects.effectFlyUpResurces = Effect<EffectResource>("EffectFlyUpResources", icons);
+			effects.effectResourceGroup = Effect<EffectResourcesGroup>("EffectResourceGroup", icons);
+			effects.effectFarmGrow = Effect<EffectDefault>("EffectFarmGrow", icons);
+			effects.effectItemFly = Effect<EffectItemFly>("EffectItemFly", icons);
+			effects.effectSeed = Effect<EffectSeed>("EffectSeed", icons);
+			effects.effectCommonMagic = Effect<EffectDefault>("EffectCommonMagic", icons);
+			effects.effectBoostAvailable = Effect<EffectDefault>("EffectBoostAvailable", icons);
+			effects.effectButterflies = Effect<EffectDefault>("EffectButterflies", icons);
+		}
+
+		private static GameObject Effect<T>(string name, tk2dSpriteCollectionData icons) where T : EffectBase
+		{
+			T effect = EngineLoop.Prefab(name).AddComponent<T>();
+			foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
+				if (f.FieldType == typeof(ParticleSystem[]))
+					f.SetValue(effect, new[] { Obj<ParticleSystem>("Particles", effect.transform) });
+				else if (f.FieldType == typeof(Animation[]))
+					f.SetValue(effect, new Animation[0]);
+			if (effect is EffectResource resource)
+			{
+				resource.icon = Icon("Icon", effect.transform, icons);
+				resource.value = Label("Value", effect.transform);
+			}
+			return Fill(effect).gameObject;
+		}
+
+		// ---- the map objects ----
+
+		private static ObjectsManager BuildObjects(tk2dSpriteCollectionData icons)
+		{
+			ObjectsManager objects = Obj<ObjectsManager>("ObjectsManager");
+			objects.AnchorLine = Obj("AnchorLine", objects.transform, 0, 600).transform;
+			objects.firemans = new List<Fireman>();
+			objects.hallsList = new List<BaseMapObject>();
+			objects.questresurce = new List<Obstacle>();
+			tk2dSpriteCollectionData atlas = Atlas("ObjectsAtlas", ObjectSprites);
+
+			objects.prefab_worker = BuildWorker(atlas);
+			objects.prefab_hall = BuildHall(atlas, icons);
+			objects.prefabs_houses = Levels(l => BuildHouse("House0" + l, l, atlas));
+			objects.prefabs_mills = Levels(l => BuildProduction("Mill_0" + l, l, atlas, ResourceType.Res_Food));
+			objects.prefabs_sawmills = Levels(l => BuildProduction("Sawmill_0" + l, l, atlas, ResourceType.Res_Wood));
+			objects.prefabs_quarries = Levels(l => BuildProduction("Quarry_0" + l, l, atlas, ResourceType.Res_Stone));
+			objects.prefabs_mines = Levels(l => BuildProduction("Mine_0" + l, l, atlas, ResourceType.Res_Gem));
+			objects.prefab_obstacle = BuildObstacle(atlas);
+			BuildingArea area = MapObject<BuildingArea>("BuildingArea", atlas, 1);
+			area.icon = Obj<tk2dSprite>("Icon", area.transform);
+			area.icon.Collection = atlas;
+			objects.prefab_buildingArea = area.gameObject;
+			return objects;
+		}
+
+		private static List<GameObject> Levels(System.Func<int, GameObject> build)
+		{
+			return Enumerable.Range(1, 3).Select(build).ToList();
+		}
+
+		/// <summary>
+		/// A map object's prefab: its sprite from the atlas, the item that takes its clicks and
+		/// hovers, its collider, and work points around it where the workers stand.
+		/// </summary>
+		private static T MapObject<T>(string name, tk2dSpriteCollectionData atlas, int workPoints) where T : BaseMapObject
+		{
+			GameObject go = EngineLoop.Prefab(name);
+			T obj = go.AddComponent<T>();
+			obj.objectsAtlas = atlas;
+			tk2dSprite sprite = go.AddComponent<tk2dSprite>();
+			sprite.Collection = atlas;
+			obj.spriteObject = sprite;
+			obj.uiItem = go.AddComponent<tk2dUIItem>();
+			go.AddComponent<BoxCollider>();
+			obj.workPoints = new List<WorkPoint>();
+			for (int i = 0; i < workPoints; i++)
+				obj.workPoints.Add(new WorkPoint { visualPoint = Obj("WorkPoint" + (i + 1), go.transform, -40 + 80 * i, -40).transform });
+			return obj;
+		}
+
+		/// <summary>
+		/// A building's work animation: no parts, it stops when the work does.
+		/// </summary>
+		private static BuildingAnimation WorkAnimation(Transform parent)
+		{
+			BuildingAnimation anim = Obj<BuildingAnimation>("WorkAnim", parent);
+			anim.objectsToEnable = new List<Object>();
+			anim.objectsToDisable = new List<Object>();
+			anim.objectsToEnableAfterRepeat = new List<Object>();
+			anim.cycleParts = new List<BuildingAnimationCyclePart>();
+			anim.repeatCount = 1;
+			return anim;
+		}
+
+		private static GameObject BuildHouse(string name, int level, tk2dSpriteCollectionData atlas)
+		{
+			House house = MapObject<House>(name, atlas, 1);
+			((tk2dSprite)house.spriteObject).Collection = Atlas("HouseAtlas", HouseSprites);
+			house.objectsAtlas = house.spriteObject.Collection;
+			house.level = level;
+			house.maxLevel = 3;
+			house.workAnim = WorkAnimation(house.transform);
+			house.iconUnit = Enumerable.Range(1, level).Select(i => (tk2dBaseSprite)Obj<tk2dSprite>("UnitIcon" + i, house.transform)).ToArray();
+			return house.gameObject;
+		}
+
+		private static GameObject BuildProduction(string name, int level, tk2dSpriteCollectionData atlas, ResourceType product)
+		{
+			ProductionBuilding building = MapObject<ProductionBuilding>(name, atlas, 2);
+			building.level = level;
+			building.maxLevel = 3;
+			building.product_type = product;
+			building.workAnim = WorkAnimation(building.transform);
+			return Fill(building).gameObject;
+		}
+
+		private static GameObject BuildObstacle(tk2dSpriteCollectionData atlas)
+		{
+			Obstacle obstacle = MapObject<Obstacle>("Obstacle", atlas, 2);
+			obstacle.workAnim = WorkAnimation(obstacle.transform);
+			return Fill(obstacle).gameObject;
+		}
+
+		private static GameObject BuildHall(tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons)
+		{
+			Hall hall = MapObject<Hall>("Hall", atlas, 1);
+			hall.level = 1;
+			hall.maxLevel = 1;
+			hall.workAnim = WorkAnimation(hall.transform);
+			hall.tradePanel = Obj("TradePanel", hall.transform, 0, 120);
+			Transform panel = hall.tradePanel.transform;
+			hall.lbl_title = Label("Title", panel);
+			hall.icon_from = Icon("IconFrom", panel, icons);
+			hall.lbl_from = Label("From", panel);
+			hall.icon_to = Icon("IconTo", panel, icons);
+			hall.lbl_to = Label("To", panel);
+			hall.tradePanel.SetActive(false);
+			hall.lights = new List<GameObject>();
+			hall.enoughColor = Color.white;
+			hall.notEnoughColor = new Color(1, 0, 0);
+			return hall.gameObject;
+		}
+
+		private static GameIconView Icon(string name, Transform parent, tk2dSpriteCollectionData icons)
+		{
+			GameIconView icon = Obj<GameIconView>(name, parent);
+			icon.iconSprite = icon.gameObject.AddComponent<tk2dSprite>();
+			icon.iconsAtlas = icons;
+			return icon;
+		}
+
+		/// <summary>
+		/// The worker: its model, turned to face its way, with its tools, shadow and animator, the
+		/// icon of what it carries, and the trail of the speed boost. A worker takes no clicks.
+		/// </summary>
+		private static GameObject BuildWorker(tk2dSpriteCollectionData atlas)
+		{
+			GameObject go = EngineLoop.Prefab("Worker");
+			Worker worker = go.AddComponent<Worker>();
+			worker.modelTransfrom = Obj("Model", go.transform).transform;
+			worker.animator = worker.modelTransfrom.gameObject.AddComponent<Animator>();
+			worker.ico_res = Obj<tk2dSprite>("ResourceIcon", go.transform);
+			worker.ico_res.Collection = atlas;
+			worker.effect_speedBoost = Obj<TrailRenderer>("SpeedBoost", go.transform).gameObject;
+			Fill(worker).uiItem.enabled = false;
+			return go;
+		}
+
+		// ---- the GUI ----
+
+		private static void BuildGui(ObjectsManager objects, tk2dSpriteCollectionData icons)
+		{
+			GameGUIManager gui = Obj<GameGUIManager>("GameGUI");
+			Transform root = gui.transform;
+
+			// The timer is on from the start, so that it is the scene's TimerPanel that the
+			// trophies ask whether the level runs when the houses bring their workers; the rest
+			// of the game panel shows when the start panel closes.
+			BuildTimerPanel(root);
+			GameObject panel = Obj("GamePanel", root);
+			BuildTasksPanel(panel.transform);
+			ResourcesHavePanel have = Obj<ResourcesHavePanel>("ResourcesHavePanel", panel.transform);
+			have.valueFood = Label("Food", have.transform);
+			have.valueWood = Label("Wood", have.transform);
+			have.valueStone = Label("Stone", have.transform);
+			have.valueGem = Label("Gem", have.transform);
+			BuildBoostsPanel(panel.transform);
+			Button("PauseButton", panel.transform, gui, "OnButtonPause_Click");
+			panel.SetActive(false);
+			Set(gui, "gamePanel", panel);
+
+			BuildInfoPanels(root, icons);
+			BuildActionPanels(root, icons, objects);
+
+			GameAchievementPanel achievement = Obj<GameAchievementPanel>("GameAchievementPanel", root);
+			achievement.panel = Obj("Panel", achievement.transform);
+			achievement.trophy = Slot("Trophy", achievement.panel.transform, TrophiesAtlas(), 0, 0);
+			achievement.titleLabel = Label("Title", achievement.panel.transform);
+			achievement.bodyLabel = Label("Body", achievement.panel.transform);
+			achievement.panel.SetActive(false);
+			Obj<AchievementManager>("AchievementManager").panel = achievement;
+
+			GameObject blocker = Obj("UIBlocker", root);
+			blocker.AddComponent<BoxCollider>();
+			blocker.SetActive(false);
+			Set(gui, "uiBlocker", blocker);
+			TutorialsManager tutorials = Obj<TutorialsManager>("TutorialsManager", root);
+			tutorials.UIBlocker = blocker.transform;
+			tutorials.UIBlockers = Obj("UIBlockers", root).transform;
+			tutorials.ObjectManager = objects.transform;
+			Set(tutorials, "implementationsPrefabsDescriptions", new TutorialsManager.ImplementationPrefabDescription[0]);
+
+			wqWindowManager windows = WindowManager("Game", root);
+			gui.windowManager = windows;
+			windows.isGamescene = true;
+			Set(windows, "objectsManager", objects);
+			Transform wnds = windows.transform;
+			StartMessage start = BuildStartMessage(wnds, blocker);
+			windows.startMessage = start;
+			AddWindows(windows,
+				BuildStartPanel(wnds, blocker), start, BuildFinishPanel(wnds, objects), BuildPausePanel(wnds),
+				BuildSettingsPanel(wnds, windows), BuildComplexityPanel(wnds), BuildCreditsPanel(wnds), BuildConfirmPanel(wnds));
+			Set(windows, "CollectionFind", Obj("CollectionFind", root));
+
+			tk2dSprite shadowScene = Obj<tk2dSprite>("ShadowScene", root);
+			shadowScene.gameObject.SetActive(false);
+			Set(gui, "shadowScene", shadowScene);
+		}
+
+		/// <summary>
+		/// The level's tasks: each a text and its icon in a row; the panel hides the rows of no task.
+		/// </summary>
+		private static void BuildTasksPanel(Transform parent)
+		{
+			TasksPanel tasks = Obj<TasksPanel>("TasksPanel", parent);
+			tasks.taskIconsAtlas = Atlas("TaskIconsAtlas", "task_unsolved", "task_solved");
+			int count = taskCount;
+			tasks.tasks = new tk2dTextMesh[count];
+			tasks.tasksIcons = new tk2dBaseSprite[count];
+			tasks.tasksEndEffect = new ParticleSystem[count];
+			for (int i = 0; i < count; i++)
+			{
+				Transform row = Obj("Task" + (i + 1), tasks.transform).transform;
+				tasks.tasks[i] = Label("Text", row);
+				tasks.tasksIcons[i] = Obj<tk2dSprite>("Icon", row);
+				tasks.tasksIcons[i].SetSprite(tasks.taskIconsAtlas, "task_unsolved");
+				tasks.tasksEndEffect[i] = Obj<ParticleSystem>("EndEffect", row);
+			}
+		}
+
+		private static void BuildTimerPanel(Transform parent)
+		{
+			TimerPanel timer = Obj<TimerPanel>("TimerPanel", parent);
+			timer.levelNumber = Label("LevelNumber", timer.transform);
+			timer.timeProgress = Obj<tk2dUIProgressBar>("TimeProgress", timer.transform);
+			timer.timeProgressFiller = Obj<tk2dSprite>("Filler", timer.transform).gameObject;
+			timer.hideEffect = Obj<ParticleSystem>("HideEffect", timer.transform);
+			timer.stars = new GameObject[Player.MAX_STARS];
+			timer.starsAnims = new Animation[Player.MAX_STARS];
+			for (int i = 0; i < Player.MAX_STARS; i++)
+			{
+				timer.stars[i] = Obj<tk2dSprite>("Star" + (i + 1), timer.transform).gameObject;
+				timer.starsAnims[i] = timer.stars[i].AddComponent<Animation>();
+				AddClip(timer.starsAnims[i], "star_lost");
+				timer.starsAnims[i].clip = timer.starsAnims[i].GetClip("star_lost");
+			}
+		}
+
+		/// <summary>
+		/// An item for each boost, shown when the level makes it available.
+		/// </summary>
+		private static void BuildBoostsPanel(Transform parent)
+		{
+			BoostsPanel boosts = Obj<BoostsPanel>("BoostsPanel", parent);
+			var items = new List<UIBoostItem>();
+			foreach (BoostsManager.BoostType type in System.Enum.GetValues(typeof(BoostsManager.BoostType)))
+			{
+				UIBoostItem item = Obj<UIBoostItem>("Boost" + type, boosts.transform);
+				item.boostType = type;
+				tk2dUIItem click = item.gameObject.AddComponent<tk2dUIItem>();
+				click.sendMessageTarget = item.gameObject;
+				click.SendMessageOnClickMethodName = "OnClick";
+				items.Add(Fill(item));
+			}
+			Set(boosts, "boostItems", items);
+		}
+
+		/// <summary>
+		/// The info panels, for one to four resources needed; the last one takes more.
+		/// </summary>
+		private static void BuildInfoPanels(Transform root, tk2dSpriteCollectionData icons)
+		{
+			InfoPanelManager info = Obj<InfoPanelManager>("InfoPanelManager", root);
+			info.panelsContainer = Obj("Panels", info.transform).transform;
+			info.panels = new InfoPanel[4];
+			for (int i = 0; i < info.panels.Length; i++)
+			{
+				InfoPanel panel = Obj<InfoPanel>("InfoPanel" + (i + 1), info.panelsContainer);
+				panel.titleText = Label("Title", panel.transform);
+				panel.needText = Label("Need", panel.transform);
+				panel.giveText = Label("Give", panel.transform);
+				panel.needIcons = Enumerable.Range(1, i + 1).Select(n => Icon("NeedIcon" + n, panel.transform, icons)).ToArray();
+				panel.needValues = Enumerable.Range(1, i + 1).Select(n => Label("NeedValue" + n, panel.transform)).ToArray();
+				panel.giveIcons = Enumerable.Range(1, 4).Select(n => Icon("GiveIcon" + n, panel.transform, icons)).ToArray();
+				panel.giveValues = Enumerable.Range(1, 4).Select(n => Label("GiveValue" + n, panel.transform)).ToArray();
+				panel.gameObject.SetActive(false);
+				info.panels[i] = panel;
+			}
+		}
+
+		/// <summary>
+		/// The panels shown over a map object: no way, no well, not enough resources (for one to
+		/// five resources), and the work panel that each job copies.
+		/// </summary>
+		private static void BuildActionPanels(Transform root, tk2dSpriteCollectionData icons, ObjectsManager objects)
+		{
+			ActionPanelsManager actions = Obj<ActionPanelsManager>("ActionPanelsManager", root);
+			actions.panelsContainer = Obj("Panels", actions.transform);
+			Transform panels = actions.panelsContainer.transform;
+			actions.noWayPanel = Label("NoWayPanel", panels, "game_hnt_no_way").gameObject;
+			actions.noWayPanel.SetActive(false);
+			actions.noWellPanel = Label("NoWellPanel", panels, "game_hnt_no_well").gameObject;
+			actions.noWellPanel.SetActive(false);
+			actions.noResourcesPanels = new NoResourcesPanel[5];
+			for (int i = 0; i < actions.noResourcesPanels.Length; i++)
+			{
+				NoResourcesPanel panel = Obj<NoResourcesPanel>("NoResourcesPanel" + (i + 1), panels);
+				panel.icon = Enumerable.Range(1, i + 1).Select(n => Icon("Icon" + n, panel.transform, icons)).ToArray();
+				panel.textValue = Enumerable.Range(1, i + 1).Select(n => Label("Value" + n, panel.transform)).ToArray();
+				panel.TopPanelLine = objects.AnchorLine;
+				Fill(panel).gameObject.SetActive(false);
+				actions.noResourcesPanels[i] = panel;
+			}
+			WorkPanel work = EngineLoop.Prefab("WorkPanel").AddComponent<WorkPanel>();
+			Set(work, "timerLabel", Label("Timer", work.transform));
+			actions.workPanel = Fill(work).gameObject;
+		}
+
+		// ---- the windows ----
+
+		private static wqWindow BuildStartPanel(Transform parent, GameObject blocker)
+		{
+			StartPanel wnd = Window<StartPanel>("StartPanel", parent, null);
+			Transform t = wnd.transform;
+			wnd.textTitle = Label("Title", t);
+			wnd.startLevelText = Label("LevelText", t);
+			wnd.startPicturesAtlas = Atlas("StartPicturesAtlas", "1_scotland", "2_malta", "3_africa", "4_europe", "5_parallel_world");
+			wnd.startPictureSprite = Obj<tk2dSprite>("Picture", t);
+			wnd.tasks = Enumerable.Range(1, taskCount).Select(i => Label("Text", Obj("Task" + i, t).transform)).ToArray();
+			wnd.UIBlocker = blocker;
+			Button("OkButton", t, wnd, "OnButtonOk_Click", "common_btn_ok");
+			return wnd;
+		}
+
+		private static StartMessage BuildStartMessage(Transform parent, GameObject blocker)
+		{
+			StartMessage wnd = Window<StartMessage>("StartMessage", parent, "game_txt_start_message");
+			wnd.UIBlocker = blocker;
+			Button("OkButton", wnd.transform, wnd, "OnButtonOk_Click", "common_btn_ok");
+			return wnd;
+		}
+
+		/// <summary>
+		/// The finish window: the stars earned, the trophies earned in the level and the
+		/// collection items found, and the continue and restart buttons (the expert group for
+		/// three stars).
+		/// </summary>
+		private static wqWindow BuildFinishPanel(Transform parent, ObjectsManager objects)
+		{
+			FinishPanel wnd = Window<FinishPanel>("FinishPanel", parent, "finish_txt_header");
+			Transform t = wnd.transform;
+			wnd.objectsManager = objects;
+			wnd.stars = Enumerable.Range(1, Player.MAX_STARS).Select(i => Obj<tk2dSprite>("Star" + i, t).gameObject).ToArray();
+			foreach (GameObject star in wnd.stars)
+				star.SetActive(false);
+			tk2dSpriteCollectionData trophies = TrophiesAtlas();
+			wnd.trophiesGroup = Obj("Trophies", t);
+			wnd.trophies = Enumerable.Range(0, 3).Select(i => Slot("Trophy" + (i + 1), wnd.trophiesGroup.transform, trophies, -160 + 160 * i, 0)).ToArray();
+			wnd.collectionGroup = Obj("Collection", t);
+			for (int i = 1; i <= 3; i++)
+				Obj<tk2dSprite>("Sprite", Obj("Item" + i, wnd.collectionGroup.transform).transform).Collection = trophies;
+			wnd.CollectionFind = Obj("CollectionFind", t);
+			wnd.buttonGroupNormal = Obj("Buttons", t);
+			wnd.buttonGroupExpert = Obj("ExpertButtons", t);
+			foreach (GameObject group in new[] { wnd.buttonGroupNormal, wnd.buttonGroupExpert })
+			{
+				Button("ContinueButton", group.transform, wnd, "OnButtonContinue_Click", "finish_btn_continue");
+				Button("RestartButton", group.transform, wnd, "OnButtonRestart_Click", "finish_btn_restart");
+			}
+			return wnd;
+		}
+
+		private static wqWindow BuildPausePanel(Transform parent)
+		{
+			PausePanel wnd = Window<PausePanel>("PausePanel", parent, "pause_txt_header");
+			Transform t = wnd.transform;
+			Button("ContinueButton", t, wnd, "OnButtonContinue_Click", "pause_btn_continue");
+			Button("RestartButton", t, wnd, "OnButtonRestart_Click", "pause_btn_restart");
+			Button("SettingsButton", t, wnd, "OnButtonSettings_Clicked", "title_btn_settings");
+			Button("MapButton", t, wnd, "OnButtonMap_Clicked", "pause_btn_map");
+			Button("MenuButton", t, wnd, "OnButtonMenu_Clicked", "map_btn_main_menu");
+			return wnd;
+		}
+	}
+}
