@@ -114,9 +114,9 @@ namespace TimeManagerEngine
             // Saves even on decline, so the restored values are written.
             Player.Instance.Save();
 
-            // In the main menu the panel is hidden; in any other scene, including MetaMap, it
-            // returns to the pause panel.
-            if (Application.loadedLevelName.Equals("MainMenu"))
+            // In MetaMap and the main menu the panel is hidden; in any other scene it returns to
+            // the pause panel.
+            if (Application.loadedLevelName.Equals("MetaMap") || Application.loadedLevelName.Equals("MainMenu"))
                 wqSingleWindowManager.Instance.wndManager.HideWnd(this);
             else
                 wqSingleWindowManager.Instance.wndManager.ChangeWndTo("PausePanel");
@@ -126,7 +126,6 @@ namespace TimeManagerEngine
         {
             Player.Instance.Save();
 
-            // Unlike Decline, MetaMap also hides instead of returning to pause.
             if (Application.loadedLevelName.Equals("MetaMap") || Application.loadedLevelName.Equals("MainMenu"))
                 wqSingleWindowManager.Instance.wndManager.HideWnd(this);
             else

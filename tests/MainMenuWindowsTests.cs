@@ -25,6 +25,16 @@ namespace TimeManagerEngine.Tests
 		}
 
 		[Fact]
+		public void AClickBehindTheOpenWindowDoesNotReachTheMenu()
+		{
+			string look = Run("click PlayButton", "click CollectionsButton", "click SettingsButton", "look");
+			Assert.Contains("windows: NewPlayerPanel", look);
+			Assert.DoesNotContain("BottomPanel/PlayButton", look.Substring(look.IndexOf("items:")));
+			Run("type NameInput Bob", "click OkButton", "click PlayButton", "wait 3");
+			Assert.Equal("Comics01", Application.loadedLevelName);
+		}
+
+		[Fact]
 		public void ProfilesAreListedSelectedCreatedDeletedAndSaved()
 		{
 			CreateProfiles("Bob", "Ann");

@@ -114,6 +114,15 @@ namespace TimeManagerEngine.Tests
 		}
 
 		[Fact]
+		public void DeclineOnTheMapClosesTheSettingsAndRestoresTheMusic()
+		{
+			Player.I.MaxAvailableLevel = 2;
+			Run("click PlayButton", "wait 3", "click SettingsButton", "set MusicSlider 0.2");
+			Assert.Contains("windows: \n", Run("click DeclineButton", "look").Replace("\r", ""));
+			Assert.Equal(0.7f, AudioManager.I.GetComponent<AudioSource>().volume);
+		}
+
+		[Fact]
 		public void TheCollectionShowsTheUnlockedItemsWithTheirInfoAndLeadsBack()
 		{
 			Player.I.collectionitemUnlock[(int)CollectionType.shotgun] = 1;

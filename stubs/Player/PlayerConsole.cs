@@ -24,10 +24,11 @@ namespace GamePlayer
 		/// <summary>Runs one command line; false when the player should end.</summary>
 		public bool Execute(string line)
 		{
-			string[] parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
-			if (parts.Length == 0)
+			// What follows the command and one space is kept as it is for type; the others trim it.
+			string[] parts = line.TrimStart().Split(new[] { ' ' }, 2);
+			if (parts[0].Length == 0)
 				return true;
-			string arg = parts.Length > 1 ? parts[1] : "";
+			string rest = parts.Length > 1 ? parts[1] : "", arg = rest.Trim();
 			switch (parts[0].ToLowerInvariant())
 			{
 				case "look": Look(); break;
@@ -36,7 +37,7 @@ namespace GamePlayer
 				case "release": Act(arg, go => FindItem(go).SimulateRelease()); break;
 				case "hover": Act(arg, go => { FindItem(go)?.SimulateHoverOver(); go.SendMessage("OnMouseOver", null, SendMessageOptions.DontRequireReceiver); }); break;
 				case "out": Act(arg, go => { FindItem(go)?.SimulateHoverOut(); go.SendMessage("OnMouseExit", null, SendMessageOptions.DontRequireReceiver); }); break;
-				case "type": ActWithValue(arg, (go, text) => go.GetComponent<tk2dUITextInput>().Text = text); break;
+				case "type": ActWithValue(rest, (go, text) => go.GetComponent<tk2dUITextInput>().Text = text); break;
 				case "set": ActWithValue(arg, (go, value) => go.GetComponent<tk2dUIScrollbar>().Value = float.Parse(value, CultureInfo.InvariantCulture)); break;
 				case "key":
 					Input.SimulateKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
@@ -55,12 +56,39 @@ namespace GamePlayer
 			return toggle != null && toggle.uiItem != null ? toggle.uiItem : go.GetComponent<tk2dUIItem>();
 		}
 
-		/// <summary>The active clickable objects, in the order that look numbers them.</summary>
-		public static List<GameObject> Items()
+		/// <summary>The active clickable objects, those a click cannot reach too.</summary>
+		private static IEnumerable<GameObject> Active()
 		{
 			return EngineLoop.AllObjects.Where(go => go.activeInHierarchy &&
 				(IsEnabled(go.GetComponent<tk2dUIItem>()) || go.GetComponent<tk2dUIScrollbar>() != null ||
-				 go.GetComponent<tk2dUIToggleButton>() != null || go.GetComponent<tk2dUITextInput>() != null)).ToList();
+				 go.GetComponent<tk2dUIToggleButton>() != null || go.GetComponent<tk2dUITextInput>() != null));
+		}
+
+		/// <summary>The active clickable objects a click can reach, in the order that look numbers them.</summary>
+		public static List<GameObject> Items()
+		{
+			return Active().Where(Reachable).ToList();
+		}
+
+		/// <summary>
+		/// Whether a click at the object reaches it, as the UI camera (looking along +z) finds it: the
+		/// first collider in front of the pointer there is the object's own box, or, for an object
+		/// with none, no collider lies nearer the camera than the object. Else the first collider hit
+		/// takes the click (a window's shadow swallows it).
+		/// </summary>
+		private static bool Reachable(GameObject go)
+		{
+			const float front = 10000f;
+			BoxCollider own = go.GetComponent<BoxCollider>();
+			RaycastHit first = Physics.RaycastAll(go.transform.position - Vector3.forward * front, Vector3.forward).OrderBy(h => h.distance).FirstOrDefault();
+			return own != null ? first.collider == own : first.collider == null || first.distance >= front;
+		}
+
+		/// <summary>The names of the sprites shown by the object and its children (a level's spot, flag and stars; a trophy; a border).</summary>
+		private static string Sprites(GameObject go)
+		{
+			List<string> names = go.GetComponentsInChildren<tk2dBaseSprite>().Where(s => s.Collection != null).Select(s => s.CurrentSprite.name).ToList();
+			return names.Count == 0 ? "" : " (" + string.Join(", ", names) + ")";
 		}
 
 		private static bool IsEnabled(Behaviour b)
@@ -88,7 +116,8 @@ namespace GamePlayer
 			int n;
 			if (int.TryParse(which, out n))
 				return n >= 1 && n <= items.Count ? items[n - 1] : null;
-			return items.FirstOrDefault(go => go.name == which || PathOf(go) == which);
+			Func<GameObject, bool> named = go => go.name == which || PathOf(go) == which;
+			return items.FirstOrDefault(named) ?? Active().FirstOrDefault(named);
 		}
 
 		private void Act(string which, Action<GameObject> action)
@@ -99,7 +128,8 @@ namespace GamePlayer
 				output.WriteLine("no active item: " + which);
 				return;
 			}
-			action(go);
+			if (Reachable(go))
+				action(go);
 			EngineLoop.Run(SettleSeconds);
 		}
 
@@ -124,7 +154,7 @@ namespace GamePlayer
 			output.WriteLine("items:");
 			List<GameObject> items = Items();
 			for (int i = 0; i < items.Count; i++)
-				output.WriteLine("  " + (i + 1) + ". " + Kind(items[i]) + " " + PathOf(items[i]));
+				output.WriteLine("  " + (i + 1) + ". " + Kind(items[i]) + " " + PathOf(items[i]) + Sprites(items[i]));
 			output.WriteLine("audio:");
 			foreach (var source in objects.SelectMany(go => go.GetComponents<AudioSource>()).Where(s => s.isPlaying && s.clip != null))
 				output.WriteLine("  " + source.clip.name + " volume " + source.volume.ToString("0.00", CultureInfo.InvariantCulture));

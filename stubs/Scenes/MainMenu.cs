@@ -134,12 +134,13 @@ namespace Scenes
 			PlayersPanel wnd = Window<PlayersPanel>("PlayersPanel", parent, "profiles_txt_header");
 			wnd.playersElements = new List<tk2dTextMesh>();
 			wnd.elementsBorders = new List<GameObject>();
+			tk2dSpriteCollectionData atlas = Atlas("ProfilesAtlas", "border");
 			for (int i = 1; i <= Player.MAX_IDS; i++)
 			{
 				tk2dUIItem row = Button("PlayerRow" + i, wnd.transform, wnd, "OnPlayerElement_Clicked");
 				row.transform.localPosition = new Vector3(0, 150 - 50 * i, 0);
 				wnd.playersElements.Add(row.gameObject.AddComponent<tk2dTextMesh>());
-				wnd.elementsBorders.Add(Obj<tk2dSprite>("Border", row.transform).gameObject);
+				wnd.elementsBorders.Add(NamedSprite("Border", row.transform, atlas, "border"));
 			}
 			Set(wnd, "buttonNew", Button("CreateButton", wnd.transform, wnd, "OnButtonCreate_Clicked", "profiles_btn_create").gameObject.AddComponent<tk2dSpriteButton>());
 			Set(wnd, "buttonDelete", Button("DeleteButton", wnd.transform, wnd, "OnButtonDelete_Clicked", "profiles_btn_delete").gameObject.AddComponent<tk2dSpriteButton>());

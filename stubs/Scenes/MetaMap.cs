@@ -29,7 +29,7 @@ namespace Scenes
 			map.selectEffect = Obj<tk2dSprite>("SelectEffect", root).gameObject;
 
 			BuildSky(root);
-			tk2dSpriteCollectionData spots = Atlas("MapButtonAtlas", "spot_1", "spot_2", "spot_3", "spot_4", "spot_5");
+			tk2dSpriteCollectionData spots = Atlas("MapButtonAtlas", "spot_1", "spot_2", "spot_3", "spot_4", "spot_5", "flag", "star");
 			map.Map1 = Obj<tk2dSprite>("Map1", root).gameObject;
 			map.Map2 = Obj<tk2dSprite>("Map2", root).gameObject;
 			for (int level = 1; level <= Player.MAX_LEVEL; level++)
@@ -108,12 +108,12 @@ namespace Scenes
 			button.buttonSprite.SetSprite(atlas, "spot_1");
 			button.btnCollider = go.AddComponent<BoxCollider>();
 			button.btnRenderer = go.GetComponent<MeshRenderer>();
-			button.flag = Obj<tk2dSprite>("Flag", go.transform).gameObject;
+			button.flag = NamedSprite("Flag", go.transform, atlas, "flag");
 			button.flag.SetActive(false);
 			button.starsGroup = Obj("Stars", go.transform);
 			button.stars = new GameObject[Player.MAX_STARS];
 			for (int s = 0; s < Player.MAX_STARS; s++)
-				button.stars[s] = Obj<tk2dSprite>("Star" + (s + 1), button.starsGroup.transform).gameObject;
+				button.stars[s] = NamedSprite("Star" + (s + 1), button.starsGroup.transform, atlas, "star");
 			button.starsGroup.SetActive(false);
 			button.road = Obj<tk2dSprite>("Road", go.transform).gameObject;
 		}

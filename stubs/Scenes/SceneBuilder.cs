@@ -13,15 +13,19 @@ namespace Scenes
 
 		/// <summary>
 		/// A window manager under parent with its backdrop, also the one the shared panels reach
-		/// through wqSingleWindowManager.
+		/// through wqSingleWindowManager. Its windows lie nearer the camera than the scene (z from
+		/// -100 on), and the shown backdrop just behind them (z -99) takes every click on the
+		/// screen that misses them.
 		/// </summary>
 		public static wqWindowManager WindowManager(string managerName, Transform parent)
 		{
 			wqWindowManager windows = Obj<wqWindowManager>("WindowManager", parent);
 			windows.ManagerName = managerName;
+			Set(windows, "windowLayer", -100f);
 			windows.gameObject.AddComponent<wqSingleWindowManager>().wndManager = windows;
 			tk2dSprite shadow = Obj<tk2dSprite>("Shadow", windows.transform);
 			shadow.color = new Color(0, 0, 0, 0);
+			shadow.gameObject.AddComponent<BoxCollider>().size = new Vector3(4000, 4000, 0);
 			shadow.gameObject.SetActive(false);
 			windows.shadow = shadow.gameObject;
 			return windows;
@@ -79,6 +83,16 @@ namespace Scenes
 			tk2dSpriteCollectionData atlas = EngineLoop.Prefab(name).AddComponent<tk2dSpriteCollectionData>();
 			atlas.spriteDefinitions = sprites.Select(s => new tk2dSpriteDefinition { name = s }).ToArray();
 			return atlas;
+		}
+
+		/// <summary>
+		/// A new object under parent with a sprite showing that sprite of the atlas.
+		/// </summary>
+		public static GameObject NamedSprite(string name, Transform parent, tk2dSpriteCollectionData atlas, string sprite)
+		{
+			tk2dSprite s = Obj<tk2dSprite>(name, parent);
+			s.SetSprite(atlas, sprite);
+			return s.gameObject;
 		}
 
 		/// <summary>

@@ -145,7 +145,37 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 	}
 
-	public class BoxCollider : Collider { }
+	/// <summary>Covers a box in world space: the position plus the scaled center and size, axis-aligned.</summary>
+	public class BoxCollider : Collider
+	{
+		public Vector3 center { get; set; }
+		public Vector3 size { get; set; } = Vector3.one;
+
+		/// <summary>Where along the ray (direction of length 1) it enters the box, when it does.</summary>
+		internal bool Hit(Vector3 origin, Vector3 direction, out float distance)
+		{
+			Vector3 scale = transform.lossyScale, mid = transform.position + Vector3.Scale(center, scale), half = Vector3.Scale(size, scale) / 2f;
+			float near = 0f, far = float.PositiveInfinity;
+			Slab(origin.x, direction.x, mid.x, half.x, ref near, ref far);
+			Slab(origin.y, direction.y, mid.y, half.y, ref near, ref far);
+			Slab(origin.z, direction.z, mid.z, half.z, ref near, ref far);
+			distance = near;
+			return near <= far;
+		}
+
+		/// <summary>Narrows [near, far] to where the ray lies within mid - half and mid + half on one axis.</summary>
+		static void Slab(float o, float d, float mid, float half, ref float near, ref float far)
+		{
+			float lo = mid - Mathf.Abs(half), hi = mid + Mathf.Abs(half);
+			if (d == 0f)
+			{
+				if (o < lo || o > hi) far = -1f;
+				return;
+			}
+			near = Mathf.Max(near, Mathf.Min((lo - o) / d, (hi - o) / d));
+			far = Mathf.Min(far, Mathf.Max((lo - o) / d, (hi - o) / d));
+		}
+	}
 
 	public class SphereCollider : Collider { }
 
@@ -153,6 +183,12 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
+		internal RaycastHit(Collider collider, float distance)
+		{
+			this.collider = collider;
+			this.distance = distance;
+		}
+
 		public Collider collider { get; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 		public float distance { get; }
@@ -160,10 +196,18 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		/// <summary>Nothing is hit: there is no physics scene here.</summary>
+		/// <summary>Every enabled box collider of an active object that the ray passes through, in no set order.</summary>
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity)
 		{
-			return new RaycastHit[0];
+			var hits = new System.Collections.Generic.List<RaycastHit>();
+			foreach (GameObject go in EngineLoop.AllObjects)
+				foreach (BoxCollider box in go.GetComponents<BoxCollider>())
+				{
+					float distance;
+					if (go.activeInHierarchy && box.enabled && box.Hit(origin, direction.normalized, out distance) && distance <= maxDistance)
+						hits.Add(new RaycastHit(box, distance));
+				}
+			return hits.ToArray();
 		}
 	}
 
