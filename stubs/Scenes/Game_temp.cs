@@ -8,7 +8,7 @@ using static Scenes.SceneBuilder;
 
 namespace Scenes
 {
-	public static class Game_temp
+	public static partial class Game_temp
 	{
 		/// <summary>
 		/// The sprites that the map objects' scripts set by name: obstacles and resources (their
@@ -48,7 +48,7 @@ namespace Scenes
 
 		public static void Build()
 		{
-			MainCamera();
+			Transform camera = MainCamera();
 
 			// The managers, in the order their Start runs: the config, then the level, then the
 			// windows that show it.
@@ -70,7 +70,7 @@ namespace Scenes
 			ObjectsManager objects = BuildObjects(icons);
 			Obj<GameLogicManager>("GameLogicManager").objectsManager = objects;
 
-			BuildGui(objects, icons);
+			BuildGui(camera, objects, icons);
 		}
 
 		private static void BuildHexGrid()
@@ -140,7 +140,6 @@ namespace Scenes
 		private static ObjectsManager BuildObjects(tk2dSpriteCollectionData icons)
 		{
 			ObjectsManager objects = Obj<ObjectsManager>("ObjectsManager");
-			objects.AnchorLine = Obj("AnchorLine", objects.transform, 0, 600).transform;
 			objects.firemans = new List<Fireman>();
 			objects.hallsList = new List<BaseMapObject>();
 			objects.questresurce = new List<Obstacle>();
@@ -158,6 +157,8 @@ namespace Scenes
 			area.icon = Obj<tk2dSprite>("Icon", area.transform);
 			area.icon.Collection = atlas;
 			objects.prefab_buildingArea = area.gameObject;
+			BuildSpecialObjects(objects, atlas, icons);
+			BuildEnemies(objects, atlas);
 			return objects;
 		}
 
@@ -179,7 +180,7 @@ namespace Scenes
 			sprite.Collection = atlas;
 			obj.spriteObject = sprite;
 			obj.uiItem = go.AddComponent<tk2dUIItem>();
-			go.AddComponent<BoxCollider>();
+			go.AddComponent<BoxCollider>().size = new Vector3(120, 120, 0);
 			obj.workPoints = new List<WorkPoint>();
 			for (int i = 0; i < workPoints; i++)
 				obj.workPoints.Add(new WorkPoint { visualPoint = Obj("WorkPoint" + (i + 1), go.transform, -40 + 80 * i, -40).transform });
@@ -276,16 +277,32 @@ namespace Scenes
 
 		// ---- the GUI ----
 
-		private static void BuildGui(ObjectsManager objects, tk2dSpriteCollectionData icons)
+		/// <summary>
+		/// The GUI under the UI camera, as the tutorials reach it: the camera's fourth child is the
+		/// GUI, whose top panel holds the timer first and the tutorials' arrow to it sixth. The
+		/// tutorials' manager is the first child of the objects' manager, whose other children
+		/// are the level's objects in the order of the level file.
+		/// </summary>
+		private static void BuildGui(Transform camera, ObjectsManager objects, tk2dSpriteCollectionData icons)
 		{
-			GameGUIManager gui = Obj<GameGUIManager>("GameGUI");
+			camera.gameObject.AddComponent<tk2dUICamera>();
+			objects.AnchorLine = Obj("AnchorLine", camera, 0, 600).transform;
+			// The blocker lies between the map and the tutorials' buttons.
+			GameObject blocker = Obj("UIBlocker", camera);
+			blocker.transform.localPosition = new Vector3(0, 0, -5);
+			blocker.AddComponent<BoxCollider>().size = new Vector3(4000, 4000, 0);
+			blocker.SetActive(false);
+			Transform blockers = Obj("UIBlockers", camera).transform;
+			GameGUIManager gui = Obj<GameGUIManager>("GameGUI", camera);
 			Transform root = gui.transform;
+			Set(gui, "uiBlocker", blocker);
 
 			// The timer is on from the start, so that it is the scene's TimerPanel that the
 			// trophies ask whether the level runs when the houses bring their workers; the rest
 			// of the game panel shows when the start panel closes.
-			BuildTimerPanel(root);
-			GameObject panel = Obj("GamePanel", root);
+			Transform top = Obj("TopPanel", root).transform;
+			BuildTimerPanel(top);
+			GameObject panel = Obj("GamePanel", top);
 			BuildTasksPanel(panel.transform);
 			ResourcesHavePanel have = Obj<ResourcesHavePanel>("ResourcesHavePanel", panel.transform);
 			have.valueFood = Label("Food", have.transform);
@@ -297,26 +314,24 @@ namespace Scenes
 			panel.SetActive(false);
 			Set(gui, "gamePanel", panel);
 
-			BuildInfoPanels(root, icons);
-			BuildActionPanels(root, icons, objects);
+			BuildInfoPanels(top, icons);
+			BuildActionPanels(top, icons, objects);
 
-			GameAchievementPanel achievement = Obj<GameAchievementPanel>("GameAchievementPanel", root);
+			GameAchievementPanel achievement = Obj<GameAchievementPanel>("GameAchievementPanel", top);
 			achievement.panel = Obj("Panel", achievement.transform);
 			achievement.trophy = Slot("Trophy", achievement.panel.transform, TrophiesAtlas(), 0, 0);
 			achievement.titleLabel = Label("Title", achievement.panel.transform);
 			achievement.bodyLabel = Label("Body", achievement.panel.transform);
 			achievement.panel.SetActive(false);
 			Obj<AchievementManager>("AchievementManager").panel = achievement;
+			Obj<tk2dSprite>("TimerArrow", top).gameObject.SetActive(false);
 
-			GameObject blocker = Obj("UIBlocker", root);
-			blocker.AddComponent<BoxCollider>();
-			blocker.SetActive(false);
-			Set(gui, "uiBlocker", blocker);
-			TutorialsManager tutorials = Obj<TutorialsManager>("TutorialsManager", root);
+			TutorialsManager tutorials = Obj<TutorialsManager>("TutorialsManager", objects.transform);
 			tutorials.UIBlocker = blocker.transform;
-			tutorials.UIBlockers = Obj("UIBlockers", root).transform;
+			tutorials.UIBlockers = blockers;
 			tutorials.ObjectManager = objects.transform;
 			Set(tutorials, "implementationsPrefabsDescriptions", new TutorialsManager.ImplementationPrefabDescription[0]);
+			BuildTutorials(tutorials);
 
 			wqWindowManager windows = WindowManager("Game", root);
 			gui.windowManager = windows;
@@ -334,6 +349,22 @@ namespace Scenes
 			shadowScene.gameObject.SetActive(false);
 			Set(gui, "shadowScene", shadowScene);
 		}
+
+		/// <summary>
+		/// The tutorials' prefabs by level and the blockers they switch (Game_temp.Tutorials.cs).
+		/// </summary>
+		static partial void BuildTutorials(TutorialsManager tutorials);
+
+		/// <summary>
+		/// The prefabs of the special buildings, objects, creatures and collection items
+		/// (Game_temp.Special.cs).
+		/// </summary>
+		static partial void BuildSpecialObjects(ObjectsManager objects, tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons);
+
+		/// <summary>
+		/// The prefabs of the enemies (Game_temp.Enemies.cs).
+		/// </summary>
+		static partial void BuildEnemies(ObjectsManager objects, tk2dSpriteCollectionData atlas);
 
 		/// <summary>
 		/// The level's tasks: each a text and its icon in a row; the panel hides the rows of no task.

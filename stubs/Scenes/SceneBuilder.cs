@@ -68,11 +68,12 @@ namespace Scenes
 		/// <summary>
 		/// The scene's orthographic camera, tagged so that Camera.main finds it.
 		/// </summary>
-		public static void MainCamera()
+		public static Transform MainCamera()
 		{
 			GameObject camera = Obj("Main Camera");
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>().orthographic = true;
+			return camera.transform;
 		}
 
 		/// <summary>
