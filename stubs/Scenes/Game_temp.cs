@@ -356,6 +356,17 @@ namespace Scenes
 		static partial void BuildTutorials(TutorialsManager tutorials);
 
 		/// <summary>
+		/// Hands the manager the tutorial prefab of a level.
+		/// </summary>
+		private static void AddTutorial(TutorialsManager tutorials, int level, GameObject prefab)
+		{
+			var all = new List<TutorialsManager.ImplementationPrefabDescription>((TutorialsManager.ImplementationPrefabDescription[])typeof(TutorialsManager)
+				.GetField("implementationsPrefabsDescriptions", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(tutorials));
+			all.Add(new TutorialsManager.ImplementationPrefabDescription { targetLevel = level, targetPrefab = prefab });
+			Set(tutorials, "implementationsPrefabsDescriptions", all.ToArray());
+		}
+
+		/// <summary>
 		/// The prefabs of the special buildings, objects, creatures and collection items
 		/// (Game_temp.Special.cs).
 		/// </summary>
