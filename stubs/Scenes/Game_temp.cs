@@ -157,8 +157,15 @@ namespace Scenes
 			area.icon = Obj<tk2dSprite>("Icon", area.transform);
 			area.icon.Collection = atlas;
 			objects.prefab_buildingArea = area.gameObject;
-			BuildSpecialObjects(objects, atlas, icons);
-			BuildEnemies(objects, atlas);
+
+			// The tutorials' manager is the objects manager's first child, before the level's objects.
+			TutorialsManager tutorials = Obj<TutorialsManager>("TutorialsManager", objects.transform);
+			tutorials.ObjectManager = objects.transform;
+			Set(tutorials, "implementationsPrefabsDescriptions", new TutorialsManager.ImplementationPrefabDescription[0]);
+			BuildTutorials(tutorials);
+			BuildSpecialObjects(objects, tutorials, atlas, icons);
+			BuildCreatures(objects, tutorials, atlas, icons);
+			BuildEnemies(objects, tutorials, atlas, icons);
 			return objects;
 		}
 
@@ -326,12 +333,9 @@ namespace Scenes
 			Obj<AchievementManager>("AchievementManager").panel = achievement;
 			Obj<tk2dSprite>("TimerArrow", top).gameObject.SetActive(false);
 
-			TutorialsManager tutorials = Obj<TutorialsManager>("TutorialsManager", objects.transform);
+			TutorialsManager tutorials = objects.GetComponentInChildren<TutorialsManager>();
 			tutorials.UIBlocker = blocker.transform;
 			tutorials.UIBlockers = blockers;
-			tutorials.ObjectManager = objects.transform;
-			Set(tutorials, "implementationsPrefabsDescriptions", new TutorialsManager.ImplementationPrefabDescription[0]);
-			BuildTutorials(tutorials);
 
 			wqWindowManager windows = WindowManager("Game", root);
 			gui.windowManager = windows;
@@ -351,7 +355,8 @@ namespace Scenes
 		}
 
 		/// <summary>
-		/// The tutorials' prefabs by level and the blockers they switch (Game_temp.Tutorials.cs).
+		/// The prefabs of the first levels' tutorials and the blockers they switch
+		/// (Game_temp.Tutorials.cs).
 		/// </summary>
 		static partial void BuildTutorials(TutorialsManager tutorials);
 
@@ -367,15 +372,21 @@ namespace Scenes
 		}
 
 		/// <summary>
-		/// The prefabs of the special buildings, objects, creatures and collection items
+		/// The prefabs of the special buildings and objects, with their levels' tutorials
 		/// (Game_temp.Special.cs).
 		/// </summary>
-		static partial void BuildSpecialObjects(ObjectsManager objects, tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons);
+		static partial void BuildSpecialObjects(ObjectsManager objects, TutorialsManager tutorials, tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons);
 
 		/// <summary>
-		/// The prefabs of the enemies (Game_temp.Enemies.cs).
+		/// The prefabs of the other worker houses and their units, the creatures that stand on the
+		/// map and the collection items, with their levels' tutorials (Game_temp.Creatures.cs).
 		/// </summary>
-		static partial void BuildEnemies(ObjectsManager objects, tk2dSpriteCollectionData atlas);
+		static partial void BuildCreatures(ObjectsManager objects, TutorialsManager tutorials, tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons);
+
+		/// <summary>
+		/// The prefabs of the enemies and their levels' tutorials (Game_temp.Enemies.cs).
+		/// </summary>
+		static partial void BuildEnemies(ObjectsManager objects, TutorialsManager tutorials, tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons);
 
 		/// <summary>
 		/// The level's tasks: each a text and its icon in a row; the panel hides the rows of no task.
