@@ -37,6 +37,19 @@ namespace TimeManagerEngine.Tests
 			EngineLoop.Run(PlayerConsole.SettleSeconds * 2);
 		}
 
+		/// <summary>
+		/// Makes the first profile and opens that level's game scene, as the map's Play does,
+		/// showing its start panel.
+		/// </summary>
+		protected void OpenLevel(int level)
+		{
+			Run("type NameInput Bob", "click OkButton");
+			Player.I.MaxAvailableLevel = level;
+			Player.I.CurrentLevel = level;
+			SceneManager.LoadScene("Game_temp");
+			EngineLoop.Run(PlayerConsole.SettleSeconds);
+		}
+
 		/// <summary>Runs console commands and returns what they printed.</summary>
 		protected string Run(params string[] commands)
 		{
