@@ -85,8 +85,10 @@ namespace UnityEngine
 		/// <summary>Destroys every object (DontDestroyOnLoad ones too) and clears time, for tests.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in AllObjects)
-				if (go.transform.parent == null) DestroyNow(go);
+			// What an OnDestroy makes meanwhile (a singleton asked for after its own went) goes too.
+			while (objects.Exists(go => !go.destroyed && !go.isAsset))
+				foreach (GameObject go in AllObjects)
+					if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear();
 			behaviours.Clear();
 			coroutines.Clear();
