@@ -12,12 +12,15 @@ namespace Scenes
 	{
 		/// <summary>
 		/// The sprites that the map objects' scripts set by name: obstacles and resources (their
-		/// type in lower case), the building place and the building areas' symbols.
+		/// type in lower case), the building place and the building areas' symbols; and those the
+		/// buildings show.
 		/// </summary>
 		private static readonly string[] ObjectSprites =
 		{
 			"obst_stone01", "obst_stone02", "obst_stone03", "obst_wood01", "obst_wood02", "obst_wood03",
-			"res_food", "res_wood", "res_stone", "res_gem", "res_empty", "building_place01",
+			"res_food", "res_wood", "res_stone", "res_gem", "res_empty", "building_place01", "hall",
+			"mill01", "mill02", "mill03", "sawmill01", "sawmill02", "sawmill03",
+			"quarry01", "quarry02", "quarry03", "mine01", "mine02", "mine03",
 			"symbol_stone_1", "symbol_eat_1", "symbol_builder_1", "symbol_cristall_1", "symbol_mage_1",
 			"symbol_firefighter_1", "symbol_wood_1", "symbol_workshop_1",
 		};
@@ -66,8 +69,9 @@ namespace Scenes
 			BuildHexGrid();
 			BuildEnvironment();
 			tk2dSpriteCollectionData icons = Atlas("IconsAtlas", IconSprites);
-			BuildEffects(icons);
-			ObjectsManager objects = BuildObjects(icons);
+			tk2dSpriteCollectionData atlas = Atlas("ObjectsAtlas", ObjectSprites);
+			BuildEffects(icons, atlas);
+			ObjectsManager objects = BuildObjects(atlas, icons);
 			Obj<GameLogicManager>("GameLogicManager").objectsManager = objects;
 
 			BuildGui(camera, objects, icons);
@@ -98,28 +102,28 @@ namespace Scenes
 		/// The effect prefabs in EffectType order, each a blank particle system or clip that plays
 		/// for its length.
 		/// </summary>
-		private static void BuildEffects(tk2dSpriteCollectionData icons)
+		private static void BuildEffects(tk2dSpriteCollectionData icons, tk2dSpriteCollectionData atlas)
 		{
 			EffectManager effects = Obj<EffectManager>("EffectManager");
-			effects.effectFinishLevel = Effect<EffectFinishLevel>("EffectFinishLevel", icons);
-			effects.effectBuildingEnd = Effect<EffectDefault>("EffectBuildingEnd", icons);
-			effects.effectBuildingLevelUp = Effect<EffectBuildingLevelUp>("EffectBuildingLevelUp", icons);
-			effects.effectBuildingLoop = Effect<EffectDefault>("EffectBuildingLoop", icons);
-			effects.effectStoneDestruction = Effect<EffectDefault>("EffectStoneDestruction", icons);
-			effects.effectWoodDestruction = Effect<EffectDefault>("EffectWoodDestruction", icons);
-			effects.effectWorkSpark = Effect<EffectDefault>("EffectWorkSpark", icons);
-			effects.effectFallDownResource = Effect<EffectResource>("EffectFallDownResource", icons);
-			effects.effectFlyUpResurces = Effect<EffectResource>("EffectFlyUpResources", icons);
-			effects.effectResourceGroup = Effect<EffectResourcesGroup>("EffectResourceGroup", icons);
-			effects.effectFarmGrow = Effect<EffectDefault>("EffectFarmGrow", icons);
-			effects.effectItemFly = Effect<EffectItemFly>("EffectItemFly", icons);
-			effects.effectSeed = Effect<EffectSeed>("EffectSeed", icons);
-			effects.effectCommonMagic = Effect<EffectDefault>("EffectCommonMagic", icons);
-			effects.effectBoostAvailable = Effect<EffectDefault>("EffectBoostAvailable", icons);
-			effects.effectButterflies = Effect<EffectDefault>("EffectButterflies", icons);
+			effects.effectFinishLevel = Effect<EffectFinishLevel>("EffectFinishLevel", icons, atlas);
+			effects.effectBuildingEnd = Effect<EffectDefault>("EffectBuildingEnd", icons, atlas);
+			effects.effectBuildingLevelUp = Effect<EffectBuildingLevelUp>("EffectBuildingLevelUp", icons, atlas);
+			effects.effectBuildingLoop = Effect<EffectDefault>("EffectBuildingLoop", icons, atlas);
+			effects.effectStoneDestruction = Effect<EffectDefault>("EffectStoneDestruction", icons, atlas);
+			effects.effectWoodDestruction = Effect<EffectDefault>("EffectWoodDestruction", icons, atlas);
+			effects.effectWorkSpark = Effect<EffectDefault>("EffectWorkSpark", icons, atlas);
+			effects.effectFallDownResource = Effect<EffectResource>("EffectFallDownResource", icons, atlas);
+			effects.effectFlyUpResurces = Effect<EffectResource>("EffectFlyUpResources", icons, atlas);
+			effects.effectResourceGroup = Effect<EffectResourcesGroup>("EffectResourceGroup", icons, atlas);
+			effects.effectFarmGrow = Effect<EffectDefault>("EffectFarmGrow", icons, atlas);
+			effects.effectItemFly = Effect<EffectItemFly>("EffectItemFly", icons, atlas);
+			effects.effectSeed = Effect<EffectSeed>("EffectSeed", icons, atlas);
+			effects.effectCommonMagic = Effect<EffectDefault>("EffectCommonMagic", icons, atlas);
+			effects.effectBoostAvailable = Effect<EffectDefault>("EffectBoostAvailable", icons, atlas);
+			effects.effectButterflies = Effect<EffectDefault>("EffectButterflies", icons, atlas);
 		}
 
-		private static GameObject Effect<T>(string name, tk2dSpriteCollectionData icons) where T : EffectBase
+		private static GameObject Effect<T>(string name, tk2dSpriteCollectionData icons, tk2dSpriteCollectionData atlas) where T : EffectBase
 		{
 			T effect = EngineLoop.Prefab(name).AddComponent<T>();
 			foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
@@ -132,18 +136,26 @@ namespace Scenes
 				resource.icon = Icon("Icon", effect.transform, icons);
 				resource.value = Label("Value", effect.transform);
 			}
+			else if (effect is EffectItemFly fly)
+			{
+				// The item that flies is shown as the obstacle of its type.
+				fly.obstacle = Obj<Obstacle>("Item", effect.transform);
+				fly.obstacle.objectsAtlas = atlas;
+				fly.obstacle.spriteObject = fly.obstacle.gameObject.AddComponent<tk2dSprite>();
+				fly.obstacle.workPoints = new List<WorkPoint>();
+				Fill(fly.obstacle);
+			}
 			return Fill(effect).gameObject;
 		}
 
 		// ---- the map objects ----
 
-		private static ObjectsManager BuildObjects(tk2dSpriteCollectionData icons)
+		private static ObjectsManager BuildObjects(tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons)
 		{
 			ObjectsManager objects = Obj<ObjectsManager>("ObjectsManager");
 			objects.firemans = new List<Fireman>();
 			objects.hallsList = new List<BaseMapObject>();
 			objects.questresurce = new List<Obstacle>();
-			tk2dSpriteCollectionData atlas = Atlas("ObjectsAtlas", ObjectSprites);
 
 			objects.prefab_worker = BuildWorker(atlas);
 			objects.prefab_hall = BuildHall(atlas, icons);
@@ -176,7 +188,8 @@ namespace Scenes
 
 		/// <summary>
 		/// A map object's prefab: its sprite from the atlas, the item that takes its clicks and
-		/// hovers, its collider, and work points around it where the workers stand.
+		/// hovers, its collider, and work points around it where the workers stand (as many as
+		/// the workers that may come at once, those of a house returning home too).
 		/// </summary>
 		private static T MapObject<T>(string name, tk2dSpriteCollectionData atlas, int workPoints) where T : BaseMapObject
 		{
@@ -190,7 +203,7 @@ namespace Scenes
 			go.AddComponent<BoxCollider>().size = new Vector3(120, 120, 0);
 			obj.workPoints = new List<WorkPoint>();
 			for (int i = 0; i < workPoints; i++)
-				obj.workPoints.Add(new WorkPoint { visualPoint = Obj("WorkPoint" + (i + 1), go.transform, -40 + 80 * i, -40).transform });
+				obj.workPoints.Add(new WorkPoint { visualPoint = Obj("WorkPoint" + (i + 1), go.transform, -40 + 40 * i, -40).transform });
 			return obj;
 		}
 
@@ -210,7 +223,7 @@ namespace Scenes
 
 		private static GameObject BuildHouse(string name, int level, tk2dSpriteCollectionData atlas)
 		{
-			House house = MapObject<House>(name, atlas, 1);
+			House house = MapObject<House>(name, atlas, level);
 			((tk2dSprite)house.spriteObject).Collection = Atlas("HouseAtlas", HouseSprites);
 			house.objectsAtlas = house.spriteObject.Collection;
 			house.level = level;
@@ -223,6 +236,7 @@ namespace Scenes
 		private static GameObject BuildProduction(string name, int level, tk2dSpriteCollectionData atlas, ResourceType product)
 		{
 			ProductionBuilding building = MapObject<ProductionBuilding>(name, atlas, 2);
+			building.spriteObject.SetSprite(name.Replace("_", "").ToLower());
 			building.level = level;
 			building.maxLevel = 3;
 			building.product_type = product;
@@ -240,6 +254,7 @@ namespace Scenes
 		private static GameObject BuildHall(tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons)
 		{
 			Hall hall = MapObject<Hall>("Hall", atlas, 1);
+			hall.spriteObject.SetSprite("hall");
 			hall.level = 1;
 			hall.maxLevel = 1;
 			hall.workAnim = WorkAnimation(hall.transform);
