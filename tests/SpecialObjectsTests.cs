@@ -23,5 +23,21 @@ namespace TimeManagerEngine.Tests
 			Assert.Contains("windows: FinishPanel", look);
 			Assert.Equal(4, Player.I.ResourcesHave.food);
 		}
+
+		[Fact]
+		public void TheCablewaySubwayTunnelAndPortalCarryWorkersAcross()
+		{
+			Start(13);
+			// The cableway is restored; the subway and the tunnel (open at its far end) dug and built.
+			Run("click Cableway(Clone)", "click 9", "wait 12", "click 9", "click 12", "wait 12", "click 12", "wait 12");
+			string look = Run("look");
+			Assert.Contains("Cableway(Clone) (station_1, cable_railway)", look);
+			Assert.Contains("Subway(Clone) (subway_horizontal_right_stage_3)", look);
+			Assert.Contains("TunnelCrash(Clone) (tunnel_crash_right_stage_3)", look);
+			// The wood, stone and gem lie across them, the food across the portals.
+			Run("click 14", "click 11", "click 8", "wait 30");
+			Assert.Equal(new[] { 11, 8, 10 }, new[] { Player.I.ResourcesHave.wood, Player.I.ResourcesHave.stone, Player.I.ResourcesHave.gem });
+			Assert.Contains("windows: FinishPanel", Run("click 5", "wait 20", "look"));
+		}
 	}
 }
