@@ -39,5 +39,26 @@ namespace TimeManagerEngine.Tests
 			Assert.Equal(new[] { 11, 8, 10 }, new[] { Player.I.ResourcesHave.wood, Player.I.ResourcesHave.stone, Player.I.ResourcesHave.gem });
 			Assert.Contains("windows: FinishPanel", Run("click 5", "wait 20", "look"));
 		}
+
+		[Fact]
+		public void BeesAndTheEagleFlyToTheirRestoredHomesAndTheSightsAreRestored()
+		{
+			Start(15);
+			string look = Run("click Beehives(Clone)", "click EagleNest(Clone)", "click 8", "click Castle(Clone)", "click Statue(Clone)", "click Stonehenge(Clone)",
+				"wait 15", "click Altar(Clone)", "click FishNet(Clone)", "click MagicTree(Clone)", "wait 30", "look");
+			Assert.DoesNotContain("Bees(Clone)", look);
+			Assert.DoesNotContain("Eagle(Clone)", look);
+			Assert.NotNull(UnityEngine.GameObject.Find("ObjectsManager/Beehives(Clone)/Flyer"));
+			Assert.NotNull(UnityEngine.GameObject.Find("ObjectsManager/EagleNest(Clone)/Flyer"));
+			foreach (string restored in new[] { "(statue)", "(stonehenge_part_1_norm)", "(fish_net)", "Beehives(Clone) (eagle_nest)", "EagleNest(Clone) (eagle_nest)" })
+				Assert.Contains(restored, look);
+			Assert.True(Find<Castle>("Castle(Clone)").isRestore && Find<MagicTree>("MagicTree(Clone)").isRestore);
+			// The planted lily no longer takes clicks; the worker brings one of the altar's product.
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(look, "water_leaf_1"));
+			Assert.Contains("Altar(Clone)/Obstacle(Clone) (res_stone)", look);
+			Run("click ObjectsManager/Altar(Clone)/Obstacle(Clone)", "wait 10");
+			Assert.Equal(16, Player.I.ResourcesHave.stone);
+			Assert.Contains("windows: FinishPanel", Run("click Wharf(Clone)", "wait 15", "look"));
+		}
 	}
 }

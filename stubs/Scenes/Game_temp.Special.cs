@@ -39,7 +39,7 @@ namespace Scenes
 				"lantern", "lantern_destroyed", "garden_bed_1", "garden_sprout", "icon_pumpkin", "fir_tree_01", "fir_tree_02", "toy",
 				"eagle_nest", "fish_net", "fish_net_broken", "port", "port_broken", "altar_broken", "altar_normal",
 				"statue", "statue_broken", "castle", "station_1", "station_2", "station_destroy_1", "station_destroy_2", "cable_railway",
-				"water_leaf_1", "superpower_stage_1", "platform_move",
+				"water_leaf_1", "superpower_stage_1", "platform_move", "bees", "eagle", "magic_tree",
 			};
 			for (int i = 0; i <= 3; i++)
 				names.AddRange(new[] { "garden_tress_" + i, "garden_tress_burnen_" + i, "stonehenge_part_" + i + "_broken", "stonehenge_part_" + i + "_norm",
@@ -83,13 +83,14 @@ namespace Scenes
 			// The well's first point is where a fireman draws water, the others where the next ones queue.
 			objects.prefab_waterColumn = Special<WaterColumn>("WaterColumn", atlas, 4).gameObject;
 			MagicTree magic = Special<MagicTree>("MagicTree", atlas, 1);
+			magic.spriteObject.SetSprite("magic_tree");
 			magic.m_Animator = Obj<Animation>("Anim", magic.transform);
 			AddClip(magic.m_Animator, "magic_tree_restore");
 			objects.prefab_magicTree = magic.gameObject;
 			objects.prefab_beehives = Special<Beehives>("Beehives", atlas, 1).gameObject;
-			objects.prefab_bees = Flyer<Bees>("Bees", atlas).gameObject;
+			objects.prefab_bees = Flyer<Bees>("Bees", atlas, "bees").gameObject;
 			objects.prefab_eaglenest = Special<EagleNest>("EagleNest", atlas, 1).gameObject;
-			objects.prefab_eagle = Flyer<Eagle>("Eagle", atlas).gameObject;
+			objects.prefab_eagle = Flyer<Eagle>("Eagle", atlas, "eagle").gameObject;
 			objects.prefab_fishnet = Special<FishNet>("FishNet", atlas, 1).gameObject;
 			objects.prefab_wharf = Special<Wharf>("Wharf", atlas, 1).gameObject;
 			objects.prefab_portal = Special<Portal>("Portal", atlas, 1).gameObject;
@@ -111,7 +112,12 @@ namespace Scenes
 			// sit on it) and on a fern.
 			objects.prefab_waterlily = Special<Obstacle>("Waterlily", atlas, 2).gameObject;
 			tk2dSpriteAnimation lily = EngineLoop.Prefab("WaterlilyAnimation").AddComponent<tk2dSpriteAnimation>();
-			lily.clips = Enumerable.Range(1, 3).Select(i => new tk2dSpriteAnimationClip { name = "plant" + i, wrapMode = tk2dSpriteAnimationClip.WrapMode.Once }).ToArray();
+			lily.clips = Enumerable.Range(1, 3).Select(i => new tk2dSpriteAnimationClip
+			{
+				name = "plant" + i,
+				wrapMode = tk2dSpriteAnimationClip.WrapMode.Once,
+				frames = new[] { new tk2dSpriteAnimationFrame { spriteCollection = atlas, spriteId = atlas.GetSpriteIdByName("water_leaf_1") } },
+			}).ToArray();
 			AnimationsLibsManager libs = Object.FindObjectOfType<AnimationsLibsManager>();
 			var all = (AnimationsLibsManager.ObjectAnimationLib[])typeof(AnimationsLibsManager)
 				.GetField("animationLibs", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(libs);
@@ -152,9 +158,10 @@ namespace Scenes
 		/// Bees or an eagle: the model standing on its point (second child) and the one that flies
 		/// to a restored hive or nest (third child, as the script takes it), with its animator.
 		/// </summary>
-		private static T Flyer<T>(string name, tk2dSpriteCollectionData atlas) where T : BaseMapObject
+		private static T Flyer<T>(string name, tk2dSpriteCollectionData atlas, string sprite) where T : BaseMapObject
 		{
 			T obj = MapObject<T>(name, atlas, 1);
+			obj.spriteObject.SetSprite(sprite);
 			GameObject model = Obj("Model", obj.transform);
 			Animator animator = Obj<Animator>("Flyer", obj.transform);
 			Set(obj, "bees", model);
