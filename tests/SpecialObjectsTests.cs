@@ -60,5 +60,22 @@ namespace TimeManagerEngine.Tests
 			Assert.Equal(16, Player.I.ResourcesHave.stone);
 			Assert.Contains("windows: FinishPanel", Run("click Wharf(Clone)", "wait 15", "look"));
 		}
+
+		[Fact]
+		public void QuestConstructionsAreBuiltStageByStageAndTheChestIsOpened()
+		{
+			Start(16);
+			for (int round = 0; round < 5; round++)
+			{
+				for (int item = 5; item <= 25; item++)
+					Run("click " + item);
+				Run("wait 60");
+			}
+			Assert.All(UnityEngine.Object.FindObjectsOfType<QuestObject>(), q => Assert.True(q.IsComplited, q.ObjectType.ToString()));
+			Assert.Contains("Quest_steamboat(Clone) (steamboat_stage_5", Run("look"));
+			// The finished powerhouse gives its electricity, and its worker one more.
+			Assert.Equal(6, Player.I.ResourcesHave.electro);
+			Assert.Contains("windows: FinishPanel", Run("click ChestProduct(Clone)", "wait 15", "look"));
+		}
 	}
 }
