@@ -77,5 +77,14 @@ namespace TimeManagerEngine.Tests
 			Assert.Equal(6, Player.I.ResourcesHave.electro);
 			Assert.Contains("windows: FinishPanel", Run("click ChestProduct(Clone)", "wait 15", "look"));
 		}
+
+		[Fact]
+		public void TheInfoPanelShowsEachSpecialKindsText()
+		{
+			Start(15);
+			foreach (var (item, title) in new[] { ("Beehives(Clone)", "Beehive"), ("EagleNest(Clone)", "Eagle's nest"), ("Castle(Clone)", "Castle"),
+				("Statue(Clone)", "Statue"), ("Stonehenge(Clone)", "Stonehenge"), ("Altar(Clone)", "Altar"), ("MagicTree(Clone)", "Magic tree") })
+				Assert.Contains("/Title: " + title + "\n", Run("hover " + item, "look", "out " + item));
+		}
 	}
 }
