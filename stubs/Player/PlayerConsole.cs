@@ -155,6 +155,19 @@ namespace GamePlayer
 			List<GameObject> items = Items();
 			for (int i = 0; i < items.Count; i++)
 				output.WriteLine("  " + (i + 1) + ". " + Kind(items[i]) + " " + PathOf(items[i]) + Sprites(items[i]));
+			// Named sprites outside the items (an info panel's icons, a task solved) and the units
+			// on the map with the animation each plays.
+			output.WriteLine("sprites:");
+			foreach (var go in objects.Where(go => !items.Any(item => PathOf(go).StartsWith(PathOf(item)))))
+			{
+				var sprite = go.GetComponent<tk2dBaseSprite>();
+				if (sprite != null && sprite.Collection != null && go.GetComponent<Renderer>().enabled)
+					output.WriteLine("  " + PathOf(go) + ": " + sprite.CurrentSprite.name);
+			}
+			output.WriteLine("units:");
+			foreach (var unit in objects.Select(go => go.GetComponent<Unit>()).Where(u => u != null))
+				output.WriteLine("  " + PathOf(unit.gameObject) + " at " + (int)unit.transform.position.x + "," + (int)unit.transform.position.y +
+					(unit.animator != null ? " " + unit.animator.StateName : ""));
 			output.WriteLine("audio:");
 			foreach (var source in objects.SelectMany(go => go.GetComponents<AudioSource>()).Where(s => s.isPlaying && s.clip != null))
 				output.WriteLine("  " + source.clip.name + " volume " + source.volume.ToString("0.00", CultureInfo.InvariantCulture));

@@ -275,7 +275,7 @@ namespace Scenes
 		private static GameIconView Icon(string name, Transform parent, tk2dSpriteCollectionData icons)
 		{
 			GameIconView icon = Obj<GameIconView>(name, parent);
-			icon.iconSprite = icon.gameObject.AddComponent<tk2dSprite>();
+			icon.iconSprite = icon.GetComponent<tk2dSprite>();
 			icon.iconsAtlas = icons;
 			return icon;
 		}

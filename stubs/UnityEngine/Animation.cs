@@ -85,7 +85,18 @@ namespace UnityEngine
 
 		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
 		{
-			Play(StringToHash(stateName.Contains(".") ? stateName : "Base Layer." + stateName), layer, normalizedTime);
+			int hash = StringToHash(stateName.Contains(".") ? stateName : "Base Layer." + stateName);
+			stateNames[hash] = stateName;
+			Play(hash, layer, normalizedTime);
+		}
+
+		/// <summary>The names of the states played by name, for the console.</summary>
+		static readonly Dictionary<int, string> stateNames = new Dictionary<int, string>();
+
+		/// <summary>The name of the state playing, for the console.</summary>
+		internal string StateName
+		{
+			get { return stateNames.TryGetValue(stateHash, out string name) ? name : ""; }
 		}
 
 		public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
