@@ -67,7 +67,7 @@ namespace TimeManagerEngine
 		/// <summary>
 		/// Keeps the best result per level. Levels are 1-based and the array is 0-based, so level 5
 		/// maps to levelStars[4]. New players start at -1, so any result of 0 or more replaces it.
-		/// Always writes the file, even when nothing changed.
+		/// Always writes the file, even when nothing changed, after the star trophies are checked.
 		/// </summary>
 		public void SaveLevelData()
         {
@@ -75,6 +75,7 @@ namespace TimeManagerEngine
             {
 				PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].levelStars[PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].currentLevel - 1] = currStarsAmount;
 			}
+			AchievementManager.I.Handleevent_SaveLevelStars();
 
 			Save();
 		}

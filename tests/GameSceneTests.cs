@@ -1,19 +1,148 @@
+using System.IO;
+using System.Linq;
+using GamePlayer;
 using UnityEngine;
 using Xunit;
 
 namespace TimeManagerEngine.Tests
 {
+	/// <summary>
+	/// Level 5: a house of two workers, a mill, two small stones, a small tree before a place for a
+	/// sawmill, and food to take; the goals are the stones, the sawmill and six food.
+	/// </summary>
 	public class GameSceneTests : GameTest
 	{
-		[Fact]
-		public void ALevelLoadsWithItsTasksAndStartsOnTheStartMessagesOk()
+		private const int House = 1, Mill = 2, Stone = 3, Stone2 = 4, Tree = 5, SawmillPlace = 6, Food = 7;
+
+		/// <summary>Opens level 5 and confirms its start panel and start message.</summary>
+		private void StartLevel5()
 		{
-			OpenLevel(1);
+			OpenLevel(5);
+			Run("click OkButton", "click OkButton");
+		}
+
+		/// <summary>Clicks the level's object of that id, as look numbers it.</summary>
+		private string Click(int id, string then = "look")
+		{
+			GameObject go = ObjectsManager.I.GetObjectById(id).gameObject;
+			return Run("click " + (PlayerConsole.Items().IndexOf(go) + 1), then);
+		}
+
+		private static int Have(ResourceType type)
+		{
+			return Player.I.ResourcesHave[type];
+		}
+
+		[Fact]
+		public void ALevelOpensOnItsGoalsThenItsTimeRunsAndTakesTheStarsAtTheEndConditionTimes()
+		{
+			OpenLevel(5);
 			string look = Run("look");
 			Assert.Contains("windows: StartPanel", look);
-			Assert.Contains("StartPanel/Task1/Text", look);
-			Run("click OkButton", "click OkButton");
+			Assert.Contains("StartPanel/Title: Level 5: goals", look);
+			Assert.Contains("StartPanel/Task1/Text: ^c620FRemove stone^c00DF (2)", look);
+
+			look = Run("click OkButton", "look");
+			Assert.Contains("windows: StartMessage", look);
+			Assert.Contains("GamePanel/TasksPanel/Task2/Text: ^c620FBuild sawmill 1^c00DF (1)", look);
+			Assert.Contains("ResourcesHavePanel/Food: 4", look);
+			Assert.Equal(0f, AppTimer.I.gameTimeScale);
+
+			look = Run("click OkButton", "look");
+			Assert.Contains("ObjectsManager/Mill_01(Clone) (mill01)", look);
+			Assert.Contains("ObjectsManager/Obstacle(Clone) (obst_wood01)", look);
+			Run("wait 110");
+			Assert.Equal(3, Player.I.currStarsAmount);
+			Run("wait 12");
+			Assert.Equal(2, Player.I.currStarsAmount);
+			Assert.False(TimerPanel.I.stars[0].activeSelf);
+		}
+
+		[Fact]
+		public void AWorkerLeavesItsHouseWorksTheObjectForItsCostAndRewardAndTheTaskCounts()
+		{
+			StartLevel5();
+			string look = Run("hover " + (PlayerConsole.Items().IndexOf(ObjectsManager.I.GetObjectById(Stone).gameObject) + 1), "wait 1", "look");
+			Assert.Contains("InfoPanel2/Title: Small stone", look);
+			Assert.Contains("InfoPanel2/NeedIcon1: resurses_food_1", look);
+			Assert.Contains("InfoPanel2/GiveIcon1: resurses_stone_1", look);
+
+			look = Click(Stone);
+			Assert.Contains("units:\n  Worker(Clone) at -300,-40 Hammer", look);
+			Assert.True(GameObject.Find("WorkPanel(Clone)").activeSelf);
+			Assert.Equal(3, Have(ResourceType.Res_Food));
+			Run("wait 6");
+			Assert.Null(ObjectsManager.I.GetObjectById(Stone));
+			Assert.Equal(2, Have(ResourceType.Res_Stone));
+			Assert.Contains("TasksPanel/Task1/Text: ^c620FRemove stone^c00DF (1)", Run("look"));
+			Assert.True(((House)ObjectsManager.I.GetObjectById(House)).workers.All(w => w.isAtHome));
+		}
+
+		[Fact]
+		public void AnOrderWaitsForAFreeWorkerAndASecondClickTakesItBack()
+		{
+			StartLevel5();
+			Click(Stone, "wait 0");
+			Click(Stone2, "wait 0");
+			Click(Tree, "wait 0");
+			Assert.Equal(Tree, ActionsQueueManager.I.actionsQueue.Single().target.ObjectID);
+			Click(Tree, "wait 0");
+			Assert.Empty(ActionsQueueManager.I.actionsQueue);
+		}
+
+		[Fact]
+		public void AnOrderThatCannotBePaidOrReachedShowsWhy()
+		{
+			StartLevel5();
+			string look = Click(Mill);
+			Assert.Contains("NoResourcesPanel2/Value1: 6", look);
+			Assert.Contains("NoResourcesPanel2/Icon1: resurses_wood_1", look);
+			Assert.Contains("NoResourcesPanel2/Value2: 3", look);
+			Assert.Contains("NoWayPanel: No way there!", Click(SawmillPlace));
+			Assert.Empty(ActionsQueueManager.I.actionsQueue);
+			Assert.Equal(4, Have(ResourceType.Res_Food));
+		}
+
+		[Fact]
+		public void TheLastGoalDoneOpensTheFinishPanelWithTheStarsKeptAndSavesThemAndTheTrophy()
+		{
+			StartLevel5();
+			Click(Stone, "wait 0");
+			Click(Stone2, "wait 8");
+			Click(Food, "wait 0");
+			Click(Tree, "wait 8");
+			Run("click ObjectsManager/Mill_01(Clone)/Obstacle(Clone)", "wait 5");
+			string look = Click(SawmillPlace, "wait 7");
+			look = Run("look");
+			Assert.Contains("windows: FinishPanel", look);
+			Assert.Contains("GameAchievementPanel/Panel/Title: True Builder", look);
+			Assert.Equal(new[] { true, true, true }, Find<FinishPanel>("FinishPanel").stars.Select(s => s.activeSelf));
+			Assert.Contains("\"levelStars\":[-1,-1,-1,-1,3,", File.ReadAllText(Path.Combine(DataDir, "player.dat")));
+
+			Run("click RestartButton", "wait 8");
+			Assert.Contains("windows: StartPanel", Run("look"));
+			Assert.Equal(5, Player.I.CurrentLevel);
+
+			Restart();
+			Assert.Contains("Trophy_Builder (nastoyashiy_stroitel)", Run("click TrophiesButton", "look"));
+		}
+
+		[Fact]
+		public void ThePauseButtonFreezesTheGameAndItsPanelAsksBeforeLeaving()
+		{
+			StartLevel5();
+			string look = Run("click PauseButton", "look");
+			Assert.Contains("windows: PausePanel", look);
+			Assert.Equal(0f, AppTimer.I.gameTimeScale);
+			Assert.Contains("windows: PausePanel", Run("click SettingsButton", "click OkButton", "look"));
+			look = Run("click MenuButton", "look");
+			Assert.Contains("ConfirmPanel/Body: Leave the level for the main menu?", look);
+			Assert.Contains("windows: PausePanel", Run("click NoButton", "look"));
+			Run("click ContinueButton");
 			Assert.Equal(1f, AppTimer.I.gameTimeScale);
+
+			Run("click PauseButton", "click MapButton", "click YesButton", "wait 6");
+			Assert.Equal("MetaMap", Application.loadedLevelName);
 		}
 	}
 }
