@@ -62,10 +62,12 @@ namespace TimeManagerEngine.Tests
 		public void AWorkerLeavesItsHouseWorksTheObjectForItsCostAndRewardAndTheTaskCounts()
 		{
 			StartLevel5();
-			string look = Run("hover " + (PlayerConsole.Items().IndexOf(ObjectsManager.I.GetObjectById(Stone).gameObject) + 1), "wait 1", "look");
+			string stone = (PlayerConsole.Items().IndexOf(ObjectsManager.I.GetObjectById(Stone).gameObject) + 1).ToString();
+			string look = Run("hover " + stone, "wait 1", "look");
 			Assert.Contains("InfoPanel2/Title: Small stone", look);
 			Assert.Contains("InfoPanel2/NeedIcon1: resurses_food_1", look);
 			Assert.Contains("InfoPanel2/GiveIcon1: resurses_stone_1", look);
+			Assert.DoesNotContain("InfoPanel2/Title", Run("out " + stone, "look"));
 
 			look = Click(Stone);
 			Assert.Contains("units:\n  Worker(Clone) at -300,-40 Hammer", look);
@@ -143,6 +145,16 @@ namespace TimeManagerEngine.Tests
 
 			Run("click PauseButton", "click MapButton", "click YesButton", "wait 6");
 			Assert.Equal("MetaMap", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void EachKindOfObjectOffersItsOwnAction()
+		{
+			StartLevel5();
+			ActionType[] actions = new[] { House, Mill, Stone, SawmillPlace, Food }
+				.Select(id => GameLogicManager.I.GetAvailableAction(ObjectsManager.I.GetObjectById(id), true)).ToArray();
+			// The house is at the highest level the level has; the mill's second level is there.
+			Assert.Equal(new[] { ActionType.Act_None, ActionType.Act_Obj_Upgrade, ActionType.Act_Obst_Remove, ActionType.Act_Obj_Build, ActionType.Act_Res_Take }, actions);
 		}
 	}
 }
