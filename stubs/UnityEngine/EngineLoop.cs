@@ -65,6 +65,7 @@ namespace UnityEngine
 				if (mb.started && Runs(mb)) Message(mb, "Update");
 			RunCoroutines(false);
 			RunInvokes();
+			Animator.SendEvents();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.started && Runs(mb)) Message(mb, "LateUpdate");
 			RunCoroutines(true);
