@@ -106,7 +106,7 @@ namespace TimeManagerEngine.Tests
 		}
 
 		[Fact]
-		public void TheLastGoalDoneOpensTheFinishPanelWithTheStarsKeptAndSavesThemAndTheTrophy()
+		public void TheLastGoalDoneOpensTheFinishPanelWithTheStarsKeptSavesThemAndTheTrophyAndContinuesToTheNextLevel()
 		{
 			StartLevel5();
 			Click(Stone, "wait 0");
@@ -121,16 +121,16 @@ namespace TimeManagerEngine.Tests
 			Assert.Equal(new[] { true, true, true }, Find<FinishPanel>("FinishPanel").stars.Select(s => s.activeSelf));
 			Assert.Contains("\"levelStars\":[-1,-1,-1,-1,3,", File.ReadAllText(Path.Combine(DataDir, "player.dat")));
 
-			Run("click RestartButton", "wait 8");
-			Assert.Contains("windows: StartPanel", Run("look"));
-			Assert.Equal(5, Player.I.CurrentLevel);
+			Run("click ContinueButton", "wait 8");
+			Assert.Contains("StartPanel/Title: Level 6: goals", Run("look"));
+			Assert.Equal(6, Player.I.MaxAvailableLevel);
 
 			Restart();
 			Assert.Contains("Trophy_Builder (nastoyashiy_stroitel)", Run("click TrophiesButton", "look"));
 		}
 
 		[Fact]
-		public void ThePauseButtonFreezesTheGameAndItsPanelAsksBeforeLeaving()
+		public void ThePauseButtonFreezesTheGameAndItsPanelAsksBeforeRestartingOrLeaving()
 		{
 			StartLevel5();
 			string look = Run("click PauseButton", "look");
@@ -143,7 +143,12 @@ namespace TimeManagerEngine.Tests
 			Run("click ContinueButton");
 			Assert.Equal(1f, AppTimer.I.gameTimeScale);
 
-			Run("click PauseButton", "click MapButton", "click YesButton", "wait 6");
+			Click(Stone, "wait 6");
+			Run("click PauseButton", "click RestartButton", "click YesButton", "wait 8");
+			Assert.Contains("StartPanel/Task1/Text: ^c620FRemove stone^c00DF (2)", Run("look"));
+			Assert.NotNull(ObjectsManager.I.GetObjectById(Stone));
+
+			Run("click OkButton", "click OkButton", "click PauseButton", "click MapButton", "click YesButton", "wait 6");
 			Assert.Equal("MetaMap", Application.loadedLevelName);
 		}
 
