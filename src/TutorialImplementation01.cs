@@ -39,6 +39,7 @@ namespace TimeManagerEngine
 
         IEnumerator Start()
         {
+            objectsManger = this.transform.parent.parent;
 			cachedHouse = null;
 			while (cachedHouse == null)
 			{
@@ -54,7 +55,6 @@ namespace TimeManagerEngine
             pit01 = getObjectInObjectManager(6);
             buildingArea01 = getObjectInObjectManager(25);
             UIBlock(1);
-            objectsManger = this.transform.parent.parent;
             UIBlocker = transform.parent.GetComponent<TutorialsManager>().UIBlocker;
 		}
 

@@ -162,7 +162,6 @@ namespace Scenes
 			TutorialsManager tutorials = Obj<TutorialsManager>("TutorialsManager", objects.transform);
 			tutorials.ObjectManager = objects.transform;
 			Set(tutorials, "implementationsPrefabsDescriptions", new TutorialsManager.ImplementationPrefabDescription[0]);
-			BuildTutorials(tutorials);
 			BuildSpecialObjects(objects, tutorials, atlas, icons);
 			BuildCreatures(objects, tutorials, atlas, icons);
 			BuildEnemies(objects, tutorials, atlas, icons);
@@ -336,6 +335,7 @@ namespace Scenes
 			TutorialsManager tutorials = objects.GetComponentInChildren<TutorialsManager>();
 			tutorials.UIBlocker = blocker.transform;
 			tutorials.UIBlockers = blockers;
+			BuildTutorials(tutorials);
 
 			wqWindowManager windows = WindowManager("Game", root);
 			gui.windowManager = windows;

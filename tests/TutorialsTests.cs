@@ -1,0 +1,38 @@
+using GamePlayer;
+using UnityEngine;
+using Xunit;
+
+namespace TimeManagerEngine.Tests
+{
+	/// <summary>
+	/// The tutorials of levels 1 to 4, played step by step from the start message to the level's end.
+	/// </summary>
+	public class TutorialsTests : GameTest
+	{
+		/// <summary>Clicks the map object of that type, as its number in look's list.</summary>
+		private string ClickObject(ObjectType type)
+		{
+			return Run("click " + (PlayerConsole.Items().FindIndex(go => go.GetComponent<BaseObject>()?.ObjectType == type) + 1));
+		}
+
+		[Fact]
+		public void Tutorial01LeadsThroughFoodLogsNoWayAndTheMill()
+		{
+			OpenLevel(1);
+			string look = Run("click OkButton", "click OkButton", "look");
+			Assert.Contains("Click the food to send him for it.", look);
+			Assert.Contains("items:\n  1. button ObjectsManager/TutorialsManager/TutorialImplementation01(Clone)/Stage1/FoodButton\naudio:", look);
+			Assert.Contains("Logs block the road.", Run("click FoodButton", "wait 8", "look"));
+			Assert.Contains("shown at the top", Run("click LogsButton", "wait 12", "look"));
+			Assert.Contains("Stones close the road", Run("click OkButton", "look"));
+			Run("click OkButton");
+			Assert.Contains("build a mill", ClickObject(ObjectType.Res_Stone) + Run("look"));
+			Assert.Contains("Wait for it.", Run("click MillButton", "wait 15", "look"));
+			Assert.Contains("Click the mill to take it.", Run("click OkButton", "wait 15", "look"));
+			Assert.Contains("Well done!", Run("click ProductButton", "wait 10", "look"));
+			Run("click OkButton");
+			ClickObject(ObjectType.Obst_Stone01);
+			Assert.Contains("windows: FinishPanel", Run("wait 15", "look"));
+		}
+	}
+}
