@@ -48,6 +48,10 @@ namespace TimeManagerEngine
         /// </summary>
         IEnumerator Start()
         {
+            // Scene objects are fetched by fixed sibling index under the grandparent transform, so
+            // reordering that hierarchy changes which objects are watched.
+            obstacle01 = getObjectInObjectManager(12);
+            buildingArea01 = getObjectInObjectManager(7);
             cachedHouse = null;
             while (cachedHouse == null)
             {
@@ -58,11 +62,6 @@ namespace TimeManagerEngine
             // null if that entry is not a Worker.
             cachedWorker = cachedHouse.workers[0] as Worker;
             cachedBuildingArea = FindObjectOfType<BuildingArea>();
-
-            // Scene objects are fetched by fixed sibling index under the grandparent transform, so
-            // reordering that hierarchy changes which objects are watched.
-            obstacle01 = getObjectInObjectManager(12);
-            buildingArea01 = getObjectInObjectManager(7);
 
             UIBlockers = transform.parent.GetComponent<TutorialsManager>().UIBlockers;
 

@@ -34,5 +34,30 @@ namespace TimeManagerEngine.Tests
 			ClickObject(ObjectType.Obst_Stone01);
 			Assert.Contains("windows: FinishPanel", Run("wait 15", "look"));
 		}
+
+		[Fact]
+		public void Tutorial02LetsThePlayerGatherThenLeadsToTheQuarry()
+		{
+			OpenLevel(2);
+			Assert.Contains("Clear the stones.", Run("click OkButton", "click OkButton", "look"));
+			Assert.Contains("button ObjectsManager/BuildingArea(Clone)", Run("click StonesButton", "wait 12", "look"));
+			ClickObject(ObjectType.Res_Food);
+			Run("wait 8");
+			ClickObject(ObjectType.Res_Food);
+			Assert.Contains("You have enough to build a quarry.", Run("wait 10", "look"));
+			Assert.Contains("build the quarry", Run("click OkButton", "look"));
+			Assert.Contains("windows: FinishPanel", Run("click PlaceButton", "wait 15", "look"));
+		}
+
+		[Fact]
+		public void Tutorial04LeadsThroughTheHouseUpgradeToTwoWorkers()
+		{
+			OpenLevel(4);
+			Assert.Contains("Gather the wood and the stone.", Run("click OkButton", "click OkButton", "look"));
+			Assert.Contains("Upgrade the house", Run("click WoodButton", "click StoneButton", "look"));
+			Assert.Contains("Stage3/StonesButton\naudio:", Run("wait 10", "click HouseButton", "wait 12", "look"));
+			Assert.Contains("Well done!", Run("click LogsButton", "click StonesButton", "look"));
+			Assert.Contains("windows: FinishPanel", Run("click OkButton", "wait 15", "look"));
+		}
 	}
 }
