@@ -104,8 +104,8 @@ namespace TimeManagerEngine
         {
             if (!lockd){
                 // Runs once: lockd is set in the same branch, so the launch happens on the first
-                // frame either start flag is true.
-                if (FindObjectOfType<StartMessage>().gamestart || FindObjectOfType<GameLogicManager>().gameStart)
+                // frame the game has started.
+                if (FindObjectOfType<GameLogicManager>().gameStart)
                 {
                     lockd = true;
                     arrow01 = (cameras).transform.GetChild(3).GetChild(0).GetChild(5).transform;

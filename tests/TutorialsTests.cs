@@ -50,6 +50,18 @@ namespace TimeManagerEngine.Tests
 		}
 
 		[Fact]
+		public void Tutorial03ShowsTheTimeBarAndQueuesOrders()
+		{
+			OpenLevel(3);
+			Assert.Contains("The time bar shows", Run("click OkButton", "click OkButton", "look"));
+			Assert.False(ObjectsManager.I.transform.GetChild(41).GetComponent<BoxCollider>().enabled);
+			Assert.Contains("Click the food.", Run("click OkButton", "look"));
+			Assert.Contains("many orders at once", Run("click FoodButton", "click WoodButton", "click StoneButton", "look"));
+			Assert.Contains("Now gather this wood.", Run("click OkButton", "look"));
+			Assert.Contains("windows: FinishPanel", Run("click WoodButton", "wait 60", "look"));
+		}
+
+		[Fact]
 		public void Tutorial04LeadsThroughTheHouseUpgradeToTwoWorkers()
 		{
 			OpenLevel(4);
