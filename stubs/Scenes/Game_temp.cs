@@ -441,7 +441,7 @@ namespace Scenes
 				tk2dUIItem click = item.gameObject.AddComponent<tk2dUIItem>();
 				click.sendMessageTarget = item.gameObject;
 				click.SendMessageOnClickMethodName = "OnClick";
-				items.Add(Fill(item));
+				items.Add(BoostItem(item, items.Count));
 			}
 			Set(boosts, "boostItems", items);
 		}

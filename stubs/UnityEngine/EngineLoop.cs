@@ -63,6 +63,8 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.started && Runs(mb)) Message(mb, "Update");
+			foreach (GameObject go in objects.ToArray())
+				if (!go.destroyed && !go.isAsset && go.activeInHierarchy && go.GetComponent<Animator>() is Animator animator && animator.enabled) animator.RunEvents();
 			RunCoroutines(false);
 			RunInvokes();
 			foreach (MonoBehaviour mb in behaviours.ToArray())

@@ -1,0 +1,235 @@
+// Stands in for the Game_temp scene file's enemies: the gremlin and chest prefabs, the druids that demolish gremlins, the boost items and the tutorials of levels 07, 08, 09, 12, 14 and 19.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using TimeManagerEngine;
+using static Scenes.SceneBuilder;
+
+namespace Scenes
+{
+	public static partial class Game_temp
+	{
+		/// <summary>
+		/// The sprites of the boost items: a picture for each boost, its fill, its glow while it
+		/// works and the line that rises as it cools down.
+		/// </summary>
+		private static readonly string[] BoostSprites =
+		{
+			"boost_movementspeed", "boost_workspeed", "boost_freezetime", "boost_fill", "boost_active", "boost_cooldown_line",
+		};
+
+		/// <summary>
+		/// Where each level's tutorial puts its buttons: the boosts' row at the bottom of the screen,
+		/// in front of the UI blocker, so a tutorial that blocks the map still lets the boosts be
+		/// clicked.
+		/// </summary>
+		private static readonly Vector3 BoostsPosition = new Vector3(-600, -500, -20);
+
+		static partial void BuildEnemies(ObjectsManager objects, TutorialsManager tutorials, tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons)
+		{
+			objects.prefab_gremlin = Enemy<Gremlin>("Gremlin", atlas);
+			objects.prefab_chest = Enemy<Chest>("Chest", atlas);
+			// The druids demolish the gremlins; their houses are the other developers' too, so they
+			// are made here only when no other part of the scene has made them.
+			if (objects.prefab_wizard == null)
+			{
+				objects.prefab_wizard = BuildWizard(atlas);
+				objects.prefabs_wizardHouses = Levels(l => BuildWizardHouse("WizardHouse0" + l, l, atlas));
+			}
+
+			AddTutorial(tutorials, 7, Tutorial07());
+			AddTutorial(tutorials, 8, Tutorial08());
+			AddTutorial(tutorials, 9, Tutorial09());
+			AddTutorial(tutorials, 12, Tutorial12());
+			AddTutorial(tutorials, 14, TutorialBoost<TutorialImplementation14>(14, "tutorial_txt_work_boost", BoostsManager.BoostType.WorkSpeed));
+			AddTutorial(tutorials, 19, TutorialBoost<TutorialImplementation19>(19, "tutorial_txt_freeze_boost", BoostsManager.BoostType.FreezeTime));
+		}
+
+		/// <summary>
+		/// An enemy: its model, turned to face its way, with its shadow and animator, and the item
+		/// and collider that take the clicks sending workers against it.
+		/// </summary>
+		private static GameObject Enemy<T>(string name, tk2dSpriteCollectionData atlas) where T : Gremlin
+		{
+			GameObject go = EngineLoop.Prefab(name);
+			T enemy = go.AddComponent<T>();
+			enemy.objectsAtlas = atlas;
+			enemy.uiItem = go.AddComponent<tk2dUIItem>();
+			go.AddComponent<BoxCollider>().size = new Vector3(120, 120, 0);
+			enemy.modelTransfrom = Obj("Model", go.transform).transform;
+			enemy.animator = enemy.modelTransfrom.gameObject.AddComponent<Animator>();
+			enemy.modelShadow = Obj("Shadow", go.transform);
+			return go;
+		}
+
+		/// <summary>
+		/// The druid: its model with the animator whose cast clip spawns the cast effect halfway
+		/// and ends the cast at its end, the stun effect and the speed boost's trail.
+		/// </summary>
+		private static GameObject BuildWizard(tk2dSpriteCollectionData atlas)
+		{
+			GameObject go = EngineLoop.Prefab("Wizard");
+			Wizard wizard = go.AddComponent<Wizard>();
+			wizard.modelTransfrom = Obj("Model", go.transform).transform;
+			wizard.animator = wizard.modelTransfrom.gameObject.AddComponent<Animator>();
+			wizard.castClip = new AnimationClip { name = "druidCast", length = 1f };
+			wizard.castClip.events = new[]
+			{
+				new AnimationEvent { time = 0.5f, functionName = "SpawnCastEffect" },
+				new AnimationEvent { time = 1f, functionName = "CastEffectEnded" },
+			};
+			wizard.animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { wizard.castClip } };
+			wizard.modelTransfrom.gameObject.AddComponent<WizardAnimationEvents>().target = wizard;
+			wizard.effect_cast = Obj<ParticleSystem>("CastEffect", go.transform);
+			wizard.effect_speedBoost = Obj<TrailRenderer>("SpeedBoost", go.transform).gameObject;
+			Fill(wizard).uiItem.enabled = false;
+			return go;
+		}
+
+		private static GameObject BuildWizardHouse(string name, int level, tk2dSpriteCollectionData atlas)
+		{
+			House house = MapObject<House>(name, atlas, 1);
+			house.level = level;
+			house.maxLevel = 3;
+			house.workAnim = WorkAnimation(house.transform);
+			house.iconUnit = Enumerable.Range(1, level).Select(i => (tk2dBaseSprite)Obj<tk2dSprite>("UnitIcon" + i, house.transform)).ToArray();
+			return house.gameObject;
+		}
+
+		/// <summary>
+		/// A boost's item, completed as UIBoostItem reads it: its picture and fill (shown while it
+		/// is not working), its glow and the work time left (while it works), the cooldown line
+		/// (while it cools down), and a collider to take the clicks.
+		/// </summary>
+		private static UIBoostItem BoostItem(UIBoostItem item, int index)
+		{
+			Transform t = item.transform;
+			t.parent.localPosition = BoostsPosition;
+			t.localPosition = new Vector3(150 * index, 0, 0);
+			tk2dSpriteCollectionData boosts = Atlas("BoostsAtlas", BoostSprites);
+			item.sprite_background = NamedSprite("Background", t, boosts, "boost_" + item.boostType.ToString().ToLower()).GetComponent<tk2dSprite>();
+			item.sprite_foreground = Obj<tk2dFilledSprite>("Foreground", t);
+			item.sprite_foreground.SetSprite(boosts, "boost_fill");
+			item.sprite_active = NamedSprite("Active", t, boosts, "boost_active").GetComponent<tk2dSprite>();
+			item.sprite_coolDownLine = NamedSprite("CoolDownLine", t, boosts, "boost_cooldown_line").GetComponent<tk2dSprite>();
+			item.workTimeProgressBar = Obj<tk2dUIProgressBar>("WorkTime", t);
+			item.gameObject.AddComponent<BoxCollider>().size = new Vector3(120, 120, 0);
+			return Fill(item);
+		}
+
+		// ---- the tutorials ----
+
+		/// <summary>
+		/// A tutorial's prefab with its stages in order.
+		/// </summary>
+		private static T Tutorial<T>(int level) where T : TutorialImplementation
+		{
+			return EngineLoop.Prefab("Tutorial" + level.ToString("00")).AddComponent<T>();
+		}
+
+		/// <summary>
+		/// A stage: an inactive child of the tutorial with its hint.
+		/// </summary>
+		private static Transform Stage(Component tutorial, string name, string hintId)
+		{
+			GameObject stage = Obj(name, tutorial.transform);
+			if (hintId != null)
+				Label("Hint", stage.transform, hintId);
+			stage.SetActive(false);
+			return stage.transform;
+		}
+
+		/// <summary>
+		/// A tutorial's button at a map position, in front of the UI blocker, sending its handler
+		/// to the tutorial.
+		/// </summary>
+		private static tk2dUIItem TutorialButton(string name, Transform parent, Component tutorial, string handler, float x, float y)
+		{
+			tk2dUIItem button = Button(name, parent, tutorial, handler);
+			button.transform.position = new Vector3(x, y, -10);
+			button.gameObject.AddComponent<BoxCollider>().size = new Vector3(120, 120, 0);
+			return button;
+		}
+
+		/// <summary>
+		/// Level 07: use the movement boost (ready at once), then send a worker to the stone through
+		/// the button over it.
+		/// </summary>
+		private static GameObject Tutorial07()
+		{
+			TutorialImplementation07 tutorial = Tutorial<TutorialImplementation07>(7);
+			Stage(tutorial, "UseBoost", "tutorial_txt_speed_boost");
+			Transform stone = Stage(tutorial, "RemoveStone", "tutorial_txt_speed_stone");
+			TutorialButton("StoneButton", stone, tutorial, "OnTutorialButton_Clicked", 200, 0);
+			return tutorial.gameObject;
+		}
+
+		/// <summary>
+		/// Level 08: a gremlin is coming (ok), then the arrow follows it while the hint says how to
+		/// send a druid against it (ok).
+		/// </summary>
+		private static GameObject Tutorial08()
+		{
+			TutorialImplementation08 tutorial = Tutorial<TutorialImplementation08>(8);
+			Transform warning = Stage(tutorial, "GremlinComing", "tutorial_txt_gremlin_coming");
+			Button("OkButton", warning, tutorial, "OnMarketOkButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
+			Transform gremlin = Stage(tutorial, "Gremlin", null);
+			Set(tutorial, "Label_PC", Label("LabelPC", gremlin, "tutorial_txt_gremlin_pc").gameObject);
+			Set(tutorial, "Label_Mobile", Label("LabelMobile", gremlin, "tutorial_txt_gremlin_mobile").gameObject);
+			Set(tutorial, "arrowGremlin", Obj<tk2dSprite>("Arrow", gremlin).transform);
+			Button("OkButton", gremlin, tutorial, "OnMarketOkButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, -300, -10);
+			return tutorial.gameObject;
+		}
+
+		/// <summary>
+		/// Level 09: queue three food piles through the buttons over them, take the last order back,
+		/// then the hint and the arrow over the gremlin when it comes.
+		/// </summary>
+		private static GameObject Tutorial09()
+		{
+			TutorialImplementation09 tutorial = Tutorial<TutorialImplementation09>(9);
+			Transform queue = Stage(tutorial, "QueueActions", "tutorial_txt_queue");
+			for (int i = 0; i < 3; i++)
+				TutorialButton("FoodButton" + (i + 1), queue, tutorial, "OnActionQueueButton_Clicked", 200 * (i + 1), 0);
+			Transform dequeue = Stage(tutorial, "DequeueAction", "tutorial_txt_dequeue");
+			TutorialButton("FoodButton3", dequeue, tutorial, "OnActionDequeuButton_Clicked", 600, 0);
+			tutorial.tutBody01 = Stage(tutorial, "Gremlin", "tutorial_txt_gremlin_wizard");
+			tutorial.arrow01 = Obj<tk2dSprite>("Arrow", tutorial.tutBody01).transform;
+			tutorial.arrow01.gameObject.SetActive(false);
+			return tutorial.gameObject;
+		}
+
+		/// <summary>
+		/// Level 12: use the boost that is ready first (ok), then click the gremlin through the tip
+		/// over the place it waits at, then ok.
+		/// </summary>
+		private static GameObject Tutorial12()
+		{
+			TutorialImplementation12 tutorial = Tutorial<TutorialImplementation12>(12);
+			Transform boost = Stage(tutorial, "UseBoost", "tutorial_txt_boost_ready");
+			Button("OkButton", boost, tutorial, "OnActionOKButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
+			Transform used = Stage(tutorial, "BoostUsed", "tutorial_txt_boost_used");
+			Button("OkButton", used, tutorial, "OnActionOKButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
+			Transform tip = Stage(tutorial, "Tip", "tutorial_txt_gremlin_tip");
+			TutorialButton("TipButton", tip, tutorial, "OnTip_clicked", 200, 200);
+			Set(tutorial, "tip", tip);
+			Set(tutorial, "arrow", Obj<tk2dSprite>("Arrow", tip).transform);
+			Transform sent = Stage(tutorial, "DruidSent", "tutorial_txt_gremlin_sent");
+			Button("OkButton", sent, tutorial, "OnActionOKButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
+			return tutorial.gameObject;
+		}
+
+		/// <summary>
+		/// Levels 14 and 19: when the boost is ready, use it (the boosts lie in front of the
+		/// blocker); when the gremlin is gone, ok.
+		/// </summary>
+		private static GameObject TutorialBoost<T>(int level, string hintId, BoostsManager.BoostType type) where T : TutorialImplementation
+		{
+			T tutorial = Tutorial<T>(level);
+			Stage(tutorial, "UseBoost", hintId);
+			Transform done = Stage(tutorial, "GremlinGone", "tutorial_txt_gremlin_gone");
+			Button("OkButton", done, tutorial, "OnActionOKButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
+			return tutorial.gameObject;
+		}
+	}
+}
