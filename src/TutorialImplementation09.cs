@@ -24,7 +24,7 @@ namespace TimeManagerEngine
         }
         public void OnActionQueueButton_Clicked(tk2dUIItem btn)
         {
-            if (FindObjectOfType<StartMessage>().gamestart)
+            if (FindObjectOfType<GameLogicManager>().gameStart)
             {
                 ObjButton_Clicked(btn);
                 resourcesPicked++;
@@ -36,7 +36,7 @@ namespace TimeManagerEngine
         }
         public void OnActionDequeuButton_Clicked(tk2dUIItem btn)
         {
-            if (FindObjectOfType<StartMessage>().gamestart)
+            if (FindObjectOfType<GameLogicManager>().gameStart)
             {
                 ObjButton_Clicked(btn);
                 Next();
@@ -52,7 +52,7 @@ namespace TimeManagerEngine
             UIBlockerobj.gameObject.SetActive(false);
             UIBlockerobj.gameObject.SetActive(false);
 
-            if (FindObjectOfType<StartMessage>().gamestart || FindObjectOfType<GameLogicManager>().gameStart)
+            if (FindObjectOfType<GameLogicManager>().gameStart || FindObjectOfType<StartMessage>().gamestart)
             {
     
                 // The first gremlin found after the game starts is latched; later gremlins are not

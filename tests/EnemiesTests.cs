@@ -124,5 +124,88 @@ namespace TimeManagerEngine.Tests
 			BoostComesBack("FreezeTime", 90);
 			Assert.True(clock.Value < frozen);
 		}
+
+		// ---- the tutorials, on with a new profile ----
+
+		/// <summary>Opens the level and starts it; its tutorial launches.</summary>
+		private string StartTutorial(int level)
+		{
+			OpenLevel(level);
+			return Run("click OkButton", "click OkButton", "look");
+		}
+
+		/// <summary>Takes two food piles, one after the other: the level's task is done.</summary>
+		private string FinishWithFood()
+		{
+			return Run("click ObjectsManager/Obstacle(Clone)", "wait 8", "click ObjectsManager/Obstacle(Clone)", "wait 9", "look");
+		}
+
+		[Fact]
+		public void Tutorial07AsksForTheSpeedBoostThenForTheStone()
+		{
+			Assert.Contains("UseBoost/Hint: The speed boost", StartTutorial(7));
+			string look = Run("click BoostMovementSpeed", "look");
+			Assert.Contains("RemoveStone/Hint: Now send a", look);
+			Assert.DoesNotContain("Obstacle(Clone)", look);
+			Assert.Contains("windows: FinishPanel", Run("click StoneButton", "wait 8", "look"));
+		}
+
+		[Fact]
+		public void Tutorial08WarnsOfTheGremlinThenPointsAtIt()
+		{
+			Assert.Contains("GremlinComing/Hint: Beware! A gremlin", StartTutorial(8));
+			Run("click OkButton", "wait 7");
+			Vector3 arrow = GameObject.Find("Arrow").transform.position;
+			Assert.Equal(PositionOf<Gremlin>() + Vector3.up * 220f, arrow);
+			Assert.Contains("Gremlin/LabelPC: Click the gremlin to send a druid to drive it away.", Run("look"));
+			Run("click Gremlin(Clone)", "click OkButton");
+			Assert.Equal(1, Player.I.GremlinFullCount);
+			Assert.Contains("windows: FinishPanel", FinishWithFood());
+		}
+
+		[Fact]
+		public void Tutorial09QueuesThreeOrdersTakesOneBackAndShowsTheGremlin()
+		{
+			Assert.Contains("QueueActions/Hint: Click three food", StartTutorial(9));
+			Run("click FoodButton1", "click FoodButton2", "click FoodButton3");
+			// One worker: the first order starts, two wait.
+			Assert.Equal(2, ActionsQueueManager.I.actionsQueue.Count);
+			Assert.Contains("DequeueAction/Hint: Click a waiting", Run("look"));
+			Run("click FoodButton3");
+			Assert.Single(ActionsQueueManager.I.actionsQueue);
+			// The gremlin comes when the first food pile is gone.
+			string look = Run("wait 4", "look");
+			Assert.Contains("Gremlin/Hint: A gremlin! Send", look);
+			Assert.NotNull(Object.FindObjectOfType<Gremlin>());
+			Assert.Contains("windows: FinishPanel", Run("click Gremlin(Clone)", "wait 12", "look"));
+		}
+
+		[Fact]
+		public void Tutorial12WaitsForAReadyBoostThenLeadsToTheGremlin()
+		{
+			StartTutorial(12);
+			Assert.Contains("UseBoost/Hint: A boost is", Run("wait 60", "look"));
+			Assert.Contains("BoostUsed/Hint: Well done! The", Run("click BoostWorkSpeed", "look"));
+			Run("click OkButton", "wait 10");
+			Assert.Contains("Tip/Hint: Click the gremlin", Run("look"));
+			Assert.Contains("DruidSent/Hint: The druid is", Run("click TipButton", "look"));
+			Run("click OkButton", "wait 2");
+			Assert.Equal(1, Player.I.GremlinFullCount);
+			Assert.Contains("windows: FinishPanel", FinishWithFood());
+		}
+
+		[Theory]
+		[InlineData(14, "WorkSpeed", "The work boost", 60)]
+		[InlineData(19, "FreezeTime", "The freeze boost", 90)]
+		public void Tutorials14And19AskForTheirBoostThenPraiseTheGremlinsEnd(int level, string boost, string hint, int cooldown)
+		{
+			StartTutorial(level);
+			Assert.Contains("UseBoost/Hint: " + hint, Run("wait " + cooldown, "look"));
+			Assert.DoesNotContain("UseBoost/Hint", Run("click Boost" + boost, "look"));
+			Run("wait 10", "click Gremlin(Clone)");
+			Assert.Contains("GremlinGone/Hint: Well done! The", Run("look"));
+			Run("click OkButton");
+			Assert.Contains("windows: FinishPanel", FinishWithFood());
+		}
 	}
 }

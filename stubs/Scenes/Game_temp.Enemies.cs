@@ -211,7 +211,7 @@ namespace Scenes
 			Transform used = Stage(tutorial, "BoostUsed", "tutorial_txt_boost_used");
 			Button("OkButton", used, tutorial, "OnActionOKButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
 			Transform tip = Stage(tutorial, "Tip", "tutorial_txt_gremlin_tip");
-			TutorialButton("TipButton", tip, tutorial, "OnTip_clicked", 200, 200);
+			TutorialButton("TipButton", tip, tutorial, "OnTip_clicked", 0, 800);
 			Set(tutorial, "tip", tip);
 			Set(tutorial, "arrow", Obj<tk2dSprite>("Arrow", tip).transform);
 			Transform sent = Stage(tutorial, "DruidSent", "tutorial_txt_gremlin_sent");
