@@ -146,7 +146,7 @@ namespace TimeManagerEngine.Tests
 			Assert.Contains("UseBoost/Hint: The speed boost", StartTutorial(7));
 			string look = Run("click BoostMovementSpeed", "look");
 			Assert.Contains("RemoveStone/Hint: Now send a", look);
-			Assert.DoesNotContain("Obstacle(Clone)", look);
+			Assert.DoesNotContain(PlayerConsole.Items(), go => go.name == "Obstacle(Clone)");
 			Assert.Contains("windows: FinishPanel", Run("click StoneButton", "wait 8", "look"));
 		}
 

@@ -1,4 +1,4 @@
-// Stands in for the Game_temp scene file's enemies: the gremlin and chest prefabs, the druids that demolish gremlins, the boost items and the tutorials of levels 07, 08, 09, 12, 14 and 19.
+// Stands in for the Game_temp scene file's enemies: the gremlin and chest prefabs, the boost items and the tutorials of levels 07, 08, 09, 12, 14 and 19.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -29,13 +29,6 @@ namespace Scenes
 		{
 			objects.prefab_gremlin = Enemy<Gremlin>("Gremlin", atlas);
 			objects.prefab_chest = Enemy<Chest>("Chest", atlas);
-			// The druids demolish the gremlins; their houses are the other developers' too, so they
-			// are made here only when no other part of the scene has made them.
-			if (objects.prefab_wizard == null)
-			{
-				objects.prefab_wizard = BuildWizard(atlas);
-				objects.prefabs_wizardHouses = Levels(l => BuildWizardHouse("WizardHouse0" + l, l, atlas));
-			}
 
 			AddTutorial(tutorials, 7, Tutorial07());
 			AddTutorial(tutorials, 8, Tutorial08());
@@ -60,40 +53,6 @@ namespace Scenes
 			enemy.animator = enemy.modelTransfrom.gameObject.AddComponent<Animator>();
 			enemy.modelShadow = Obj("Shadow", go.transform);
 			return go;
-		}
-
-		/// <summary>
-		/// The druid: its model with the animator whose cast clip spawns the cast effect halfway
-		/// and ends the cast at its end, the stun effect and the speed boost's trail.
-		/// </summary>
-		private static GameObject BuildWizard(tk2dSpriteCollectionData atlas)
-		{
-			GameObject go = EngineLoop.Prefab("Wizard");
-			Wizard wizard = go.AddComponent<Wizard>();
-			wizard.modelTransfrom = Obj("Model", go.transform).transform;
-			wizard.animator = wizard.modelTransfrom.gameObject.AddComponent<Animator>();
-			wizard.castClip = new AnimationClip { name = "druidCast", length = 1f };
-			wizard.castClip.events = new[]
-			{
-				new AnimationEvent { time = 0.5f, functionName = "SpawnCastEffect" },
-				new AnimationEvent { time = 1f, functionName = "CastEffectEnded" },
-			};
-			wizard.animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { wizard.castClip } };
-			wizard.modelTransfrom.gameObject.AddComponent<WizardAnimationEvents>().target = wizard;
-			wizard.effect_cast = Obj<ParticleSystem>("CastEffect", go.transform);
-			wizard.effect_speedBoost = Obj<TrailRenderer>("SpeedBoost", go.transform).gameObject;
-			Fill(wizard).uiItem.enabled = false;
-			return go;
-		}
-
-		private static GameObject BuildWizardHouse(string name, int level, tk2dSpriteCollectionData atlas)
-		{
-			House house = MapObject<House>(name, atlas, 1);
-			house.level = level;
-			house.maxLevel = 3;
-			house.workAnim = WorkAnimation(house.transform);
-			house.iconUnit = Enumerable.Range(1, level).Select(i => (tk2dBaseSprite)Obj<tk2dSprite>("UnitIcon" + i, house.transform)).ToArray();
-			return house.gameObject;
 		}
 
 		/// <summary>

@@ -7,10 +7,10 @@ namespace UnityEngine
 
 	public class AnimationClip : Motion
 	{
-		/// <summary>Seconds; the blank clips here last none unless a scene gives one a length.</summary>
-		public float length { get; internal set; }
+		/// <summary>Seconds; the blank clips here last none unless the scene gives them a length.</summary>
+		public float length { get; set; }
 
-		/// <summary>The methods the clip calls on its object's scripts, each at its time.</summary>
+		/// <summary>The functions called on the animated object at their times in the clip.</summary>
 		public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
 	}
 
@@ -20,7 +20,7 @@ namespace UnityEngine
 		public string functionName { get; set; }
 	}
 
-	/// <summary>An animator's states: one a clip, named as the clip.</summary>
+	/// <summary>The states of an Animator: one clip each, named as the state.</summary>
 	public class RuntimeAnimatorController : Object
 	{
 		public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
@@ -75,42 +75,23 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Keeps the state played and the bools set; a state counts one second a loop for
-	/// normalizedTime, or its clip's length when the controller has a clip of its name, and that
-	/// clip's events reach the object's scripts once a play, when the state's time passes them.
+	/// Keeps the state played and the bools set; a state counts one second a loop for normalizedTime.
+	/// A state whose controller clip has events sends each to the object (SendMessage) once its
+	/// time in the clip (seconds played times speed) is reached, the clip played once.
 	/// </summary>
 	public class Animator : Behaviour
 	{
+		static readonly List<Animator> withEvents = new List<Animator>();
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		int stateHash;
 		float startNormalizedTime;
 		double stateStart;
-		float eventsDoneTo;
+		AnimationClip stateClip;
+		float clipTimeSent;
 
 		public float speed { get; set; } = 1f;
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-
-		AnimationClip StateClip()
-		{
-			if (runtimeAnimatorController == null) return null;
-			foreach (AnimationClip c in runtimeAnimatorController.animationClips)
-				if (c.length > 0 && StringToHash("Base Layer." + c.name) == stateHash) return c;
-			return null;
-		}
-
-		/// <summary>Called each frame by the engine loop.</summary>
-		internal void RunEvents()
-		{
-			AnimationClip c = StateClip();
-			if (c == null) return;
-			float now = GetCurrentAnimatorStateInfo(0).normalizedTime * c.length;
-			int state = stateHash;
-			foreach (AnimationEvent e in c.events)
-				if (e.time > eventsDoneTo && e.time <= now && state == stateHash)
-					gameObject.SendMessage(e.functionName, null, SendMessageOptions.DontRequireReceiver);
-			if (state == stateHash) eventsDoneTo = now;
-		}
 
 		/// <summary>A stable hash of the name (FNV-1a).</summary>
 		public static int StringToHash(string name)
@@ -128,7 +109,18 @@ namespace UnityEngine
 
 		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
 		{
-			Play(StringToHash(stateName.Contains(".") ? stateName : "Base Layer." + stateName), layer, normalizedTime);
+			int hash = StringToHash(stateName.Contains(".") ? stateName : "Base Layer." + stateName);
+			stateNames[hash] = stateName;
+			Play(hash, layer, normalizedTime);
+		}
+
+		/// <summary>The names of the states played by name, for the console.</summary>
+		static readonly Dictionary<int, string> stateNames = new Dictionary<int, string>();
+
+		/// <summary>The name of the state playing, for the console.</summary>
+		internal string StateName
+		{
+			get { return stateNames.TryGetValue(stateHash, out string name) ? name : ""; }
 		}
 
 		public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
@@ -136,8 +128,30 @@ namespace UnityEngine
 			stateHash = stateNameHash;
 			startNormalizedTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
 			stateStart = EngineLoop.time;
-			AnimationClip c = StateClip();
-			eventsDoneTo = c == null ? 0f : startNormalizedTime * c.length - 1e-4f;
+			stateClip = null;
+			if (runtimeAnimatorController != null)
+				foreach (AnimationClip clip in runtimeAnimatorController.animationClips)
+					if (StringToHash("Base Layer." + clip.name) == stateNameHash) stateClip = clip;
+			clipTimeSent = startNormalizedTime * (stateClip != null ? stateClip.length : 0f) - 1e-4f;
+			if (stateClip != null && stateClip.events.Length > 0 && !withEvents.Contains(this)) withEvents.Add(this);
+		}
+
+		/// <summary>Sends the events of the clips being played that their time has reached; once a frame.</summary>
+		internal static void SendEvents()
+		{
+			foreach (Animator animator in withEvents.ToArray())
+			{
+				AnimationClip clip = animator.stateClip;
+				if (animator.destroyed || clip == null) { withEvents.Remove(animator); continue; }
+				if (!animator.enabled || !animator.gameObject.activeInHierarchy) continue;
+				float clipTime = animator.startNormalizedTime * clip.length + (float)(EngineLoop.time - animator.stateStart) * animator.speed;
+				float from = animator.clipTimeSent;
+				animator.clipTimeSent = clipTime;
+				foreach (AnimationEvent e in clip.events)
+					if (e.time > from && e.time <= clipTime && animator.stateClip == clip)
+						animator.gameObject.SendMessage(e.functionName, null, SendMessageOptions.DontRequireReceiver);
+				if (clipTime >= clip.length && animator.stateClip == clip) withEvents.Remove(animator);
+			}
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -145,7 +159,7 @@ namespace UnityEngine
 			return new AnimatorStateInfo
 			{
 				fullPathHash = stateHash,
-				normalizedTime = startNormalizedTime + (float)(EngineLoop.time - stateStart) * speed / (StateClip() != null ? StateClip().length : 1f)
+				normalizedTime = startNormalizedTime + (float)(EngineLoop.time - stateStart) * speed
 			};
 		}
 	}

@@ -63,10 +63,9 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.started && Runs(mb)) Message(mb, "Update");
-			foreach (GameObject go in objects.ToArray())
-				if (!go.destroyed && !go.isAsset && go.activeInHierarchy && go.GetComponent<Animator>() is Animator animator && animator.enabled) animator.RunEvents();
 			RunCoroutines(false);
 			RunInvokes();
+			Animator.SendEvents();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.started && Runs(mb)) Message(mb, "LateUpdate");
 			RunCoroutines(true);
