@@ -174,7 +174,6 @@ namespace Scenes
 			TutorialsManager tutorials = Obj<TutorialsManager>("TutorialsManager", objects.transform);
 			tutorials.ObjectManager = objects.transform;
 			Set(tutorials, "implementationsPrefabsDescriptions", new TutorialsManager.ImplementationPrefabDescription[0]);
-			BuildTutorials(tutorials);
 			BuildSpecialObjects(objects, tutorials, atlas, icons);
 			BuildCreatures(objects, tutorials, atlas, icons);
 			BuildEnemies(objects, tutorials, atlas, icons);
@@ -275,7 +274,7 @@ namespace Scenes
 		private static GameIconView Icon(string name, Transform parent, tk2dSpriteCollectionData icons)
 		{
 			GameIconView icon = Obj<GameIconView>(name, parent);
-			icon.iconSprite = icon.gameObject.AddComponent<tk2dSprite>();
+			icon.iconSprite = icon.GetComponent<tk2dSprite>();
 			icon.iconsAtlas = icons;
 			return icon;
 		}
@@ -351,6 +350,7 @@ namespace Scenes
 			TutorialsManager tutorials = objects.GetComponentInChildren<TutorialsManager>();
 			tutorials.UIBlocker = blocker.transform;
 			tutorials.UIBlockers = blockers;
+			BuildTutorials(tutorials);
 
 			wqWindowManager windows = WindowManager("Game", root);
 			gui.windowManager = windows;
@@ -456,7 +456,7 @@ namespace Scenes
 				tk2dUIItem click = item.gameObject.AddComponent<tk2dUIItem>();
 				click.sendMessageTarget = item.gameObject;
 				click.SendMessageOnClickMethodName = "OnClick";
-				items.Add(Fill(item));
+				items.Add(BoostItem(item, items.Count));
 			}
 			Set(boosts, "boostItems", items);
 		}
