@@ -24,7 +24,7 @@ namespace TimeManagerEngine
 			{
 				maxLevel = 1;
 			}
-			else if(IsHouse || IsProductionBuilding || IsFiremanHouse || IsWizardHouse || IsHumoristHouse || IsWorkshopHouse)
+			else if(IsHouse || IsRailwHouse || IsProductionBuilding || IsFiremanHouse || IsWizardHouse || IsHumoristHouse || IsWorkshopHouse)
 			{
 				maxLevel = 3;
 			}

@@ -640,7 +640,7 @@ namespace TimeManagerEngine
             {
                 GameLogicManager.I.BeforeObjectDestroyed(obj);
                 // The house is dropped from the worker search before it is replaced.
-                if (obj.IsHouse || obj.IsFiremanHouse || obj.IsWizardHouse || obj.IsHumoristHouse || obj.IsWorkshopHouse)
+                if (obj.IsHouse || obj.IsFiremanHouse || obj.IsWizardHouse || obj.IsHumoristHouse || obj.IsRailwHouse || obj.IsWorkshopHouse)
                     housesList.Remove(obj as House);
                 objectsList.Remove(obj);
                 obj.DeInit(true, 0f);
@@ -718,7 +718,7 @@ namespace TimeManagerEngine
                     obj.DeInit(true, 0f);
                     objectsList.Remove(obj);
                     obj_new = CreateBuilding(obj, newType);
-                    if (obj.IsHouse || obj.IsFiremanHouse || obj.IsWizardHouse || obj.IsHumoristHouse || obj.IsWorkshopHouse)
+                    if (obj.IsHouse || obj.IsFiremanHouse || obj.IsWizardHouse || obj.IsHumoristHouse || obj.IsRailwHouse || obj.IsWorkshopHouse)
                     {
                         (obj_new as House).InitWorkers(obj as House);
                         housesList.Remove(obj as House);
@@ -935,7 +935,7 @@ namespace TimeManagerEngine
                     obj_new = CreateBuilding(obj, newType);
                     // CreateBuilding does not copy the spawn point, so it is copied here.
                     obj_new.spawnPoint = obj.spawnPoint;
-                    if (obj_new.IsHouse || obj_new.IsFiremanHouse || obj_new.IsWizardHouse || obj_new.IsHumoristHouse || obj_new.IsWorkshopHouse)
+                    if (obj_new.IsHouse || obj_new.IsFiremanHouse || obj_new.IsWizardHouse || obj_new.IsHumoristHouse || obj_new.IsRailwHouse || obj_new.IsWorkshopHouse)
                     {
                         (obj_new as House).InitWorkers(obj as House);
                         reward = null;
@@ -1006,6 +1006,7 @@ namespace TimeManagerEngine
 				|| GameConsts.IsFiremanHouse(objType)
 				|| GameConsts.IsWizardHouse(objType)
 				|| GameConsts.IsHumoristHouse(objType)
+				|| GameConsts.IsRailwHouse(objType)
 				|| GameConsts.IsWorkshopHouse(objType))
 			{
 				// Every new house joins the worker search. The caller is expected to have removed
