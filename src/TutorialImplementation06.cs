@@ -70,6 +70,7 @@ namespace TimeManagerEngine
             if (obj.ObjectType == ObjectType.Obj_WorkshopHouse01)
             {
                 Next();
+                isWizardHouseRestored = true;
             }
             if (obj.ObjectType == ObjectType.Obj_Sawmill01)
             {
