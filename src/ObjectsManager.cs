@@ -470,8 +470,8 @@ namespace TimeManagerEngine
             if (GameConsts.IsBagpipes(objType))
                 return prefab_bagpipes;
             if (GameConsts.IsBalmoral(objType))
-                return prefab_bagpipes;
-            if (GameConsts.IsBinoculars(objType))
+                return prefab_balmoral;
+            if (objType == ObjectType.Coll_binoculars)
                 return prefab_binoculars;
            
             if (GameConsts.IsCork_helmet(objType))
@@ -482,6 +482,8 @@ namespace TimeManagerEngine
                 return prefab_glass_ball;
             if (GameConsts.IsKeycol(objType))
                 return prefab_key;
+            if (GameConsts.IsKilt(objType))
+                return prefab_kilt;
            
             if (GameConsts.IsKnights_hemlet(objType))
                 return prefab_knights_hemlet;
@@ -493,7 +495,7 @@ namespace TimeManagerEngine
                 return prefab_sword;
             if (GameConsts.IsToothy_coral(objType))
                 return prefab_toothy_coral;
-            if (GameConsts.IsShotgun(objType))
+            if (objType == ObjectType.Coll_shotgun)
                 return prefab_shotgun;
 
             return prefab_baseObject;

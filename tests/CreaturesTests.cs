@@ -1,9 +1,16 @@
+using GamePlayer;
 using Xunit;
 
 namespace TimeManagerEngine.Tests
 {
 	public class CreaturesTests : GameTest
 	{
+		/// <summary>The click on the level's object of that id, as look numbers it.</summary>
+		private static string Click(int id)
+		{
+			return "click " + (PlayerConsole.Items().IndexOf(ObjectsManager.I.GetObjectById(id).gameObject) + 1);
+		}
+
 		[Fact]
 		public void TheWizardSendsAwayItsCreaturesAndItsHouseIsUpgraded()
 		{
@@ -33,6 +40,61 @@ namespace TimeManagerEngine.Tests
 			Assert.DoesNotContain("Troll(Clone)", look);
 			Assert.DoesNotContain("/Sleepyhead(Clone)", look);
 			Assert.Contains("WorkshopHouse01(Clone)", look);
+		}
+
+		[Fact]
+		public void TheRailwayCarriersHouseIsUpgradedForItsCost()
+		{
+			OpenLevel(33);
+			string look = Run("click OkButton", "click OkButton", "click ObjectsManager/RailwayHouse01(Clone)", "wait 8", "look");
+			Assert.Contains("ObjectsManager/RailwayHouse02(Clone)", look);
+			Assert.Contains("ResourcesHavePanel/Wood: 18", look);
+			Assert.Contains("ResourcesHavePanel/Stone: 12", look);
+		}
+
+		[Fact]
+		public void ACollectionItemTakenIsSavedAndShowsInTheCollection()
+		{
+			OpenLevel(34);
+			string look = Run("click OkButton", "click OkButton", "wait 3", "hover ObjectsManager/Collection_kilt(Clone)", "look");
+			Assert.Contains("InfoPanel1/Title: Kilt weaver", look);
+			Assert.Contains("ObjectsManager/Collection_balmoral(Clone) (collection_balmoral", look);
+			Assert.Contains("ObjectsManager/CollectionChest(Clone) (sunduk_close_left)", look);
+
+			look = Run("click ObjectsManager/Collection_shotgun(Clone)/Obstacle(Clone)", "wait 8", "click ObjectsManager/Obstacle(Clone)", "wait 8", "look");
+			Assert.Contains("windows: FinishPanel", look);
+			Restart();
+			look = Run("click CollectionsButton", "wait 3", "look");
+			Assert.Contains("Plate_shotgun: Shotgun", look);
+			Assert.DoesNotContain("Plate_sword", look);
+		}
+
+		[Fact]
+		public void Tutorial06LeadsFromTheSawmillToTheWorkshopTheFoodAndTheSleepyheadToTheEnd()
+		{
+			OpenLevel(6);
+			string look = Run("click OkButton", "click OkButton", "look");
+			Assert.Contains("Tutorial06(Clone)/Stage1/Hint: The jester makes the sawmill work faster.", look);
+			look = Run("click Button", "look");
+			Assert.Contains("units:\n  Humorist(Clone) at 160,-40 Work", look.Replace("\r", ""));
+			Assert.Contains("Stage2/Hint: Build a workshop", look);
+			Assert.Contains("Stage3/Hint: Gather food.", Run("click Button", "wait 8", "look"));
+			Run(Click(7));
+			look = Run(Click(8), "wait 8", "look");
+			Assert.Contains("Stage4/Hint: A jester wakes the sleepyhead.", look);
+			Assert.Contains("windows: FinishPanel", Run("click Button", "click ObjectsManager/Sleepyhead(Clone)", "wait 30", "look"));
+		}
+
+		[Fact]
+		public void Tutorial10LeadsToTheHallWhoseTradeEndsTheLevel()
+		{
+			OpenLevel(10);
+			string look = Run("click OkButton", "click OkButton", "look");
+			Assert.Contains("Tutorial10(Clone)/Stage1/Hint: The hall trades your food for a gem.", look);
+			look = Run("click Button", "wait 5", "look");
+			Assert.DoesNotContain("Tutorial10(Clone)/Stage1", look);
+			Assert.Contains("ResourcesHavePanel/Gem: 1", look);
+			Assert.Contains("windows: FinishPanel", Run("click ObjectsManager/Obstacle(Clone)", "wait 5", "click ObjectsManager/Hall(Clone)", "wait 8", "look"));
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for the Game_temp scene file's other worker houses and their units, the creatures that stand on the map, the collection buildings, and the tutorials of levels 6 and 10.
+// Stands in for the Game_temp scene file's other worker houses and their units, the creatures that stand on the map, the collection buildings and chest, and the tutorials of levels 6 and 10.
 using System.Linq;
 using UnityEngine;
 using TimeManagerEngine;
@@ -21,9 +21,13 @@ namespace Scenes
 		static partial void BuildCreatures(ObjectsManager objects, TutorialsManager tutorials, tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons)
 		{
 			// The collection items the collection buildings make are resources, their sprite their
-			// type in lower case.
+			// type in lower case; each creature and collection building shows its own sprite, and
+			// the collection chest its closed, full and empty sprites.
 			string[] items = System.Enum.GetNames(typeof(CollectionType)).Where(n => n != "MAX").ToArray();
-			atlas.spriteDefinitions = atlas.spriteDefinitions.Concat(items.Select(n => new tk2dSpriteDefinition { name = "res_" + n })).ToArray();
+			string[] sprites = items.Select(n => "res_" + n).Concat(items.Select(n => "collection_" + n))
+				.Concat(TrollCreatures.Concat(new[] { "Sleepyhead", "Sleepyhead2" }).Select(n => n.ToLower()))
+				.Concat(new[] { "close", "open_full", "open_empty" }.SelectMany(n => new[] { "sunduk_" + n + "_left", "sunduk_" + n + "_right" })).ToArray();
+			atlas.spriteDefinitions = atlas.spriteDefinitions.Concat(sprites.Select(n => new tk2dSpriteDefinition { name = n })).ToArray();
 
 			objects.prefabs_wizardHouses = Levels(l => OtherHouse("WizardHouse0" + l, l, atlas));
 			objects.prefabs_firemanHouses = Levels(l => OtherHouse("FiremanHouse0" + l, l, atlas));
@@ -44,6 +48,7 @@ namespace Scenes
 
 			foreach (string item in items)
 				Set(objects, "prefab_" + item, BuildCollectionBuilding(item, atlas));
+			objects.prefab_baseObject = BuildCollectionChest(atlas);
 
 			AddTutorial(tutorials, 6, BuildTutorial06());
 			AddTutorial(tutorials, 10, BuildTutorial10());
@@ -132,6 +137,7 @@ namespace Scenes
 			Sleepyhead sleepyhead = MapObject<Sleepyhead>(name, atlas, 1);
 			Object.DestroyImmediate(sleepyhead.GetComponent<BoxCollider>());
 			sleepyhead.gameObject.AddComponent<SphereCollider>();
+			sleepyhead.spriteObject.SetSprite(name.ToLower());
 			sleepyhead.modelPivot = Obj("ModelPivot", sleepyhead.transform).transform;
 			sleepyhead.animator = sleepyhead.modelPivot.gameObject.AddComponent<Animator>();
 			return Fill(sleepyhead).gameObject;
@@ -140,6 +146,7 @@ namespace Scenes
 		private static GameObject BuildTroll(string name, tk2dSpriteCollectionData atlas)
 		{
 			Troll troll = MapObject<Troll>(name, atlas, 1);
+			troll.spriteObject.SetSprite(name.ToLower());
 			troll.animator = troll.gameObject.AddComponent<tk2dSpriteAnimator>();
 			return Fill(troll).gameObject;
 		}
@@ -151,11 +158,23 @@ namespace Scenes
 		private static GameObject BuildCollectionBuilding(string item, tk2dSpriteCollectionData atlas)
 		{
 			CollectionProduction building = MapObject<CollectionProduction>("Collection_" + item, atlas, 2);
+			building.spriteObject.SetSprite("collection_" + item);
 			building.level = 1;
 			building.maxLevel = 1;
 			building.product_type = (ResourceType)System.Enum.Parse(typeof(ResourceType), "Res_" + item);
 			building.workAnim = WorkAnimation(building.transform);
 			return Fill(building).gameObject;
+		}
+
+		/// <summary>
+		/// The collection chest (Obj_chestcollect): no branch of GetPrefab names it, so it is the
+		/// base object's prefab, a chest that shows itself closed on its path point.
+		/// </summary>
+		private static GameObject BuildCollectionChest(tk2dSpriteCollectionData atlas)
+		{
+			ChestProduct chest = MapObject<ChestProduct>("CollectionChest", atlas, 1);
+			chest.workAnim = WorkAnimation(chest.transform);
+			return Fill(chest).gameObject;
 		}
 
 		// ---- the tutorials ----
