@@ -470,8 +470,8 @@ namespace TimeManagerEngine
             if (GameConsts.IsBagpipes(objType))
                 return prefab_bagpipes;
             if (GameConsts.IsBalmoral(objType))
-                return prefab_bagpipes;
-            if (GameConsts.IsBinoculars(objType))
+                return prefab_balmoral;
+            if (objType == ObjectType.Coll_binoculars)
                 return prefab_binoculars;
            
             if (GameConsts.IsCork_helmet(objType))
@@ -482,6 +482,8 @@ namespace TimeManagerEngine
                 return prefab_glass_ball;
             if (GameConsts.IsKeycol(objType))
                 return prefab_key;
+            if (GameConsts.IsKilt(objType))
+                return prefab_kilt;
            
             if (GameConsts.IsKnights_hemlet(objType))
                 return prefab_knights_hemlet;
@@ -493,7 +495,7 @@ namespace TimeManagerEngine
                 return prefab_sword;
             if (GameConsts.IsToothy_coral(objType))
                 return prefab_toothy_coral;
-            if (GameConsts.IsShotgun(objType))
+            if (objType == ObjectType.Coll_shotgun)
                 return prefab_shotgun;
 
             return prefab_baseObject;
@@ -640,7 +642,7 @@ namespace TimeManagerEngine
             {
                 GameLogicManager.I.BeforeObjectDestroyed(obj);
                 // The house is dropped from the worker search before it is replaced.
-                if (obj.IsHouse || obj.IsFiremanHouse || obj.IsWizardHouse || obj.IsHumoristHouse || obj.IsWorkshopHouse)
+                if (obj.IsHouse || obj.IsFiremanHouse || obj.IsWizardHouse || obj.IsHumoristHouse || obj.IsRailwHouse || obj.IsWorkshopHouse)
                     housesList.Remove(obj as House);
                 objectsList.Remove(obj);
                 obj.DeInit(true, 0f);
@@ -718,7 +720,7 @@ namespace TimeManagerEngine
                     obj.DeInit(true, 0f);
                     objectsList.Remove(obj);
                     obj_new = CreateBuilding(obj, newType);
-                    if (obj.IsHouse || obj.IsFiremanHouse || obj.IsWizardHouse || obj.IsHumoristHouse || obj.IsWorkshopHouse)
+                    if (obj.IsHouse || obj.IsFiremanHouse || obj.IsWizardHouse || obj.IsHumoristHouse || obj.IsRailwHouse || obj.IsWorkshopHouse)
                     {
                         (obj_new as House).InitWorkers(obj as House);
                         housesList.Remove(obj as House);
@@ -935,7 +937,7 @@ namespace TimeManagerEngine
                     obj_new = CreateBuilding(obj, newType);
                     // CreateBuilding does not copy the spawn point, so it is copied here.
                     obj_new.spawnPoint = obj.spawnPoint;
-                    if (obj_new.IsHouse || obj_new.IsFiremanHouse || obj_new.IsWizardHouse || obj_new.IsHumoristHouse || obj_new.IsWorkshopHouse)
+                    if (obj_new.IsHouse || obj_new.IsFiremanHouse || obj_new.IsWizardHouse || obj_new.IsHumoristHouse || obj_new.IsRailwHouse || obj_new.IsWorkshopHouse)
                     {
                         (obj_new as House).InitWorkers(obj as House);
                         reward = null;
@@ -1006,6 +1008,7 @@ namespace TimeManagerEngine
 				|| GameConsts.IsFiremanHouse(objType)
 				|| GameConsts.IsWizardHouse(objType)
 				|| GameConsts.IsHumoristHouse(objType)
+				|| GameConsts.IsRailwHouse(objType)
 				|| GameConsts.IsWorkshopHouse(objType))
 			{
 				// Every new house joins the worker search. The caller is expected to have removed
