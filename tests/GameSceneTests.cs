@@ -21,13 +21,6 @@ namespace TimeManagerEngine.Tests
 			Run("click OkButton", "click OkButton");
 		}
 
-		/// <summary>Clicks the level's object of that id, as look numbers it.</summary>
-		private string Click(int id, string then = "look")
-		{
-			GameObject go = ObjectsManager.I.GetObjectById(id).gameObject;
-			return Run("click " + (PlayerConsole.Items().IndexOf(go) + 1), then);
-		}
-
 		private static int Have(ResourceType type)
 		{
 			return Player.I.ResourcesHave[type];

@@ -59,6 +59,13 @@ namespace TimeManagerEngine.Tests
 			return Output.ToString();
 		}
 
+		/// <summary>Clicks the level's object of that id, as look numbers it.</summary>
+		protected string Click(int id, string then = "look")
+		{
+			GameObject go = ObjectsManager.I.GetObjectById(id).gameObject;
+			return Run("click " + (PlayerConsole.Items().IndexOf(go) + 1), then);
+		}
+
 		protected static T Find<T>(string name) where T : Component
 		{
 			return GameObject.Find(name).GetComponent<T>();
