@@ -24,8 +24,8 @@ namespace TimeManagerEngine.Tests
 
 		/// <summary>
 		/// Why the loaded level's task slot cannot be met, or null: a resource task needs an object
-		/// that gives or makes the resource (or enough of it at the start); an object task needs as
-		/// many objects of that kind, or places to build one, as it asks for.
+		/// that gives or makes the resource by one of its actions (or enough of it at the start); an
+		/// object task needs as many objects of that kind, or places to build one, as it asks for.
 		/// </summary>
 		private static string Unmet(int slot)
 		{
@@ -34,7 +34,7 @@ namespace TimeManagerEngine.Tests
 			if (Counted<Dictionary<int, ResourceType>>("resoursesIndexes").TryGetValue(slot, out ResourceType resource))
 			{
 				bool given = Player.I.ResourcesHave[resource] >= amount || objects.Any(o =>
-					GameLogicManager.I.GetReward(GameLogicManager.I.GetAvailableAction(o, true), o)[resource] > 0 ||
+					System.Enum.GetValues<ActionType>().Any(action => GameLogicManager.I.GetReward(action, o)[resource] > 0) ||
 					(o is ProductionBuilding p && p.product_type == resource));
 				return given ? null : "nothing gives " + resource;
 			}
