@@ -8,7 +8,8 @@ namespace TimeManagerEngine.Tests
 {
 	/// <summary>
 	/// Level 5: a house of two workers, a mill, two small stones, a small tree before a place for a
-	/// sawmill, and food to take; the goals are the stones, the sawmill and six food.
+	/// sawmill, and food to take, on a road with two trees beside it; the goals are the stones,
+	/// the sawmill and six food.
 	/// </summary>
 	public class GameSceneTests : GameTest
 	{
@@ -44,6 +45,8 @@ namespace TimeManagerEngine.Tests
 			look = Run("click OkButton", "look");
 			Assert.Contains("ObjectsManager/Mill_01(Clone) (mill01)", look);
 			Assert.Contains("ObjectsManager/Obstacle(Clone) (obst_wood01)", look);
+			Assert.Contains("HexGrid/HexCell(Clone): road000000", look);
+			Assert.Contains("EnvironmentManager/EnvObject(Clone): tree_1", look);
 			Run("wait 110");
 			Assert.Equal(3, Player.I.currStarsAmount);
 			Run("wait 12");

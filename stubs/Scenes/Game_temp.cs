@@ -82,9 +82,21 @@ namespace Scenes
 			HexGrid grid = Obj<HexGrid>("HexGrid");
 			HexCell cell = EngineLoop.Prefab("HexCell").AddComponent<HexCell>();
 			tk2dSprite tile = cell.gameObject.AddComponent<tk2dSprite>();
-			tile.Collection = Atlas("TilesAtlas", "tile_0", "tile_1", "tile_2", "tile_3");
+			tile.Collection = Atlas("TilesAtlas", TileSprites().ToArray());
 			Set(cell, "spriteTile", tile);
 			Set(grid, "cellPrefab", cell);
+		}
+
+		/// <summary>
+		/// The tiles HexCell names: each kind of ground with the six 0/1 digits of the neighbours
+		/// that differ from it, and the second sprite of the indices that have two.
+		/// </summary>
+		private static IEnumerable<string> TileSprites()
+		{
+			string[] kinds = { "road", "water", "ground", "limestone", "grbase", "grsnow", "riverbase", "riverfrozen", "rdbase", "rdfrozen" };
+			IEnumerable<string> indices = Enumerable.Range(0, 64).Select(bits => System.Convert.ToString(bits, 2).PadLeft(6, '0'));
+			IEnumerable<string> seconds = HexCellTileIndex.IndicesWithMultipleSprites.Select(i => i.ToString("D6") + "_2");
+			return kinds.SelectMany(kind => indices.Concat(seconds).Select(index => kind + index));
 		}
 
 		private static void BuildEnvironment()
@@ -93,7 +105,7 @@ namespace Scenes
 			GameObject prefab = EngineLoop.Prefab("EnvObject");
 			AnimatedEnvObject obj = prefab.AddComponent<AnimatedEnvObject>();
 			obj.spriteEnvObject = prefab.AddComponent<tk2dSprite>();
-			obj.objectsEnvAtlas = Atlas("EnvironmentAtlas", System.Enum.GetNames(typeof(EnvironmentType)).Select(n => n.ToLower()).ToArray());
+			obj.objectsEnvAtlas = Atlas("EnvironmentAtlas", System.Enum.GetNames(typeof(EnvironmentType)).Select(n => n.Replace("Env_", "")).ToArray());
 			env.baseEnvObjectPrefab = prefab;
 			env.AnimatedEnvironmentObjects = new List<GameObject>();
 		}
