@@ -610,8 +610,10 @@ namespace TimeManagerEngine
                     // Game logic is told before DeInit so it can still read the object.
                     GameLogicManager.I.BeforeObjectDestroyed(obj);
 
-                    // A fern is told it is being destroyed but stays in the list. Any other object
-                    // leaves the list only if DeInit returns true.
+                    // A fern is told it is being destroyed, is opened and stays in the list. Any
+                    // other object leaves the list only if DeInit returns true.
+                    if (obj.IsFern)
+                        (obj as Obstacle).FernOpened();
                     if (!obj.IsFern && obj != null && obj.DeInit(true, .01f))
                         objectsList.Remove(obj);
                     

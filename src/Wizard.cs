@@ -77,12 +77,12 @@ namespace TimeManagerEngine
         }
 
         /// <summary>
-        /// Build, upgrade, remove and demolish all use the cast animation; other actions use the base choice.
+        /// Build, upgrade, enable, remove and demolish all use the cast animation; other actions use the base choice.
         /// </summary>
         protected override string GetAnimationNameAndEnableObjects(ActionType action, string animName = null)
         {
             string actionName = null;
-            if (action == ActionType.Act_Obj_Build || action == ActionType.Act_Obj_Upgrade ||
+            if (action == ActionType.Act_Obj_Build || action == ActionType.Act_Obj_Upgrade || action == ActionType.Acr_Obj_Enable ||
                action == ActionType.Act_Obst_Remove || action == ActionType.Act_Obj_Demolish)
                 actionName = "druidCast";
 

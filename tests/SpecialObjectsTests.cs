@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace TimeManagerEngine.Tests
@@ -21,7 +22,33 @@ namespace TimeManagerEngine.Tests
 			Assert.Contains("DeadTree(Clone) (garden_tress_1)", look);
 			look = Run("click Farm(Clone)", "wait 8", "look");
 			Assert.Contains("windows: FinishPanel", look);
-			Assert.Equal(4, Player.I.ResourcesHave.food);
+			Assert.Equal(5, Player.I.ResourcesHave.food);
+		}
+
+		[Fact]
+		public void TheFiremanWatersTheGardenTreeJackLanternAndChristmasBallAndTheWizardLightsTheLantern()
+		{
+			Start(11);
+			Run("click WaterColumn(Clone)", "click GardenTree(Clone)", "click JackLantern(Clone)", "click ChristmasBall(Clone)", "wait 12");
+			Assert.Contains("ChristmasBall(Clone) (garden_sprout)", Run("look"));
+			string look = Run("click GardenTree(Clone)", "click JackLantern(Clone)", "click ChristmasBall(Clone)", "wait 15", "click JackLantern(Clone)", "wait 10", "look");
+			foreach (string grown in new[] { "GardenTree(Clone) (garden_tress_1)", "JackLantern(Clone) (icon_pumpkin)", "ChristmasBall(Clone) (toy)" })
+				Assert.Contains(grown, look);
+			Assert.Equal(JackLantern.State.enable, Find<JackLantern>("ObjectsManager/JackLantern(Clone)").state);
+			Assert.True(GameObject.Find("ObjectsManager/JackLantern(Clone)/Shine").activeSelf);
+		}
+
+		[Fact]
+		public void TheChristmasTreeIsPlantedByAWellGrownByTheWizardAndLit()
+		{
+			Start(11);
+			Run("click ChristmasTree(Clone)");
+			Assert.True(ActionPanelsManager.I.noWellPanel.activeSelf);
+			Run("click WaterColumn(Clone)", "wait 8", "click ChristmasTree(Clone)", "wait 8");
+			Assert.Contains("ChristmasTree(Clone) (garden_sprout)", Run("look"));
+			Assert.Contains("ChristmasTree(Clone) (fir_tree_01)", Run("click ChristmasTree(Clone)", "wait 10", "look"));
+			Assert.Contains("ChristmasTree(Clone) (fir_tree_02)", Run("click ChristmasTree(Clone)", "wait 8", "look"));
+			Assert.Equal(9, Player.I.ResourcesHave.gem);
 		}
 
 		[Fact]
@@ -59,6 +86,20 @@ namespace TimeManagerEngine.Tests
 			Run("click ObjectsManager/Altar(Clone)/Obstacle(Clone)", "wait 10");
 			Assert.Equal(16, Player.I.ResourcesHave.stone);
 			Assert.Contains("windows: FinishPanel", Run("click Wharf(Clone)", "wait 15", "look"));
+		}
+
+		[Fact]
+		public void TheWizardKillsTheKrakenAndSwitchesOnThePortalsAndTheFiremanOpensTheFern()
+		{
+			Start(15);
+			// The lily with the kraken, the fern and a portal.
+			Run("click 9", "click 17", "click 20", "wait 25");
+			Assert.Null(GameObject.Find("ObjectsManager/Obstacle(Clone)/kraken"));
+			Assert.True(((Obstacle)ObjectsManager.I.GetObjectById(16)).IsOpened);
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Run("look"), @"Portal\(Clone\) \(portal_blue\)").Count);
+			// A worker goes through the portals for the gem beyond them.
+			Run("click 22", "wait 15");
+			Assert.Equal(8, Player.I.ResourcesHave.gem);
 		}
 
 		[Fact]
