@@ -92,9 +92,10 @@ namespace TimeManagerEngine.Tests
 		public void TheWizardKillsTheKrakenAndSwitchesOnThePortalsAndTheFiremanOpensTheFern()
 		{
 			Start(15);
+			Assert.NotNull(ObjectsManager.I.GetObjectById(8).transform.Find("kraken"));
 			// The lily with the kraken, the fern and a portal.
 			Run("click 9", "click 17", "click 20", "wait 25");
-			Assert.Null(GameObject.Find("ObjectsManager/Obstacle(Clone)/kraken"));
+			Assert.Null(ObjectsManager.I.GetObjectById(8).transform.Find("kraken"));
 			Assert.True(((Obstacle)ObjectsManager.I.GetObjectById(16)).IsOpened);
 			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Run("look"), @"Portal\(Clone\) \(portal_blue\)").Count);
 			// A worker goes through the portals for the gem beyond them.
