@@ -157,5 +157,20 @@ namespace TimeManagerEngine.Tests
 			// The house is at the highest level the level has; the mill's second level is there.
 			Assert.Equal(new[] { ActionType.Act_None, ActionType.Act_Obj_Upgrade, ActionType.Act_Obst_Remove, ActionType.Act_Obj_Build, ActionType.Act_Res_Take }, actions);
 		}
+
+		[Fact]
+		public void ABridgeIsMendedASwampBridgedAPitFilledAndFoodAndGemsTakenAway()
+		{
+			OpenLevel(18);
+			Run("click OkButton", "click OkButton");
+			foreach (int id in new[] { 9, 10, 11, 12, 13 })
+				Click(id, "wait 10");
+			string look = Run("look");
+			Assert.Contains("ObjectsManager/Obstacle(Clone): obst_bridge01_left\n", look);
+			Assert.Contains("ObjectsManager/Obstacle(Clone): obst_swamp01_bridge", look);
+			Assert.Contains("ObjectsManager/Obstacle(Clone): obst_pit01_engulf", look);
+			Assert.Null(ObjectsManager.I.GetObjectById(12));
+			Assert.Equal(new[] { 6, 1 }, new[] { Have(ResourceType.Res_Food), Have(ResourceType.Res_Gem) });
+		}
 	}
 }

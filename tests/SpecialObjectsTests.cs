@@ -81,7 +81,7 @@ namespace TimeManagerEngine.Tests
 				Assert.Contains(restored, look);
 			Assert.True(Find<Castle>("Castle(Clone)").isRestore && Find<MagicTree>("MagicTree(Clone)").isRestore);
 			// The planted lily no longer takes clicks; the worker brings one of the altar's product.
-			Assert.Single(System.Text.RegularExpressions.Regex.Matches(look, "water_leaf_1"));
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(look.Substring(0, look.IndexOf("sprites:")), "water_leaf_1"));
 			Assert.Contains("Altar(Clone)/Obstacle(Clone) (res_stone)", look);
 			Run("click ObjectsManager/Altar(Clone)/Obstacle(Clone)", "wait 10");
 			Assert.Equal(16, Player.I.ResourcesHave.stone);

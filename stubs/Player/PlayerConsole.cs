@@ -105,6 +105,11 @@ namespace GamePlayer
 			return button != null ? "button " + button.ButtonState : "button";
 		}
 
+		private static bool Within(Transform t, Transform ancestor)
+		{
+			return t != null && (t == ancestor || Within(t.parent, ancestor));
+		}
+
 		public static string PathOf(GameObject go)
 		{
 			return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
@@ -158,7 +163,7 @@ namespace GamePlayer
 			// Named sprites outside the items (an info panel's icons, a task solved) and the units
 			// on the map with the animation each plays.
 			output.WriteLine("sprites:");
-			foreach (var go in objects.Where(go => !items.Any(item => PathOf(go).StartsWith(PathOf(item)))))
+			foreach (var go in objects.Where(go => !items.Any(item => Within(go.transform, item.transform))))
 			{
 				var sprite = go.GetComponent<tk2dBaseSprite>();
 				if (sprite != null && sprite.Collection != null && go.GetComponent<Renderer>().enabled)

@@ -12,12 +12,15 @@ namespace Scenes
 	{
 		/// <summary>
 		/// The sprites that the map objects' scripts set by name: obstacles and resources (their
-		/// type in lower case), the building place and the building areas' symbols; and those the
-		/// buildings show.
+		/// type in lower case; a swamp bridged, a pit filled), the building place and the building
+		/// areas' symbols; and those the buildings show.
 		/// </summary>
 		private static readonly string[] ObjectSprites =
 		{
 			"obst_stone01", "obst_stone02", "obst_stone03", "obst_wood01", "obst_wood02", "obst_wood03",
+			"obst_swamp01", "obst_swamp02", "obst_swamp03", "obst_swamp01_bridge", "obst_swamp02_bridge", "obst_swamp03_bridge",
+			"obst_pit01", "obst_pit02", "obst_pit03", "obst_pit01_engulf", "obst_pit02_engulf", "obst_pit03_engulf",
+			"obst_food01", "obst_food02", "obst_food03", "obst_gem01", "obst_gem02", "obst_gem03",
 			"res_food", "res_wood", "res_stone", "res_gem", "res_empty", "building_place01", "hall",
 			"mill01", "mill02", "mill03", "sawmill01", "sawmill02", "sawmill03",
 			"quarry01", "quarry02", "quarry03", "mine01", "mine02", "mine03",
@@ -177,6 +180,10 @@ namespace Scenes
 			objects.prefabs_quarries = Levels(l => BuildProduction("Quarry_0" + l, l, atlas, ResourceType.Res_Stone));
 			objects.prefabs_mines = Levels(l => BuildProduction("Mine_0" + l, l, atlas, ResourceType.Res_Gem));
 			objects.prefab_obstacle = BuildObstacle(atlas);
+			// A bridge's sprites, broken and mended, for each side.
+			atlas.spriteDefinitions = atlas.spriteDefinitions.Concat(Enumerable.Range(1, 8).SelectMany(n => new[] { "_left", "_right" }
+				.SelectMany(side => new[] { "obst_bridge0" + n + side, "obst_bridge0" + n + side + "_broken" }))
+				.Select(name => new tk2dSpriteDefinition { name = name })).ToArray();
 			BuildingArea area = MapObject<BuildingArea>("BuildingArea", atlas, 1);
 			area.icon = Obj<tk2dSprite>("Icon", area.transform);
 			area.icon.Collection = atlas;
