@@ -78,6 +78,14 @@ namespace TimeManagerEngine.Tests
 			Assert.Contains("windows: FinishPanel", Run("click ChestProduct(Clone)", "wait 15", "look"));
 		}
 
+		/// <summary>Level 39's castle goal is named for the castle, not for the scene.</summary>
+		[Fact]
+		public void TheCastleGoalIsNamedRestoreCastle()
+		{
+			OpenLevel(39);
+			Assert.Contains("StartPanel/Task3/Text: ^c620FRestore castle^c00DF (1)", Run("look"));
+		}
+
 		[Fact]
 		public void TheInfoPanelShowsEachSpecialKindsText()
 		{
