@@ -52,7 +52,7 @@ namespace TimeManagerEngine
             UIBlockerobj.gameObject.SetActive(false);
             UIBlockerobj.gameObject.SetActive(false);
 
-            if (FindObjectOfType<GameLogicManager>().gameStart || FindObjectOfType<StartMessage>().gamestart)
+            if (FindObjectOfType<GameLogicManager>().gameStart)
             {
     
                 // The first gremlin found after the game starts is latched; later gremlins are not
