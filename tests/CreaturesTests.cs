@@ -1,15 +1,9 @@
-using GamePlayer;
 using Xunit;
 
 namespace TimeManagerEngine.Tests
 {
 	public class CreaturesTests : GameTest
 	{
-		/// <summary>The click on the level's object of that id, as look numbers it.</summary>
-		private static string Click(int id)
-		{
-			return "click " + (PlayerConsole.Items().IndexOf(ObjectsManager.I.GetObjectById(id).gameObject) + 1);
-		}
 
 		[Fact]
 		public void TheWizardSendsAwayItsCreaturesAndItsHouseIsUpgraded()
@@ -79,8 +73,8 @@ namespace TimeManagerEngine.Tests
 			Assert.Contains("units:\n  Humorist(Clone) at 160,-40 Work", look.Replace("\r", ""));
 			Assert.Contains("Stage2/Hint: Build a workshop", look);
 			Assert.Contains("Stage3/Hint: Gather food.", Run("click Button", "wait 8", "look"));
-			Run(Click(7));
-			look = Run(Click(8), "wait 8", "look");
+			Click(7, "wait 0");
+			look = Run("click " + ItemNumber(8), "wait 8", "look");
 			Assert.Contains("Stage4/Hint: A jester wakes the sleepyhead.", look);
 			Assert.Contains("windows: FinishPanel", Run("click Button", "click ObjectsManager/Sleepyhead(Clone)", "wait 30", "look"));
 		}

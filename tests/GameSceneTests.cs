@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using GamePlayer;
 using UnityEngine;
 using Xunit;
 
@@ -58,7 +57,7 @@ namespace TimeManagerEngine.Tests
 		public void AWorkerLeavesItsHouseWorksTheObjectForItsCostAndRewardAndTheTaskCounts()
 		{
 			StartLevel5();
-			string stone = (PlayerConsole.Items().IndexOf(ObjectsManager.I.GetObjectById(Stone).gameObject) + 1).ToString();
+			string stone = ItemNumber(Stone).ToString();
 			string look = Run("hover " + stone, "wait 1", "look");
 			Assert.Contains("InfoPanel2/Title: Small stone", look);
 			Assert.Contains("InfoPanel2/NeedIcon1: resurses_food_1", look);

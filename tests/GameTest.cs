@@ -59,11 +59,16 @@ namespace TimeManagerEngine.Tests
 			return Output.ToString();
 		}
 
+		/// <summary>The number look gives the level's object of that id.</summary>
+		protected static int ItemNumber(int id)
+		{
+			return PlayerConsole.Items().IndexOf(ObjectsManager.I.GetObjectById(id).gameObject) + 1;
+		}
+
 		/// <summary>Clicks the level's object of that id, as look numbers it.</summary>
 		protected string Click(int id, string then = "look")
 		{
-			GameObject go = ObjectsManager.I.GetObjectById(id).gameObject;
-			return Run("click " + (PlayerConsole.Items().IndexOf(go) + 1), then);
+			return Run("click " + ItemNumber(id), then);
 		}
 
 		protected static T Find<T>(string name) where T : Component
