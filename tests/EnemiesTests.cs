@@ -11,7 +11,7 @@ namespace TimeManagerEngine.Tests
 	public class EnemiesTests : GameTest
 	{
 		/// <summary>Opens the level with tutorials off and starts its game time.</summary>
-		private void StartLevel(int level)
+		private void StartLevelWithoutTutorial(int level)
 		{
 			OpenLevel(level);
 			Player.I.TutorialEnabled = false;
@@ -28,7 +28,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void AGremlinComesOnTimeWalksStunsWorkersAndADruidDemolishesItForTheProfilesCount()
 		{
-			StartLevel(8);
+			StartLevelWithoutTutorial(8);
 			Run("wait 6");
 			Assert.Null(Object.FindObjectOfType<Gremlin>());
 			Run("wait 2");
@@ -50,7 +50,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void AChestWalksItsRouteStunningNobodyAndTakesNoOrders()
 		{
-			StartLevel(14);
+			StartLevelWithoutTutorial(14);
 			Run("wait 7");
 			Assert.Null(Object.FindObjectOfType<Chest>());
 			Run("wait 3");
@@ -73,7 +73,7 @@ namespace TimeManagerEngine.Tests
 		/// </summary>
 		private void UseBoost(int level, string boost, int cooldown)
 		{
-			StartLevel(level);
+			StartLevelWithoutTutorial(level);
 			string item = "BoostsPanel/Boost" + boost + " (";
 			Run("click Boost" + boost);
 			Assert.Contains(item + "boost_" + boost.ToLower() + ", boost_fill, boost_cooldown_line)", Run("look"));

@@ -14,13 +14,6 @@ namespace TimeManagerEngine.Tests
 	{
 		private const int House = 1, Mill = 2, Stone = 3, Stone2 = 4, Tree = 5, SawmillPlace = 6, Food = 7;
 
-		/// <summary>Opens level 5 and confirms its start panel and start message.</summary>
-		private void StartLevel5()
-		{
-			OpenLevel(5);
-			Run("click OkButton", "click OkButton");
-		}
-
 		private static int Have(ResourceType type)
 		{
 			return Player.I.ResourcesHave[type];
@@ -56,7 +49,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void AWorkerLeavesItsHouseWorksTheObjectForItsCostAndRewardAndTheTaskCounts()
 		{
-			StartLevel5();
+			StartLevel(5);
 			string stone = ItemNumber(Stone).ToString();
 			string look = Run("hover " + stone, "wait 1", "look");
 			Assert.Contains("InfoPanel2/Title: Small stone", look);
@@ -78,7 +71,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void AnOrderWaitsForAFreeWorkerAndASecondClickTakesItBack()
 		{
-			StartLevel5();
+			StartLevel(5);
 			Click(Stone, "wait 0");
 			Click(Stone2, "wait 0");
 			Click(Tree, "wait 0");
@@ -90,7 +83,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void AnOrderThatCannotBePaidOrReachedShowsWhy()
 		{
-			StartLevel5();
+			StartLevel(5);
 			string look = Click(Mill);
 			Assert.Contains("NoResourcesPanel2/Value1: 6", look);
 			Assert.Contains("NoResourcesPanel2/Icon1: resurses_wood_1", look);
@@ -103,7 +96,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheLastGoalDoneOpensTheFinishPanelWithTheStarsKeptSavesThemAndTheTrophyAndContinuesToTheNextLevel()
 		{
-			StartLevel5();
+			StartLevel(5);
 			Click(Stone, "wait 0");
 			Click(Stone2, "wait 8");
 			Click(Food, "wait 0");
@@ -127,7 +120,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void ThePauseButtonFreezesTheGameAndItsPanelAsksBeforeRestartingOrLeaving()
 		{
-			StartLevel5();
+			StartLevel(5);
 			string look = Run("click PauseButton", "look");
 			Assert.Contains("windows: PausePanel", look);
 			Assert.Equal(0f, AppTimer.I.gameTimeScale);
@@ -150,7 +143,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void EachKindOfObjectOffersItsOwnAction()
 		{
-			StartLevel5();
+			StartLevel(5);
 			ActionType[] actions = new[] { House, Mill, Stone, SawmillPlace, Food }
 				.Select(id => GameLogicManager.I.GetAvailableAction(ObjectsManager.I.GetObjectById(id), true)).ToArray();
 			// The house is at the highest level the level has; the mill's second level is there.

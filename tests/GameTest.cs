@@ -50,6 +50,13 @@ namespace TimeManagerEngine.Tests
 			EngineLoop.Run(PlayerConsole.SettleSeconds);
 		}
 
+		/// <summary>Opens the level and starts its game time (start panel and start message confirmed).</summary>
+		protected void StartLevel(int level)
+		{
+			OpenLevel(level);
+			Run("click OkButton", "click OkButton");
+		}
+
 		/// <summary>Runs console commands and returns what they printed.</summary>
 		protected string Run(params string[] commands)
 		{

@@ -5,17 +5,10 @@ namespace TimeManagerEngine.Tests
 {
 	public class SpecialObjectsTests : GameTest
 	{
-		/// <summary>Opens the level and starts its game time.</summary>
-		private void Start(int level)
-		{
-			OpenLevel(level);
-			Run("click OkButton", "click OkButton");
-		}
-
 		[Fact]
 		public void AFarmIsRestoredGrowsAndIsHarvestedAndTheLanternAndDeadTreeAreRestored()
 		{
-			Start(11);
+			StartLevel(11);
 			string look = Run("click Farm(Clone)", "click Lantern(Clone)", "wait 8", "click DeadTree(Clone)", "wait 8", "look");
 			Assert.Contains("Farm(Clone) (farm_strawberry)", look);
 			Assert.Contains("Lantern(Clone) (lantern)", look);
@@ -28,7 +21,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheFiremanWatersTheGardenTreeJackLanternAndChristmasBallAndTheWizardLightsTheLantern()
 		{
-			Start(11);
+			StartLevel(11);
 			Run("click WaterColumn(Clone)", "click GardenTree(Clone)", "click JackLantern(Clone)", "click ChristmasBall(Clone)", "wait 12");
 			Assert.Contains("ChristmasBall(Clone) (garden_sprout)", Run("look"));
 			string look = Run("click GardenTree(Clone)", "click JackLantern(Clone)", "click ChristmasBall(Clone)", "wait 15", "click JackLantern(Clone)", "wait 10", "look");
@@ -41,7 +34,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheChristmasTreeIsPlantedByAWellGrownByTheWizardAndLit()
 		{
-			Start(11);
+			StartLevel(11);
 			Run("click ChristmasTree(Clone)");
 			Assert.True(ActionPanelsManager.I.noWellPanel.activeSelf);
 			Run("click WaterColumn(Clone)", "wait 8", "click ChristmasTree(Clone)", "wait 8");
@@ -54,7 +47,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheCablewaySubwayTunnelAndPortalCarryWorkersAcross()
 		{
-			Start(13);
+			StartLevel(13);
 			// The cableway is restored; the subway and the tunnel (open at its far end) dug and built.
 			Run("click Cableway(Clone)", "click 9", "wait 12", "click 9", "click 12", "wait 12", "click 12", "wait 12");
 			string look = Run("look");
@@ -70,7 +63,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void BeesAndTheEagleFlyToTheirRestoredHomesAndTheSightsAreRestored()
 		{
-			Start(15);
+			StartLevel(15);
 			string look = Run("click Beehives(Clone)", "click EagleNest(Clone)", "click 8", "click Castle(Clone)", "click Statue(Clone)", "click Stonehenge(Clone)",
 				"wait 15", "click Altar(Clone)", "click FishNet(Clone)", "click MagicTree(Clone)", "wait 30", "look");
 			Assert.DoesNotContain("Bees(Clone)", look);
@@ -91,7 +84,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheWizardKillsTheKrakenAndSwitchesOnThePortalsAndTheFiremanOpensTheFern()
 		{
-			Start(15);
+			StartLevel(15);
 			Assert.NotNull(ObjectsManager.I.GetObjectById(8).transform.Find("kraken"));
 			// The lily with the kraken, the fern and a portal.
 			Run("click 9", "click 17", "click 20", "wait 25");
@@ -106,7 +99,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void QuestConstructionsAreBuiltStageByStageAndTheChestIsOpened()
 		{
-			Start(16);
+			StartLevel(16);
 			for (int round = 0; round < 5; round++)
 			{
 				for (int item = 5; item <= 25; item++)
@@ -131,7 +124,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheInfoPanelShowsEachSpecialKindsText()
 		{
-			Start(15);
+			StartLevel(15);
 			foreach (var (item, title) in new[] { ("Beehives(Clone)", "Beehive"), ("EagleNest(Clone)", "Eagle's nest"), ("Castle(Clone)", "Castle"),
 				("Statue(Clone)", "Statue"), ("Stonehenge(Clone)", "Stonehenge"), ("Altar(Clone)", "Altar"), ("MagicTree(Clone)", "Magic tree") })
 				Assert.Contains("/Title: " + title + "\n", Run("hover " + item, "look", "out " + item));
