@@ -153,8 +153,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void ABridgeIsMendedASwampBridgedAPitFilledAndFoodAndGemsTakenAway()
 		{
-			OpenLevel(18);
-			Run("click OkButton", "click OkButton");
+			StartLevel(18);
 			foreach (int id in new[] { 9, 10, 11, 12, 13 })
 				Click(id, "wait 10");
 			string look = Run("look");

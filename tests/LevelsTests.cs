@@ -75,8 +75,7 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheLastLevelIsWonByItsUnits()
 		{
-			OpenLevel(60);
-			Run("click OkButton", "click OkButton");
+			StartLevel(60);
 			foreach (int id in new[] { 7, 8, 9, 5, 6 })
 				Click(id, "wait 0");
 			Assert.DoesNotContain("windows: FinishPanel", Run("look"));
