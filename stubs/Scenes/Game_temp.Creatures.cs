@@ -21,13 +21,11 @@ namespace Scenes
 		static partial void BuildCreatures(ObjectsManager objects, TutorialsManager tutorials, tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons)
 		{
 			// The collection items the collection buildings make are resources, their sprite their
-			// type in lower case; each creature and collection building shows its own sprite, and
-			// the collection chest its closed, full and empty sprites.
+			// type in lower case; each creature and collection building shows its own sprite (the
+			// collection chest's closed, full and empty sprites are the chest products' ones).
 			string[] items = System.Enum.GetNames(typeof(CollectionType)).Where(n => n != "MAX").ToArray();
-			string[] sprites = items.Select(n => "res_" + n).Concat(items.Select(n => "collection_" + n))
-				.Concat(TrollCreatures.Concat(new[] { "Sleepyhead", "Sleepyhead2" }).Select(n => n.ToLower()))
-				.Concat(new[] { "close", "open_full", "open_empty" }.SelectMany(n => new[] { "sunduk_" + n + "_left", "sunduk_" + n + "_right" })).ToArray();
-			atlas.spriteDefinitions = atlas.spriteDefinitions.Concat(sprites.Select(n => new tk2dSpriteDefinition { name = n })).ToArray();
+			AddSprites(atlas, items.Select(n => "res_" + n).Concat(items.Select(n => "collection_" + n))
+				.Concat(TrollCreatures.Concat(new[] { "Sleepyhead", "Sleepyhead2" }).Select(n => n.ToLower())));
 
 			objects.prefabs_wizardHouses = Levels(l => OtherHouse("WizardHouse0" + l, l, atlas));
 			objects.prefabs_firemanHouses = Levels(l => OtherHouse("FiremanHouse0" + l, l, atlas));

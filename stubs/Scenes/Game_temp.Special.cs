@@ -62,7 +62,7 @@ namespace Scenes
 
 		static partial void BuildSpecialObjects(ObjectsManager objects, TutorialsManager tutorials, tk2dSpriteCollectionData atlas, tk2dSpriteCollectionData icons)
 		{
-			atlas.spriteDefinitions = atlas.spriteDefinitions.Concat(SpecialSprites().Select(s => new tk2dSpriteDefinition { name = s })).ToArray();
+			AddSprites(atlas, SpecialSprites());
 
 			objects.prefab_farm = Special<Farm>("Farm", atlas, 1).gameObject;
 			Lantern lantern = Special<Lantern>("Lantern", atlas, 1);

@@ -181,9 +181,8 @@ namespace Scenes
 			objects.prefabs_mines = Levels(l => BuildProduction("Mine_0" + l, l, atlas, ResourceType.Res_Gem));
 			objects.prefab_obstacle = BuildObstacle(atlas);
 			// A bridge's sprites, broken and mended, for each side.
-			atlas.spriteDefinitions = atlas.spriteDefinitions.Concat(Enumerable.Range(1, 8).SelectMany(n => new[] { "_left", "_right" }
-				.SelectMany(side => new[] { "obst_bridge0" + n + side, "obst_bridge0" + n + side + "_broken" }))
-				.Select(name => new tk2dSpriteDefinition { name = name })).ToArray();
+			AddSprites(atlas, Enumerable.Range(1, 8).SelectMany(n => new[] { "_left", "_right" }
+				.SelectMany(side => new[] { "obst_bridge0" + n + side, "obst_bridge0" + n + side + "_broken" })));
 			BuildingArea area = MapObject<BuildingArea>("BuildingArea", atlas, 1);
 			area.icon = Obj<tk2dSprite>("Icon", area.transform);
 			area.icon.Collection = atlas;

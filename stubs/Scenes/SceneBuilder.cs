@@ -1,5 +1,6 @@
 // Stands in for the Unity editor's scene authoring: the helpers the scene stand-ins build their objects with.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -82,8 +83,16 @@ namespace Scenes
 		public static tk2dSpriteCollectionData Atlas(string name, params string[] sprites)
 		{
 			tk2dSpriteCollectionData atlas = EngineLoop.Prefab(name).AddComponent<tk2dSpriteCollectionData>();
-			atlas.spriteDefinitions = sprites.Select(s => new tk2dSpriteDefinition { name = s }).ToArray();
+			AddSprites(atlas, sprites);
 			return atlas;
+		}
+
+		/// <summary>
+		/// Blank sprites of these names added to the atlas, after those it has.
+		/// </summary>
+		public static void AddSprites(tk2dSpriteCollectionData atlas, IEnumerable<string> sprites)
+		{
+			atlas.spriteDefinitions = atlas.spriteDefinitions.Concat(sprites.Select(s => new tk2dSpriteDefinition { name = s })).ToArray();
 		}
 
 		/// <summary>
