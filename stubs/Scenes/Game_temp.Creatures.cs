@@ -184,17 +184,11 @@ namespace Scenes
 		private static GameObject Tutorial<T>(string name, params (string hint, float x, float y, string handler)[] stages) where T : TutorialImplementation
 		{
 			T tutorial = EngineLoop.Prefab(name).AddComponent<T>();
-			for (int i = 0; i < stages.Length; i++)
+			foreach (var step in stages)
 			{
-				GameObject stage = Obj("Stage" + (i + 1), tutorial.transform);
-				Label("Hint", stage.transform, stages[i].hint);
-				if (stages[i].handler != null)
-				{
-					tk2dUIItem button = Button("Button", stage.transform, tutorial, stages[i].handler);
-					button.transform.position = new Vector3(stages[i].x, stages[i].y, 0);
-					button.gameObject.AddComponent<BoxCollider>().size = new Vector3(120, 120, 0);
-				}
-				stage.SetActive(false);
+				Transform stage = Stage(tutorial, step.hint);
+				if (step.handler != null)
+					TutorialButton("Button", stage, tutorial, step.handler, new Vector3(step.x, step.y, 0));
 			}
 			return tutorial.gameObject;
 		}

@@ -87,39 +87,15 @@ namespace Scenes
 		}
 
 		/// <summary>
-		/// A stage: an inactive child of the tutorial with its hint.
-		/// </summary>
-		private static Transform Stage(Component tutorial, string name, string hintId)
-		{
-			GameObject stage = Obj(name, tutorial.transform);
-			if (hintId != null)
-				Label("Hint", stage.transform, hintId);
-			stage.SetActive(false);
-			return stage.transform;
-		}
-
-		/// <summary>
-		/// A tutorial's button at a map position, in front of the UI blocker, sending its handler
-		/// to the tutorial.
-		/// </summary>
-		private static tk2dUIItem TutorialButton(string name, Transform parent, Component tutorial, string handler, float x, float y)
-		{
-			tk2dUIItem button = Button(name, parent, tutorial, handler);
-			button.transform.position = new Vector3(x, y, -10);
-			button.gameObject.AddComponent<BoxCollider>().size = new Vector3(120, 120, 0);
-			return button;
-		}
-
-		/// <summary>
 		/// Level 07: use the movement boost (ready at once), then send a worker to the stone through
 		/// the button over it.
 		/// </summary>
 		private static GameObject Tutorial07()
 		{
 			TutorialImplementation07 tutorial = Tutorial<TutorialImplementation07>(7);
-			Stage(tutorial, "UseBoost", "tutorial_txt_speed_boost");
-			Transform stone = Stage(tutorial, "RemoveStone", "tutorial_txt_speed_stone");
-			TutorialButton("StoneButton", stone, tutorial, "OnTutorialButton_Clicked", 200, 0);
+			Stage(tutorial, "tutorial_txt_speed_boost", "UseBoost");
+			Transform stone = Stage(tutorial, "tutorial_txt_speed_stone", "RemoveStone");
+			TutorialButton("StoneButton", stone, tutorial, "OnTutorialButton_Clicked", new Vector3(200, 0, -10));
 			return tutorial.gameObject;
 		}
 
@@ -130,9 +106,9 @@ namespace Scenes
 		private static GameObject Tutorial08()
 		{
 			TutorialImplementation08 tutorial = Tutorial<TutorialImplementation08>(8);
-			Transform warning = Stage(tutorial, "GremlinComing", "tutorial_txt_gremlin_coming");
+			Transform warning = Stage(tutorial, "tutorial_txt_gremlin_coming", "GremlinComing");
 			Button("OkButton", warning, tutorial, "OnMarketOkButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
-			Transform gremlin = Stage(tutorial, "Gremlin", null);
+			Transform gremlin = Stage(tutorial, null, "Gremlin");
 			Set(tutorial, "Label_PC", Label("LabelPC", gremlin, "tutorial_txt_gremlin_pc").gameObject);
 			Set(tutorial, "Label_Mobile", Label("LabelMobile", gremlin, "tutorial_txt_gremlin_mobile").gameObject);
 			Set(tutorial, "arrowGremlin", Obj<tk2dSprite>("Arrow", gremlin).transform);
@@ -147,12 +123,12 @@ namespace Scenes
 		private static GameObject Tutorial09()
 		{
 			TutorialImplementation09 tutorial = Tutorial<TutorialImplementation09>(9);
-			Transform queue = Stage(tutorial, "QueueActions", "tutorial_txt_queue");
+			Transform queue = Stage(tutorial, "tutorial_txt_queue", "QueueActions");
 			for (int i = 0; i < 3; i++)
-				TutorialButton("FoodButton" + (i + 1), queue, tutorial, "OnActionQueueButton_Clicked", 200 * (i + 1), 0);
-			Transform dequeue = Stage(tutorial, "DequeueAction", "tutorial_txt_dequeue");
-			TutorialButton("FoodButton3", dequeue, tutorial, "OnActionDequeuButton_Clicked", 600, 0);
-			tutorial.tutBody01 = Stage(tutorial, "Gremlin", "tutorial_txt_gremlin_wizard");
+				TutorialButton("FoodButton" + (i + 1), queue, tutorial, "OnActionQueueButton_Clicked", new Vector3(200 * (i + 1), 0, -10));
+			Transform dequeue = Stage(tutorial, "tutorial_txt_dequeue", "DequeueAction");
+			TutorialButton("FoodButton3", dequeue, tutorial, "OnActionDequeuButton_Clicked", new Vector3(600, 0, -10));
+			tutorial.tutBody01 = Stage(tutorial, "tutorial_txt_gremlin_wizard", "Gremlin");
 			tutorial.arrow01 = Obj<tk2dSprite>("Arrow", tutorial.tutBody01).transform;
 			tutorial.arrow01.gameObject.SetActive(false);
 			return tutorial.gameObject;
@@ -165,15 +141,15 @@ namespace Scenes
 		private static GameObject Tutorial12()
 		{
 			TutorialImplementation12 tutorial = Tutorial<TutorialImplementation12>(12);
-			Transform boost = Stage(tutorial, "UseBoost", "tutorial_txt_boost_ready");
+			Transform boost = Stage(tutorial, "tutorial_txt_boost_ready", "UseBoost");
 			Button("OkButton", boost, tutorial, "OnActionOKButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
-			Transform used = Stage(tutorial, "BoostUsed", "tutorial_txt_boost_used");
+			Transform used = Stage(tutorial, "tutorial_txt_boost_used", "BoostUsed");
 			Button("OkButton", used, tutorial, "OnActionOKButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
-			Transform tip = Stage(tutorial, "Tip", "tutorial_txt_gremlin_tip");
-			TutorialButton("TipButton", tip, tutorial, "OnTip_clicked", 0, 800);
+			Transform tip = Stage(tutorial, "tutorial_txt_gremlin_tip", "Tip");
+			TutorialButton("TipButton", tip, tutorial, "OnTip_clicked", new Vector3(0, 800, -10));
 			Set(tutorial, "tip", tip);
 			Set(tutorial, "arrow", Obj<tk2dSprite>("Arrow", tip).transform);
-			Transform sent = Stage(tutorial, "DruidSent", "tutorial_txt_gremlin_sent");
+			Transform sent = Stage(tutorial, "tutorial_txt_gremlin_sent", "DruidSent");
 			Button("OkButton", sent, tutorial, "OnActionOKButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
 			return tutorial.gameObject;
 		}
@@ -185,8 +161,8 @@ namespace Scenes
 		private static GameObject TutorialBoost<T>(int level, string hintId, BoostsManager.BoostType type) where T : TutorialImplementation
 		{
 			T tutorial = Tutorial<T>(level);
-			Stage(tutorial, "UseBoost", hintId);
-			Transform done = Stage(tutorial, "GremlinGone", "tutorial_txt_gremlin_gone");
+			Stage(tutorial, hintId, "UseBoost");
+			Transform done = Stage(tutorial, "tutorial_txt_gremlin_gone", "GremlinGone");
 			Button("OkButton", done, tutorial, "OnActionOKButton_Clicked", "common_btn_ok").transform.localPosition = new Vector3(0, 0, -10);
 			return tutorial.gameObject;
 		}

@@ -49,26 +49,37 @@ namespace Scenes
 		}
 
 		/// <summary>
-		/// A tutorial stage: an inactive child of the tutorial showing its hint.
+		/// A tutorial stage: an inactive child of the tutorial (named after its place in the
+		/// tutorial unless a name is given) showing its hint, if it has one.
 		/// </summary>
-		private static Transform Stage(Component tutorial, string hintId)
+		private static Transform Stage(Component tutorial, string hintId, string name = null)
 		{
-			Transform stage = Obj("Stage" + (tutorial.transform.childCount + 1), tutorial.transform).transform;
-			Label("Hint", stage, hintId);
+			Transform stage = Obj(name ?? "Stage" + (tutorial.transform.childCount + 1), tutorial.transform).transform;
+			if (hintId != null)
+				Label("Hint", stage, hintId);
 			stage.gameObject.SetActive(false);
 			return stage;
 		}
 
 		/// <summary>
-		/// A tutorial button over the map object n (or over the hint for 0), in front of the
-		/// blockers, that sends the handler to the tutorial.
+		/// A tutorial's button at that place in the tutorial, with the collider a click reaches,
+		/// sending the handler to the tutorial.
+		/// </summary>
+		private static tk2dUIItem TutorialButton(string name, Transform stage, Component tutorial, string handler, Vector3 position, string captionId = null)
+		{
+			tk2dUIItem button = Button(name, stage, tutorial, handler, captionId);
+			button.transform.localPosition = position;
+			button.gameObject.AddComponent<BoxCollider>().size = new Vector3(120, 120, 0);
+			return button;
+		}
+
+		/// <summary>
+		/// A tutorial button over the map object n (or an OK below the hint for 0), in front of
+		/// the blockers.
 		/// </summary>
 		private static tk2dUIItem StageButton(string name, Transform stage, Component tutorial, string handler, int n = 0)
 		{
-			tk2dUIItem button = Button(name, stage, tutorial, handler, n == 0 ? "common_btn_ok" : null);
-			button.transform.localPosition = n == 0 ? new Vector3(0, -500, 0) : Spot(n);
-			button.gameObject.AddComponent<BoxCollider>().size = new Vector3(120, 120, 0);
-			return button;
+			return n == 0 ? TutorialButton(name, stage, tutorial, handler, new Vector3(0, -500, 0), "common_btn_ok") : TutorialButton(name, stage, tutorial, handler, Spot(n));
 		}
 
 		/// <summary>
