@@ -140,11 +140,7 @@ namespace TimeManagerEngine
 			}
 
 			target.currentAction_passive = a.action;
-			// Taking from the hall is paid by the hall itself when the work is done.
-			if (!(target.IsHall && a.action == ActionType.Act_Res_Take))
-			{
-				unpaidCosts[target] = resourcesNeeded;
-			}
+			unpaidCosts[target] = resourcesNeeded;
 
 			if (target is BaseMapObject)
 			{

@@ -344,7 +344,7 @@ namespace TimeManagerEngine
             else
             {
                 // With comic 5 not yet shown, level 50 goes to the game, while level 51 reloads
-                // MetaMap through the loader instead.
+                // MetaMap through the loader once, and the flag is saved.
                 if (Player.I.comicsShowed[5] == 0 && Player.I.CurrentLevel == 50)
                 {
                     Player.I.NextScene = "Game_temp";
@@ -352,6 +352,8 @@ namespace TimeManagerEngine
                 else if (Player.I.comicsShowed[5] == 0 && Player.I.CurrentLevel == 51)
                 {
                     Player.I.NextScene = "MetaMap";
+                    Player.I.comicsShowed[5] = 1;
+                    Player.I.Save();
                 }
                 else
                 {

@@ -80,6 +80,16 @@ namespace TimeManagerEngine.Tests
 		}
 
 		[Fact]
+		public void TheHallsTradePaysItsFoodOnceAndGivesItsGemOrShowsTheMissingFood()
+		{
+			StartLevelWithoutTutorial(10);
+			string look = Run("click ObjectsManager/Hall(Clone)", "wait 9", "look");
+			Assert.Contains("ResourcesHavePanel/Food: 0", look);
+			Assert.Contains("ResourcesHavePanel/Gem: 1", look);
+			Assert.Contains("NoResourcesPanel1/Value1: 3", Run("click ObjectsManager/Hall(Clone)", "look"));
+		}
+
+		[Fact]
 		public void Tutorial10LeadsToTheHallWhoseTradeEndsTheLevel()
 		{
 			OpenLevel(10);

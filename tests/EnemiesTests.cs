@@ -10,16 +10,6 @@ namespace TimeManagerEngine.Tests
 	/// </summary>
 	public class EnemiesTests : GameTest
 	{
-		/// <summary>Opens the level with tutorials off and starts its game time.</summary>
-		private void StartLevelWithoutTutorial(int level)
-		{
-			OpenLevel(level);
-			Player.I.TutorialEnabled = false;
-			SceneManager.LoadScene("Game_temp");
-			EngineLoop.Run(PlayerConsole.SettleSeconds);
-			Run("click OkButton", "click OkButton");
-		}
-
 		private static Vector3 PositionOf<T>() where T : Component
 		{
 			return Object.FindObjectOfType<T>().transform.position;

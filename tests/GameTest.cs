@@ -57,6 +57,16 @@ namespace TimeManagerEngine.Tests
 			Run("click OkButton", "click OkButton");
 		}
 
+		/// <summary>Opens the level with tutorials off and starts its game time.</summary>
+		protected void StartLevelWithoutTutorial(int level)
+		{
+			OpenLevel(level);
+			Player.I.TutorialEnabled = false;
+			SceneManager.LoadScene("Game_temp");
+			EngineLoop.Run(PlayerConsole.SettleSeconds);
+			Run("click OkButton", "click OkButton");
+		}
+
 		/// <summary>Runs console commands and returns what they printed.</summary>
 		protected string Run(params string[] commands)
 		{

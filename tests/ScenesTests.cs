@@ -114,6 +114,17 @@ namespace TimeManagerEngine.Tests
 		}
 
 		[Fact]
+		public void LevelFiftyOnesFirstPlayShowsTheMapOnceThenItsPlayOpensTheLevelAfterARestartToo()
+		{
+			Player.I.MaxAvailableLevel = 51;
+			Run("click PlayButton", "wait 3", "click Level51", "click PlayButton", "wait 8");
+			Assert.Equal("MetaMap", Application.loadedLevelName);
+			Restart();
+			Run("click PlayButton", "wait 3", "click Level51", "click PlayButton", "wait 8");
+			Assert.Equal("Game_temp", Application.loadedLevelName);
+		}
+
+		[Fact]
 		public void DeclineOnTheMapClosesTheSettingsAndRestoresTheMusic()
 		{
 			Player.I.MaxAvailableLevel = 2;
