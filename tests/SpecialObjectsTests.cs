@@ -113,6 +113,38 @@ namespace TimeManagerEngine.Tests
 			Assert.Contains("windows: FinishPanel", Run("click ChestProduct(Clone)", "wait 15", "look"));
 		}
 
+		/// <summary>
+		/// Level 26: with the stone off the road, the worker takes the coil and carries it, its icon
+		/// showing, to the tower; the coil shows there and its 5 meet the coil task.
+		/// </summary>
+		[Fact]
+		public void AQuestResourceIsCarriedToTheTowerAndCountsForItsTask()
+		{
+			StartLevel(26);
+			Run("click " + ItemNumber(3), "wait 10");
+			Assert.Contains("Worker(Clone)/ResourceIcon: res_coil", Run("click " + ItemNumber(4), "wait 3", "look"));
+			Assert.Contains("Quest_tower(Clone) (tower_stage_1, res_coil)", Run("wait 5", "look"));
+			Assert.Equal(6, Player.I.ResourcesHave.coil);
+			Assert.True(TaskManager.I.taskHaveAmount[0] >= TaskManager.I.taskAmount[0]);
+		}
+
+		/// <summary>
+		/// Level 26: the barrel taken while the stone closes the road waits in the worker's list and
+		/// goes to the tower once the worker has cleared the stone.
+		/// </summary>
+		[Fact]
+		public void AQuestResourceWaitsForTheWayToItsConstruction()
+		{
+			StartLevel(26);
+			Run("click " + ItemNumber(5), "wait 8");
+			Worker worker = (Worker)Find<House>("House01(Clone)").workers[0];
+			Assert.Equal(new[] { "res_barrel" }, worker.questResourceList);
+			Assert.DoesNotContain("res_barrel)", Run("look"));
+			Assert.Contains("Quest_tower(Clone) (tower_stage_1, res_barrel)", Run("click " + ItemNumber(3), "wait 10", "look"));
+			Assert.Empty(worker.questResourceList);
+			Assert.Equal(6, Player.I.ResourcesHave.barrel);
+		}
+
 		/// <summary>Level 39's castle goal is named for the castle, not for the scene.</summary>
 		[Fact]
 		public void TheCastleGoalIsNamedRestoreCastle()

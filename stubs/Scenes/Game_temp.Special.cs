@@ -217,7 +217,7 @@ namespace Scenes
 			quest.shinwSprite = Shine(quest.transform);
 			foreach (string res in new[] { "coil", "metalcoil", "barrel", "scrapmetal", "cart" })
 			{
-				GameObject laid = Obj(res, quest.transform);
+				GameObject laid = NamedSprite(res, quest.transform, atlas, "res_" + res);
 				laid.SetActive(false);
 				typeof(QuestObject).GetField(res).SetValue(quest, laid);
 			}

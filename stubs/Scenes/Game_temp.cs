@@ -12,8 +12,8 @@ namespace Scenes
 	{
 		/// <summary>
 		/// The sprites that the map objects' scripts set by name: obstacles and resources (their
-		/// type in lower case; a swamp bridged, a pit filled), the building place and the building
-		/// areas' symbols; and those the buildings show.
+		/// type in lower case; a swamp bridged, a pit filled), the quest resources a worker carries,
+		/// the building place and the building areas' symbols; and those the buildings show.
 		/// </summary>
 		private static readonly string[] ObjectSprites =
 		{
@@ -21,7 +21,9 @@ namespace Scenes
 			"obst_swamp01", "obst_swamp02", "obst_swamp03", "obst_swamp01_bridge", "obst_swamp02_bridge", "obst_swamp03_bridge",
 			"obst_pit01", "obst_pit02", "obst_pit03", "obst_pit01_engulf", "obst_pit02_engulf", "obst_pit03_engulf",
 			"obst_food01", "obst_food02", "obst_food03", "obst_gem01", "obst_gem02", "obst_gem03",
+			"obst_coil", "obst_barrel", "obst_cart", "obst_scrapmetal", "obst_electro", "obst_metalcoil",
 			"res_food", "res_wood", "res_stone", "res_gem", "res_empty", "building_place01", "hall",
+			"res_coil", "res_barrel", "res_cart", "res_scrapmetal", "res_metalcoil",
 			"mill01", "mill02", "mill03", "sawmill01", "sawmill02", "sawmill03",
 			"quarry01", "quarry02", "quarry03", "mine01", "mine02", "mine03",
 			"symbol_stone_1", "symbol_eat_1", "symbol_builder_1", "symbol_cristall_1", "symbol_mage_1",
@@ -299,7 +301,8 @@ namespace Scenes
 
 		/// <summary>
 		/// The worker: its model, turned to face its way, with its tools, shadow and animator, the
-		/// icon of what it carries, and the trail of the speed boost. A worker takes no clicks.
+		/// icon of what it carries, the trail of the speed boost and the list of quest resources it
+		/// still has to deliver (empty, as Unity serializes it). A worker takes no clicks.
 		/// </summary>
 		private static GameObject BuildWorker(tk2dSpriteCollectionData atlas)
 		{
@@ -307,9 +310,13 @@ namespace Scenes
 			Worker worker = go.AddComponent<Worker>();
 			worker.modelTransfrom = Obj("Model", go.transform).transform;
 			worker.animator = worker.modelTransfrom.gameObject.AddComponent<Animator>();
+			worker.effect_speedBoost = Obj<TrailRenderer>("SpeedBoost", go.transform).gameObject;
+			foreach (string tool in new[] { "pick", "hammer", "axe", "bag", "kirka" })
+				Set(worker, tool, Obj(tool, go.transform));
+			// The icon is the eighth child, the one the worker hides as it hands a quest resource in.
 			worker.ico_res = Obj<tk2dSprite>("ResourceIcon", go.transform);
 			worker.ico_res.Collection = atlas;
-			worker.effect_speedBoost = Obj<TrailRenderer>("SpeedBoost", go.transform).gameObject;
+			worker.questResourceList = new List<string>();
 			Fill(worker).uiItem.enabled = false;
 			return go;
 		}
