@@ -685,8 +685,8 @@ namespace TimeManagerEngine
                 case TaskType.build_workshop_house02: return "goal_txt_goal116";
                 case TaskType.build_workshop_house03: return "goal_txt_goal117";
 
-                case TaskType.remove_coil: return "goal_txt_goal106";       //РєР°С‚СѓС€РєР°
-                case TaskType.gather_coil: return "goal_txt_goal107";
+                case TaskType.remove_coil: return "goal_txt_goal124";       //РєР°С‚СѓС€РєР°
+                case TaskType.gather_coil: return "goal_txt_goal125";
                 case TaskType.remove_barrel: return "goal_txt_goal126";      //Р±РѕС‡РєР°
                 case TaskType.gather_barrel: return "goal_txt_goal127";
                 case TaskType.remove_cart: return "goal_txt_goal128";   //С‚РµР»РµРіР°
