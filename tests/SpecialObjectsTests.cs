@@ -74,7 +74,7 @@ namespace TimeManagerEngine.Tests
 				Assert.Contains(restored, look);
 			Assert.True(Find<Castle>("Castle(Clone)").isRestore && Find<MagicTree>("MagicTree(Clone)").isRestore);
 			// The planted lily no longer takes clicks; the worker brings one of the altar's product.
-			Assert.Single(System.Text.RegularExpressions.Regex.Matches(look.Substring(0, look.IndexOf("sprites:")), "water_leaf_1"));
+			Assert.Contains("ObjectsManager/Obstacle(Clone): water_leaf_1", look);
 			Assert.Contains("Altar(Clone)/Obstacle(Clone) (res_stone)", look);
 			Run("click ObjectsManager/Altar(Clone)/Obstacle(Clone)", "wait 10");
 			Assert.Equal(16, Player.I.ResourcesHave.stone);
@@ -107,7 +107,7 @@ namespace TimeManagerEngine.Tests
 				Run("wait 60");
 			}
 			Assert.All(UnityEngine.Object.FindObjectsOfType<QuestObject>(), q => Assert.True(q.IsComplited, q.ObjectType.ToString()));
-			Assert.Contains("Quest_steamboat(Clone) (steamboat_stage_5", Run("look"));
+			Assert.Contains("Quest_tower(Clone) (tower_stage_3", Run("look"));
 			// The finished powerhouse gives its electricity, and its worker one more.
 			Assert.Equal(6, Player.I.ResourcesHave.electro);
 			Assert.Contains("windows: FinishPanel", Run("click ChestProduct(Clone)", "wait 15", "look"));

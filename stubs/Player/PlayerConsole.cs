@@ -84,10 +84,16 @@ namespace GamePlayer
 			return own != null ? first.collider == own : first.collider == null || first.distance >= front;
 		}
 
+		/// <summary>Whether the sprite shows one of its collection's: one was given to it, and its renderer is on.</summary>
+		private static bool Shown(tk2dBaseSprite sprite)
+		{
+			return sprite != null && sprite.Collection != null && sprite.spriteGiven && sprite.GetComponent<Renderer>().enabled;
+		}
+
 		/// <summary>The names of the sprites shown by the object and its children (a level's spot, flag and stars; a trophy; a border).</summary>
 		private static string Sprites(GameObject go)
 		{
-			List<string> names = go.GetComponentsInChildren<tk2dBaseSprite>().Where(s => s.Collection != null).Select(s => s.CurrentSprite.name).ToList();
+			List<string> names = go.GetComponentsInChildren<tk2dBaseSprite>().Where(Shown).Select(s => s.CurrentSprite.name).ToList();
 			return names.Count == 0 ? "" : " (" + string.Join(", ", names) + ")";
 		}
 
@@ -166,7 +172,7 @@ namespace GamePlayer
 			foreach (var go in objects.Where(go => !items.Any(item => Within(go.transform, item.transform))))
 			{
 				var sprite = go.GetComponent<tk2dBaseSprite>();
-				if (sprite != null && sprite.Collection != null && go.GetComponent<Renderer>().enabled)
+				if (Shown(sprite))
 					output.WriteLine("  " + PathOf(go) + ": " + sprite.CurrentSprite.name);
 			}
 			output.WriteLine("units:");

@@ -19,6 +19,11 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 	[SerializeField]
 	protected int renderLayer = 0;
 	protected Mesh meshColliderMesh;
+	/// <summary>
+	/// Whether a sprite has been given (by a script, an animation or the scene file); until then the
+	/// sprite shows none of its collection's.
+	/// </summary>
+	internal bool spriteGiven;
 
 	public tk2dSpriteCollectionData Collection
 	{
@@ -74,6 +79,7 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 		get { return _spriteId; }
 		set
 		{
+			spriteGiven = true;
 			if (value != _spriteId)
 			{
 				_spriteId = value;
