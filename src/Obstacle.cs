@@ -283,11 +283,14 @@ namespace TimeManagerEngine
 			if(this.iscollectionitem)
 			{
 				CollectionCheck(this.collectionid);
-				ObjectsManager.Instance.findCollectItems++;
 				ObjectsManager.Instance.idcollectionitem = this.collectionid;
-				// Keeps the list free of duplicate ids even when the same item is found twice.
+				// Keeps the list free of duplicate ids even when the same item is found twice, and counts
+				// each item once, as the finish panel shows one entry of the list per item counted.
 				if(!ObjectsManager.Instance.collectionItemList.Contains(this.collectionid))
+				{
 				   ObjectsManager.Instance.collectionItemList.Add(this.collectionid);
+				   ObjectsManager.Instance.findCollectItems++;
+				}
 				ObjectsManager.Instance.showCollectItems = true;
 			}
 		}
