@@ -57,6 +57,7 @@ namespace TimeManagerEngine.Tests
 
 			look = Run("click ObjectsManager/Collection_shotgun(Clone)/Obstacle(Clone)", "wait 8", "click ObjectsManager/Obstacle(Clone)", "wait 8", "look");
 			Assert.Contains("windows: FinishPanel", look);
+			Assert.Contains("FinishPanel/Collection/Item1/Sprite: shotgun", look);
 			Restart();
 			look = Run("click CollectionsButton", "wait 3", "look");
 			Assert.Contains("Plate_shotgun: Shotgun", look);

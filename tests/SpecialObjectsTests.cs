@@ -89,10 +89,12 @@ namespace TimeManagerEngine.Tests
 			// The lily with the kraken, the fern and a portal.
 			Run("click 9", "click 17", "click 20", "wait 25");
 			Assert.Null(ObjectsManager.I.GetObjectById(8).transform.Find("kraken"));
+			// The opened fern no longer takes clicks.
 			Assert.True(((Obstacle)ObjectsManager.I.GetObjectById(16)).IsOpened);
+			Assert.Equal(0, ItemNumber(16));
 			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Run("look"), @"Portal\(Clone\) \(portal_blue\)").Count);
 			// A worker goes through the portals for the gem beyond them.
-			Run("click 22", "wait 15");
+			Click(21, "wait 15");
 			Assert.Equal(8, Player.I.ResourcesHave.gem);
 		}
 

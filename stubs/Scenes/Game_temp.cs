@@ -578,8 +578,9 @@ namespace Scenes
 			wnd.trophiesGroup = Obj("Trophies", t);
 			wnd.trophies = Enumerable.Range(0, 3).Select(i => Slot("Trophy" + (i + 1), wnd.trophiesGroup.transform, trophies, -160 + 160 * i, 0)).ToArray();
 			wnd.collectionGroup = Obj("Collection", t);
+			tk2dSpriteCollectionData collectibles = CollectiblesAtlas();
 			for (int i = 1; i <= 3; i++)
-				Obj<tk2dSprite>("Sprite", Obj("Item" + i, wnd.collectionGroup.transform).transform).Collection = trophies;
+				Obj<tk2dSprite>("Sprite", Obj("Item" + i, wnd.collectionGroup.transform).transform).Collection = collectibles;
 			wnd.CollectionFind = Obj("CollectionFind", t);
 			wnd.buttonGroupNormal = Obj("Buttons", t);
 			wnd.buttonGroupExpert = Obj("ExpertButtons", t);

@@ -299,6 +299,16 @@ namespace Scenes
 		}
 
 		/// <summary>
+		/// The collectibles' sprites in CollectionType order, so that a collection id names its sprite.
+		/// </summary>
+		internal static tk2dSpriteCollectionData CollectiblesAtlas()
+		{
+			return Atlas("CollectiblesAtlas", "shotgun", "binoculars", "bagpipes", "cork_helmet", "golden_plate_with_bridge",
+				"glass_ball_with_gothic_cathedral", "key_to_the_city", "kilt", "knight's_helmet", "maltese_shield",
+				"stone_with_Yorick's_face", "sword", "toothy_coral", "balmoral");
+		}
+
+		/// <summary>
 		/// A trophy or collectible slot: pressing it sends OnButtonAchievement_Down, releasing it OnButtonAchievement_Up;
 		/// its first child is the sprite.
 		/// </summary>

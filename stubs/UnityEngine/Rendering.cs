@@ -179,7 +179,8 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider { }
 
-	public class MeshCollider : Collider { }
+	/// <summary>The stand-in covers a box, as BoxCollider does, in place of the mesh.</summary>
+	public class MeshCollider : BoxCollider { }
 
 	public struct RaycastHit
 	{

@@ -155,13 +155,21 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 
 	/// <summary>
 	/// Gives the object a MeshCollider (for the sprite's shape) when it has none, so it can be hit
-	/// and its collider switched on and off.
+	/// and its collider switched on and off. The stand-in's mesh takes the place of the prefab's
+	/// click box, with the same area.
 	/// </summary>
 	public void ForceCreateCollider()
 	{
 		if (GetComponent<MeshCollider>() == null)
 		{
-			gameObject.AddComponent<MeshCollider>();
+			BoxCollider box = GetComponent<BoxCollider>();
+			MeshCollider mesh = gameObject.AddComponent<MeshCollider>();
+			if (box != null)
+			{
+				mesh.center = box.center;
+				mesh.size = box.size;
+				DestroyImmediate(box);
+			}
 		}
 	}
 
