@@ -8,8 +8,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheWizardSendsAwayItsCreaturesAndItsHouseIsUpgraded()
 		{
-			OpenLevel(31);
-			string look = Run("click OkButton", "click OkButton", "click ObjectsManager/Ghost(Clone)", "click ObjectsManager/Idol(Clone)", "wait 10",
+			StartLevel(31);
+			string look = Run("click ObjectsManager/Ghost(Clone)", "click ObjectsManager/Idol(Clone)", "wait 10",
 				"click ObjectsManager/WizardHouse01(Clone)", "wait 12", "look");
 			Assert.DoesNotContain("Ghost(Clone)", look);
 			Assert.DoesNotContain("Idol(Clone)", look);
@@ -19,8 +19,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheFiremanSendsAwayItsCreatures()
 		{
-			OpenLevel(32);
-			string look = Run("click OkButton", "click OkButton", "click ObjectsManager/Wolf(Clone)", "wait 12", "look");
+			StartLevel(32);
+			string look = Run("click ObjectsManager/Wolf(Clone)", "wait 12", "look");
 			Assert.DoesNotContain("Wolf(Clone)", look);
 			Assert.Contains("Bear(Clone)", look);
 		}
@@ -28,8 +28,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheJesterWakesTheSleepyheadAndTheWorkerDrivesAwayTheTrollWhileTheWorkshopIsBuilt()
 		{
-			OpenLevel(33);
-			string look = Run("click OkButton", "click OkButton", "click ObjectsManager/Troll(Clone)", "click ObjectsManager/Sleepyhead(Clone)",
+			StartLevel(33);
+			string look = Run("click ObjectsManager/Troll(Clone)", "click ObjectsManager/Sleepyhead(Clone)",
 				"click ObjectsManager/BuildingArea(Clone)", "wait 30", "look");
 			Assert.DoesNotContain("Troll(Clone)", look);
 			Assert.DoesNotContain("/Sleepyhead(Clone)", look);
@@ -39,8 +39,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void TheRailwayCarriersHouseIsUpgradedForItsCost()
 		{
-			OpenLevel(33);
-			string look = Run("click OkButton", "click OkButton", "click ObjectsManager/RailwayHouse01(Clone)", "wait 8", "look");
+			StartLevel(33);
+			string look = Run("click ObjectsManager/RailwayHouse01(Clone)", "wait 8", "look");
 			Assert.Contains("ObjectsManager/RailwayHouse02(Clone)", look);
 			Assert.Contains("ResourcesHavePanel/Wood: 18", look);
 			Assert.Contains("ResourcesHavePanel/Stone: 12", look);
@@ -49,8 +49,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void ACollectionItemTakenIsSavedAndShowsInTheCollection()
 		{
-			OpenLevel(34);
-			string look = Run("click OkButton", "click OkButton", "wait 3", "hover ObjectsManager/Collection_kilt(Clone)", "look");
+			StartLevel(34);
+			string look = Run("wait 3", "hover ObjectsManager/Collection_kilt(Clone)", "look");
 			Assert.Contains("InfoPanel1/Title: Kilt weaver", look);
 			Assert.Contains("ObjectsManager/Collection_balmoral(Clone) (collection_balmoral", look);
 			Assert.Contains("ObjectsManager/CollectionChest(Clone) (sunduk_close_left)", look);
@@ -67,8 +67,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void Tutorial06LeadsFromTheSawmillToTheWorkshopTheFoodAndTheSleepyheadToTheEnd()
 		{
-			OpenLevel(6);
-			string look = Run("click OkButton", "click OkButton", "look");
+			StartLevel(6);
+			string look = Run("look");
 			Assert.Contains("Tutorial06(Clone)/Stage1/Hint: The jester makes the sawmill work faster.", look);
 			look = Run("click Button", "look");
 			Assert.Contains("units:\n  Humorist(Clone) at 160,-40 Work", look.Replace("\r", ""));
@@ -93,8 +93,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void Tutorial10LeadsToTheHallWhoseTradeEndsTheLevel()
 		{
-			OpenLevel(10);
-			string look = Run("click OkButton", "click OkButton", "look");
+			StartLevel(10);
+			string look = Run("look");
 			Assert.Contains("Tutorial10(Clone)/Stage1/Hint: The hall trades your food for a gem.", look);
 			look = Run("click Button", "wait 5", "look");
 			Assert.DoesNotContain("Tutorial10(Clone)/Stage1", look);

@@ -120,8 +120,8 @@ namespace TimeManagerEngine.Tests
 		/// <summary>Opens the level and starts it; its tutorial launches.</summary>
 		private string StartTutorial(int level)
 		{
-			OpenLevel(level);
-			return Run("click OkButton", "click OkButton", "look");
+			StartLevel(level);
+			return Run("look");
 		}
 
 		/// <summary>Takes two food piles, one after the other: the level's task is done.</summary>

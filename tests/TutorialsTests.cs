@@ -18,8 +18,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void Tutorial01LeadsThroughFoodLogsNoWayAndTheMill()
 		{
-			OpenLevel(1);
-			string look = Run("click OkButton", "click OkButton", "look");
+			StartLevel(1);
+			string look = Run("look");
 			Assert.Contains("Click the food to send him for it.", look);
 			Assert.Contains("items:\n  1. button ObjectsManager/TutorialsManager/TutorialImplementation01(Clone)/Stage1/FoodButton\nsprites:", look);
 			Assert.Contains("Logs block the road.", Run("click FoodButton", "wait 8", "look"));
@@ -38,8 +38,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void Tutorial02LetsThePlayerGatherThenLeadsToTheQuarry()
 		{
-			OpenLevel(2);
-			Assert.Contains("Clear the stones.", Run("click OkButton", "click OkButton", "look"));
+			StartLevel(2);
+			Assert.Contains("Clear the stones.", Run("look"));
 			Assert.Contains("button ObjectsManager/BuildingArea(Clone)", Run("click StonesButton", "wait 12", "look"));
 			ClickObject(ObjectType.Res_Food);
 			Run("wait 8");
@@ -52,8 +52,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void Tutorial03ShowsTheTimeBarAndQueuesOrders()
 		{
-			OpenLevel(3);
-			Assert.Contains("The time bar shows", Run("click OkButton", "click OkButton", "look"));
+			StartLevel(3);
+			Assert.Contains("The time bar shows", Run("look"));
 			Assert.False(ObjectsManager.I.transform.GetChild(41).GetComponent<BoxCollider>().enabled);
 			Assert.Contains("Click the food.", Run("click OkButton", "look"));
 			Assert.Contains("many orders at once", Run("click FoodButton", "click WoodButton", "click StoneButton", "look"));
@@ -64,8 +64,8 @@ namespace TimeManagerEngine.Tests
 		[Fact]
 		public void Tutorial04LeadsThroughTheHouseUpgradeToTwoWorkers()
 		{
-			OpenLevel(4);
-			Assert.Contains("Gather the wood and the stone.", Run("click OkButton", "click OkButton", "look"));
+			StartLevel(4);
+			Assert.Contains("Gather the wood and the stone.", Run("look"));
 			Assert.Contains("Upgrade the house", Run("click WoodButton", "click StoneButton", "look"));
 			Assert.Contains("Stage3/StonesButton\nsprites:", Run("wait 10", "click HouseButton", "wait 12", "look"));
 			Assert.Contains("Well done!", Run("click LogsButton", "click StonesButton", "look"));
