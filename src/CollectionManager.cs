@@ -28,7 +28,7 @@ namespace TimeManagerEngine
             // items[i] before any of the checks below.
             for (int i = 0; i < 14; i++)
             {
-                if(items[i].getstatus())
+                if(items[i] != null && items[i].getstatus())
                 {
                     items[i].gameObject.SetActive(true);
                     uiitems[i].gameObject.SetActive(true);
