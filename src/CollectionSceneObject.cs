@@ -67,8 +67,18 @@ namespace TimeManagerEngine
         }
 
         protected virtual void Update () {
-            // Shows the info panel every frame regardless of isNeedShowInfo or the delay fields.
-            InfoPanelManager.I.ShowInfoPanel(this);
+            // Shows the info panel once the pointer has stayed showInfoDelay seconds, and hides it
+            // when the pointer leaves or a click takes over.
+            if (isNeedShowInfo && !isInfoShowed) {
+                currShowInfoDelay += Time.deltaTime;
+                if (currShowInfoDelay >= showInfoDelay) {
+                    InfoPanelManager.I.ShowInfoPanel(this);
+                    isInfoShowed = true;
+                }
+            }
+            else if (!isNeedShowInfo && isInfoShowed) {
+                HideInfoPanel();
+            }
         }
 
         void HideInfoPanel () {
