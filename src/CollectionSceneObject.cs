@@ -136,7 +136,7 @@ namespace TimeManagerEngine
             }
 
             // Removing obstacles counts as building work only for object types numerically between
-            // Obj_BuildingTombCat01 and Obj_Building08, so it depends on enum order.
+            // Obst_Stone01 and Obst_Wood03, so it depends on enum order.
             if (currentAction_passive == ActionType.Act_Obj_Build || currentAction_passive == ActionType.Act_Obj_Upgrade ||
                 (currentAction_passive == ActionType.Act_Obst_Remove && (int)ObjectType >= (int)ObjectType.Obst_Stone01 && (int)ObjectType <= (int)ObjectType.Obst_Wood03)) 
             {
