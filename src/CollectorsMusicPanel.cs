@@ -24,14 +24,16 @@ namespace TimeManagerEngine
             {
                 string audio_path = GetAudioPath(string.Empty);
 
-                // Throws if the folder does not exist; the path is built from dataPath, not
-                // streamingAssetsPath.
+                // Throws if the folder does not exist.
                 foreach (var file in Directory.GetFiles(audio_path))
                 {
                     // Only the file name remains after the folder prefix is cut off, so Download
                     // can rebuild the full path.
                     if (!file.Contains(".meta") && !file.Contains(".DS_Store")) AudioFiles.Add(file.Substring(audio_path.Length));
                 }
+                // Directory.GetFiles gives no set order, so the list is put in name order, the
+                // order of the track buttons.
+                AudioFiles.Sort(System.StringComparer.OrdinalIgnoreCase);
             }
             // Game music is paused while the panel is open and resumed in OnButtonOk_Clicked.
             AudioManager.I.PauseMusic();
@@ -51,7 +53,7 @@ namespace TimeManagerEngine
         /// </summary>
         private string GetAudioPath(string name)
         {   
-            return Application.dataPath+"/StreamingAssets/Audio/" + name;
+            return Application.streamingAssetsPath+"/Audio/" + name;
         }
 
         private void Play(int index)
@@ -73,8 +75,8 @@ namespace TimeManagerEngine
         }
 
         /// <summary>
-        /// Button index and file index must line up, but Directory.GetFiles gives no set order, so
-        /// the saved file may not match the button's track.
+        /// Button index and file index must line up: the files are listed in name order, so their
+        /// names follow the buttons' track order.
         /// </summary>
         private void Download(int index)
         {
