@@ -253,9 +253,8 @@ namespace TimeManagerEngine
 
         public void OnFullSizeButtonNext_Clicked()
         {
-            // Stops at Screenshots.Length - 1, while the display reads index currentScreenshot -
-            // 1, so the last sprite in the array is never reached this way.
-            if (currentScreenshot + 1 <= Screenshots.Length - 1)
+            // currentScreenshot is 1-based, so it stops at Screenshots.Length, the last sprite.
+            if (currentScreenshot + 1 <= Screenshots.Length)
                 currentScreenshot++;
             UpdateFullSizePanels();
         }
@@ -269,10 +268,8 @@ namespace TimeManagerEngine
 
         public void UpdateFullSize()
         {
-            PrevButton.gameObject.SetActive(currentScreenshot > 0);
-            // Refers to the world buttons PrevButton and NextButton, not the full-size ones; 60 is
-            // the same fixed screenshot limit as in SetInstruction.
-            NextButton.gameObject.SetActive(currentScreenshot + 1 <= 60);
+            FullSizePrevButton.gameObject.SetActive(currentScreenshot > 1);
+            FullSizeNextButton.gameObject.SetActive(currentScreenshot < Screenshots.Length);
 
             CheckDisplaySize();
         }
@@ -297,8 +294,7 @@ namespace TimeManagerEngine
                 FullSizeInstruction.sprite = Screenshots[currentScreenshot - 1];
 
             FullSizePrevButton.gameObject.SetActive(currentScreenshot > 1);
-            // The Next button is hidden only at exactly 60, whatever Screenshots.Length is.
-            FullSizeNextButton.gameObject.SetActive(currentScreenshot != 60);
+            FullSizeNextButton.gameObject.SetActive(currentScreenshot < Screenshots.Length);
 
             CheckDisplaySize();
         }

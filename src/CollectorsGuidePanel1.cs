@@ -225,10 +225,14 @@ namespace TimeManagerEngine
             for (int i = 0; i < screenbuttons.Count; i++)
             {
                 // Hides buttons from Length - 1 on, so a world with N sprites shows N - 1 buttons;
-                // buttons hidden once are never shown again here.
+                // the others are shown again after a smaller world.
                 if(i >= sprites[currentPanel].Length - 1)
                 {
                     screenbuttons[i].SetActive(false);
+                }
+                else
+                {
+                    screenbuttons[i].SetActive(true);
                 }
             }
 
@@ -317,7 +321,7 @@ namespace TimeManagerEngine
 
         public void OnFullSizeButtonNext_Clicked()
         {
-            if (currentScreenshot + 1 <= Screenshots.Length - 1)
+            if (currentScreenshot + 1 <= Screenshots.Length)
                 currentScreenshot++;
             UpdateFullSizePanels();
         }
@@ -331,8 +335,8 @@ namespace TimeManagerEngine
 
         public void UpdateFullSize()
         {
-            PrevButton.gameObject.SetActive(currentScreenshot > 0);
-            NextButton.gameObject.SetActive(currentScreenshot + 1 < SketchPanels.Length);
+            FullSizePrevButton.gameObject.SetActive(currentScreenshot > 1);
+            FullSizeNextButton.gameObject.SetActive(currentScreenshot < Screenshots.Length);
         }
 
         public void SetInstruction(int screenshotNumb)
@@ -351,7 +355,7 @@ namespace TimeManagerEngine
                 FullSizeInstruction.sprite = Screenshots[currentScreenshot - 1];
 
             FullSizePrevButton.gameObject.SetActive(currentScreenshot > 1);
-            FullSizeNextButton.gameObject.SetActive(currentScreenshot != 60);
+            FullSizeNextButton.gameObject.SetActive(currentScreenshot < Screenshots.Length);
         }
 
         public void ShowInstruction(int screenshotNumb)
