@@ -67,8 +67,18 @@ namespace TimeManagerEngine
         }
 
         protected virtual void Update () {
-            // Shows the info panel every frame regardless of isNeedShowInfo or the delay fields.
-            InfoPanelManager.I.ShowInfoPanel(this);
+            // Shows the info panel once the pointer has stayed showInfoDelay seconds, and hides it
+            // when the pointer leaves or a click takes over.
+            if (isNeedShowInfo && !isInfoShowed) {
+                currShowInfoDelay += Time.deltaTime;
+                if (currShowInfoDelay >= showInfoDelay) {
+                    InfoPanelManager.I.ShowInfoPanel(this);
+                    isInfoShowed = true;
+                }
+            }
+            else if (!isNeedShowInfo && isInfoShowed) {
+                HideInfoPanel();
+            }
         }
 
         void HideInfoPanel () {
@@ -126,7 +136,7 @@ namespace TimeManagerEngine
             }
 
             // Removing obstacles counts as building work only for object types numerically between
-            // Obj_BuildingTombCat01 and Obj_Building08, so it depends on enum order.
+            // Obst_Stone01 and Obst_Wood03, so it depends on enum order.
             if (currentAction_passive == ActionType.Act_Obj_Build || currentAction_passive == ActionType.Act_Obj_Upgrade ||
                 (currentAction_passive == ActionType.Act_Obst_Remove && (int)ObjectType >= (int)ObjectType.Obst_Stone01 && (int)ObjectType <= (int)ObjectType.Obst_Wood03)) 
             {
