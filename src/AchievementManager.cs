@@ -268,7 +268,7 @@ namespace TimeManagerEngine
             //Получены 3 звезды за 14 по 26 уровни
             if (Player.I.CurrentLevel > 13 && Player.I.CurrentLevel <= 26)
             {
-                if (CheckThreeStars(14, 26))
+                if (CheckThreeStars(13, 26))
                 {
                     EarnAchievement(AchievementType.Expert02);
                 }
@@ -276,7 +276,7 @@ namespace TimeManagerEngine
             //Получены 3 звезды за 27 по 38 уровни
             if (Player.I.CurrentLevel > 26 && Player.I.CurrentLevel <= 38)
             {
-                if (CheckThreeStars(27, 38))
+                if (CheckThreeStars(26, 38))
                 {
                     EarnAchievement(AchievementType.Expert03);
                 }
@@ -284,7 +284,7 @@ namespace TimeManagerEngine
             //Получены 3 звезды за 39 по 50 уровни
             if (Player.I.CurrentLevel > 38 && Player.I.CurrentLevel <= 50)
             {
-                if (CheckThreeStars(39, 50))
+                if (CheckThreeStars(38, 50))
                 {
                     EarnAchievement(AchievementType.Expert04);
                 }

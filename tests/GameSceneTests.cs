@@ -117,6 +117,21 @@ namespace TimeManagerEngine.Tests
 			Assert.Contains("Trophy_Builder (nastoyashiy_stroitel)", Run("click TrophiesButton", "look"));
 		}
 
+		/// <summary>Level 15's only goal is its wharf; levels 14 to 26 are the second land.</summary>
+		[Fact]
+		public void TheSecondLandsExpertTrophyWantsThreeStarsOnLevelFourteenToo()
+		{
+			StartLevel(15);
+			for (int i = 13; i < 26; i++)
+				Player.I.levelStars[i] = i == 13 ? 2 : 3;
+			Assert.Contains("windows: FinishPanel", Run("click Wharf(Clone)", "wait 15", "look"));
+			Assert.Equal(0, Player.I.achievements[(int)AchievementType.Expert02]);
+
+			Player.I.levelStars[13] = 3;
+			Run("click RestartButton", "wait 8", "click OkButton", "click OkButton", "click Wharf(Clone)", "wait 15");
+			Assert.Equal(1, Player.I.achievements[(int)AchievementType.Expert02]);
+		}
+
 		[Fact]
 		public void ThePauseButtonFreezesTheGameAndItsPanelAsksBeforeRestartingOrLeaving()
 		{
