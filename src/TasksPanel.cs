@@ -49,7 +49,7 @@ namespace TimeManagerEngine
         {
             for (i = 0; i < TaskManager.Instance.taskType.Length; i++)
             {
-                // Finished tasks and Resource_Count slots are hidden instead of laid out.
+                // Finished tasks and NONE slots are hidden instead of shown.
                 if (!isTaskFinished[i] && TaskManager.Instance.taskType[i] != (int)TaskType.NONE)
                 {
                     // Remaining count, clamped at 0; for example a need of 10 with 12 collected
@@ -79,6 +79,9 @@ namespace TimeManagerEngine
                 else
                 {
                     tasksParent[i].SetActive(false);
+                    // A hidden row is still placed, with no width and no gap, so the next
+                    // visible row follows the last visible one.
+                    UpdateTaskPosition(i);
                 }
             }
         }

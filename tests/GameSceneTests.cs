@@ -132,6 +132,17 @@ namespace TimeManagerEngine.Tests
 			Assert.Equal(1, Player.I.achievements[(int)AchievementType.Expert02]);
 		}
 
+		/// <summary>Level 24: the castle (behind a stone), the statue and the stonehenge.</summary>
+		[Fact]
+		public void WhenTheFirstTwoGoalsAreDoneTheThirdMovesToTheStartOfTheRow()
+		{
+			StartLevel(24);
+			Run("click Statue(Clone)", "wait 15");
+			Click(6, "wait 15");
+			Run("click Castle(Clone)", "wait 20");
+			Assert.Equal(new Vector3(-720, 90), GameObject.Find("TasksPanel/Task3").transform.localPosition);
+		}
+
 		[Fact]
 		public void ThePauseButtonFreezesTheGameAndItsPanelAsksBeforeRestartingOrLeaving()
 		{
