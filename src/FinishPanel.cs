@@ -483,7 +483,7 @@ public class FinishPanel : wqWindowCustomClip {
 					third.gameObject.SetActive(false);
 					Debug.Log("PUNKT 1");
 				}
-				if(achievmentsOpen.Count >= 5)
+				if(achievmentsOpen.Count >= 4)
 				{
 					trophiesGroup.transform.position = new Vector3(18,-120);
 
