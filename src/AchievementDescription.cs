@@ -32,12 +32,11 @@ namespace TimeManagerEngine
             if (targetObj.type == AchievementType.TakeResource1000)
             {
                 string resources = Player.I.AmountResourcesСollected.ToString();
-                // A thousands comma is put after the first digit only when the localized text
-                // already uses commas, so 1500 becomes "1,500"; totals of five digits or more get
-                // a comma in the wrong place.
+                // A thousands comma is put before the last three digits only when the localized
+                // text already uses commas, so 1500 becomes "1,500" and 12500 "12,500".
                 if ((resources.Length>3) && (bodyLabel.text.Contains(",")))
                 {
-                    resources = resources.Insert(1, ",");
+                    resources = resources.Insert(resources.Length - 3, ",");
                 }
             bodyLabel.text = bodyLabel.text.Replace("(0", "(" + resources);
             }
