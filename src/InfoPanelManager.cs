@@ -719,6 +719,7 @@ namespace TimeManagerEngine
 			else if (obj.ObjectType == ObjectType.Obj_House03 ||
 				obj.ObjectType == ObjectType.Obj_FiremanHouse03 ||
 				obj.ObjectType == ObjectType.Obj_WizardHouse03 ||
+				obj.ObjectType == ObjectType.Obj_HumoristHouse03 ||
 				obj.ObjectType == ObjectType.Obj_WorkshopHouse03)
 			{
 				// Top-level buildings have no further upgrade, so no need is shown, only their
