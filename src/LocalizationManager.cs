@@ -121,6 +121,7 @@ namespace TimeManagerEngine
                             if (index != -1)
                             {
                                 valueString = valueString + "\n" + textFromFileToParse.Substring(0, index);
+                                textFromFileToParse = textFromFileToParse.Remove(0, index + 1);
                             }
                             valueString = valueString.Replace("@", string.Empty);
                         }
