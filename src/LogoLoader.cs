@@ -47,10 +47,11 @@ namespace TimeManagerEngine
                 // The 4x4 size is replaced by LoadImage, which resizes the texture to the decoded
                 // image.
                 Texture2D image = new Texture2D(4, 4);
-                // The stream is never closed here, and a missing file throws out of Start.
+                // The stream is closed once read; a missing file throws out of Start.
                 FileStream fileStream = new FileStream(filesPath, FileMode.Open, FileAccess.Read);
                 byte[] bytes = new byte[fileStream.Length];
                 fileStream.Read(bytes, 0, (int)fileStream.Length);
+                fileStream.Close();
                 image.LoadImage(bytes);
                 logoRender.material.mainTexture = image;
             }
