@@ -360,8 +360,9 @@ namespace TimeManagerEngine
                     Player.I.NextScene = "Game_temp";
                 }
             }
-            // Mode 2 has already sent this same event, so collection moves report it twice.
-            AnalyticsEvents.SendEvent(AnalyticsEvents.m_PlayingOnLevel + Player.I.CurrentLevel.ToString());
+            // Mode 2 has already sent this same event, so it is not sent again for it.
+            if (mode != 2)
+                AnalyticsEvents.SendEvent(AnalyticsEvents.m_PlayingOnLevel + Player.I.CurrentLevel.ToString());
             // Every destination goes through the "Loader" scene, which is expected to read
             // Player.I.NextScene.
             Application.LoadLevel("Loader");
