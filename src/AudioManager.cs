@@ -172,16 +172,15 @@ namespace TimeManagerEngine
                 return;
             }
 
+            // An unknown id plays nothing, and takes no source out of the free pool.
+            if (!cachedAudioClipEntities.ContainsKey(soundId))
+                return;
+
             // Отбор аудиоисточника для проигрывания звука.
             if (freeSoundSources.Count == 0)
                 freeSoundSources.Add(CreateNewAudioSource());
-            // A source is taken out of the free pool before the id is checked, so an unknown id
-            // leaves that source out of the pool.
             AudioSource source = freeSoundSources[0];
             freeSoundSources.Remove(source);
-
-            if (!cachedAudioClipEntities.ContainsKey(soundId))
-                return;
 
             // Включение звука.
             source.clip = cachedAudioClipEntities[soundId].TargetAudioClip;
@@ -254,6 +253,9 @@ namespace TimeManagerEngine
         /// </summary>
         private IEnumerator PlayingMusic(AudioClipId musicId)
         {
+            // With no clip for the id and none played before, there is no clip to fade or wait on.
+            if (currentPlayingMusicClip == null && !cachedAudioClipEntities.ContainsKey(musicId))
+                yield break;
             // Each branch reads the second-to-last history entry, which is the previous scene;
             // this relies on history holding at least two entries.
             if ((Application.loadedLevelName == "MetaMap" && historylevels[historylevels.Count - 2] != "MainMenu") && 
