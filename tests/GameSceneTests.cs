@@ -117,6 +117,32 @@ namespace TimeManagerEngine.Tests
 			Assert.Contains("Trophy_Builder (nastoyashiy_stroitel)", Run("click TrophiesButton", "look"));
 		}
 
+		/// <summary>Level 15's only goal is its wharf; levels 14 to 26 are the second land.</summary>
+		[Fact]
+		public void TheSecondLandsExpertTrophyWantsThreeStarsOnLevelFourteenToo()
+		{
+			StartLevel(15);
+			for (int i = 13; i < 26; i++)
+				Player.I.levelStars[i] = i == 13 ? 2 : 3;
+			Assert.Contains("windows: FinishPanel", Run("click Wharf(Clone)", "wait 15", "look"));
+			Assert.Equal(0, Player.I.achievements[(int)AchievementType.Expert02]);
+
+			Player.I.levelStars[13] = 3;
+			Run("click RestartButton", "wait 8", "click OkButton", "click OkButton", "click Wharf(Clone)", "wait 15");
+			Assert.Equal(1, Player.I.achievements[(int)AchievementType.Expert02]);
+		}
+
+		/// <summary>Level 24: the castle (behind a stone), the statue and the stonehenge.</summary>
+		[Fact]
+		public void WhenTheFirstTwoGoalsAreDoneTheThirdMovesToTheStartOfTheRow()
+		{
+			StartLevel(24);
+			Run("click Statue(Clone)", "wait 15");
+			Click(6, "wait 15");
+			Run("click Castle(Clone)", "wait 20");
+			Assert.Equal(new Vector3(-720, 90), GameObject.Find("TasksPanel/Task3").transform.localPosition);
+		}
+
 		[Fact]
 		public void ThePauseButtonFreezesTheGameAndItsPanelAsksBeforeRestartingOrLeaving()
 		{
