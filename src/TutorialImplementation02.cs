@@ -31,7 +31,7 @@ namespace TimeManagerEngine
 
         public Transform obstacle01, buildingArea01;
 
-        bool stage1lock = true, stage2lock;
+        bool stage1lock = true, stage2lock, buildingAreaLock;
 
         protected override void Awake()
         {
@@ -90,11 +90,11 @@ namespace TimeManagerEngine
                 UIBlock(1);
                 Next();
             }
-            // Also true before stage 1 closes, because stage2lock starts false. It is rechecked
-            // every frame with no latch, so once the building area is gone Next() is called each
-            // frame.
-            if (!stage2lock && buildingArea01 == null)
+            // Also true before stage 1 closes, because stage2lock starts false. buildingAreaLock
+            // flips once, so the building area's removal advances a single stage.
+            if (!stage2lock && !buildingAreaLock && buildingArea01 == null)
             {
+                buildingAreaLock = true;
                 Next();
             }
 
@@ -314,7 +314,8 @@ namespace TimeManagerEngine
             cachedBuildingArea.workFinished_event -= HandleBuildingAreaWorkFinished;
             cachedBuildingAreaEventAssociated = false;
             cachedProductionBuilding = FindObjectOfType<ProductionBuilding>();
-            // Only the flag is cleared here; the worker handler stays attached until it fires.
+            // The worker handler is removed with its flag, so a later resource click attaches it once.
+            cachedWorker.unitReturnedHome_event -= HandleWorkerReturnedHome;
             cachedWorkerEventAssociated = false;
             cachedProductionBuilding.productCreated_event += ShowNextWhenFarmCollectedAndWoodProduced;
             productCreatedEventAssociated = true;
