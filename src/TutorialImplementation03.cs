@@ -132,21 +132,21 @@ namespace TimeManagerEngine
                 locked = true;
             }
 
-            if (getStageNow() == 6)
+            if (getStageNow() == 6 && woodStep04)
             {
                 // Stage 6 is the only one in which the woodStep04 object can be clicked.
                 woodStep04.GetComponent<BoxCollider>().enabled = true;
             }
             else if (getStageNow() ==5 || getStageNow() == 6) {
                 // Unity's overloaded bool is false once the object is destroyed, so clearing it at
-                // stage 5 moves the tutorial on.
+                // stage 5 or 6 moves the tutorial on.
                 if (!woodStep04)
                 {
                     locked = true;
                     Next(); locked = true;
                 }
             }
-            if (getStageNow() == 6)
+            if (getStageNow() == 6 && woodStep04)
             {
                 woodStep04.GetComponent<BoxCollider>().enabled = true;
             }
