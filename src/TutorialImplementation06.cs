@@ -11,7 +11,7 @@ namespace TimeManagerEngine
             // Any one of the restored types below advances the stage, so the order of restores
             // drives the stage sequence.
             wqLocalSingletonBehaviour<GameLogicManager>.I.event_afterObjectCreated += HandleRestoreObject;
-            // Unlike the restore handler, this subscription is not removed in OnDestroy.
+            // Removed in OnDestroy like the restore handler, as the player outlives the scene.
             Player.I.event_resourcesAmountChanged += OnResourcesAmountChangedHandler;
         }
 
@@ -66,6 +66,7 @@ namespace TimeManagerEngine
             if (obj.ObjectType == ObjectType.Obj_HumoristHouse01)
             {
                 Next();
+                isHumoristHouseRestored = true;
             }
             if (obj.ObjectType == ObjectType.Obj_WorkshopHouse01)
             {
@@ -76,8 +77,7 @@ namespace TimeManagerEngine
             {
                 isSawmillRestored = true;
             }
-            // The humorist flag is never set true within this class, so this combined step depends
-            // on the flag being set somewhere else.
+            // Runs once, after both the humorist house and the sawmill have been restored.
             if (isHumoristHouseRestored && isSawmillRestored && !isShowHumoristTutorial)
             {
                 isShowHumoristTutorial = true;
@@ -101,6 +101,7 @@ namespace TimeManagerEngine
         {
             if (wqLocalSingletonBehaviour<GameLogicManager>.Inited)
                 wqLocalSingletonBehaviour<GameLogicManager>.I.event_afterObjectCreated -= HandleRestoreObject;
+            Player.I.event_resourcesAmountChanged -= OnResourcesAmountChangedHandler;
         }
     }
 }
