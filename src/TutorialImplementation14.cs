@@ -6,15 +6,19 @@ namespace TimeManagerEngine
     {
         void OnEnable()
         {
-            // Never removed: OnDisable is empty, so the subscription outlives this tutorial.
+            // Removed in OnDisable, so a hidden tutorial does not advance.
             wqLocalSingletonBehaviour<EnemyManager>.I.gremlinWasDestroied_event += Next;
             
         }
 
         private bool isUsedBonus;
+        private bool isLaunched;
 
         void OnDisable()
-        { }
+        {
+            if (wqLocalSingletonBehaviour<EnemyManager>.Inited)
+                wqLocalSingletonBehaviour<EnemyManager>.I.gremlinWasDestroied_event -= Next;
+        }
 
  
         public override void Launch()
@@ -38,10 +42,10 @@ namespace TimeManagerEngine
             {
                 foreach (BoostsManager.Boost boost in wqLocalSingletonBehaviour<BoostsManager>.I.boosts.Values)
                 {
-                    // Keeps launching and subscribing on every frame the boost is ready until it
-                    // is used, which can add the handler more than once.
-                    if (boost.type == BoostsManager.BoostType.WorkSpeed && boost.isReadyToUse)
+                    // Launches and subscribes once, on the first frame the boost is ready.
+                    if (boost.type == BoostsManager.BoostType.WorkSpeed && boost.isReadyToUse && !isLaunched)
                     {
+                        isLaunched = true;
                         base.Launch();
                         wqLocalSingletonBehaviour<BoostsManager>.I.event_boostUsed += Handleevent_boostUsed;
                     }

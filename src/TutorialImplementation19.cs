@@ -9,6 +9,7 @@ namespace  TimeManagerEngine
 	public class TutorialImplementation19 : TutorialImplementation
 	{
 		bool isUsedBonus = false;
+		bool isLaunched = false;
 		
 		void OnEnable()
 		{
@@ -17,6 +18,8 @@ namespace  TimeManagerEngine
 				
 		void OnDisable()
 		{
+			if(EnemyManager.Inited)
+				EnemyManager.I.gremlinWasDestroied_event -= Next;
 		}
 		
 		public override void Launch ()
@@ -43,10 +46,10 @@ namespace  TimeManagerEngine
 			{
 				foreach(BoostsManager.Boost boost in BoostsManager.I.boosts.Values)
 				{
-					if(boost.type == BoostsManager.BoostType.FreezeTime && boost.isReadyToUse == true)
+					if(boost.type == BoostsManager.BoostType.FreezeTime && boost.isReadyToUse == true && isLaunched == false)
 					{
-						// Runs every frame while the booster stays ready and unused, so the step
-						// is launched and the handler added again on each of those frames.
+						// Runs once, on the first frame the booster is ready.
+						isLaunched = true;
 						base.Launch();
 						BoostsManager.I.event_boostUsed += Handleevent_boostUsed;
 					}
