@@ -32,6 +32,14 @@ namespace TimeManagerEngine
             obstacle01 = getObjectInObjectManager(21);
             UIBlockers.gameObject.SetActive(false);
         }
+        void OnDestroy()
+        {
+            if (wqLocalSingletonBehaviour<EnemyManager>.Inited)
+            {
+                wqLocalSingletonBehaviour<EnemyManager>.Instance.gremlinWasCreated_event -= OnGremlinWasCreatedHandler;
+                wqLocalSingletonBehaviour<EnemyManager>.Instance.gremlinWasDestroied_event -= OnGremlinWasDestroyedHandler;
+            }
+        }
         void OnGremlinWasCreatedHandler(Gremlin obj)
         { gremlin = obj; Next(); }
         void OnGremlinWasDestroyedHandler() { gremlin = null; }
