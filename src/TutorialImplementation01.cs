@@ -228,6 +228,14 @@ namespace TimeManagerEngine
             {
                 ActionPanelsManager.I.noWayPanelShowed_event -= NoWayPanelShowedHandler;
             }
+            if (cachedWorker != null)
+            {
+                cachedWorker.unitFinishedWork_event -= HandleWorkerFinishedWork;
+            }
+            if (cachedBuilding != null)
+            {
+                cachedBuilding.productFlyFinish_event -= HandleProductCreated;
+            }
         }
 
         /// <summary>

@@ -85,14 +85,15 @@ namespace TimeManagerEngine
         {
             if (currentStepNum == 0)
             {
-                // Each ready boost raises the counter and launches, so two ready boosts in the
-                // same frame launch twice.
+                // The first ready boost raises the counter and launches, once however many are
+                // ready in the same frame.
                 foreach (BoostsManager.Boost boost in wqLocalSingletonBehaviour<BoostsManager>.I.boosts.Values)
                 {
                     if (boost.isReadyToUse)
                     {
                         currentStepNum++;
                         base.Launch();
+                        break;
                     }
                 }
             }
