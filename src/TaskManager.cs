@@ -151,10 +151,9 @@ namespace TimeManagerEngine
             endConditionAmountTotal = end_condition.end_condition_total;
             endCodtitionAmount03 = end_condition.end_condition_amount03;
             endCodtitionAmount02 = end_condition.end_condition_amount02;
-            // The first-tier amount is raised to at least the total. The Max is taken over the
-            // already adjusted value the getter returns, so on Hard the delta is subtracted from
-            // the stored result again when it is read.
-            endCodtitionAmount01 = Mathf.Max(end_condition.end_condition_amount01, endConditionAmountTotal);
+            // The first-tier amount is raised to at least the total. Both are stored raw, so on
+            // Hard the delta is subtracted once from each when it is read.
+            endCodtitionAmount01 = Mathf.Max(end_condition.end_condition_amount01, end_condition.end_condition_total);
 
             for (i = 0; i < level_tasks.Count; i++)
             {

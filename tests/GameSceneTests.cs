@@ -47,6 +47,17 @@ namespace TimeManagerEngine.Tests
 		}
 
 		[Fact]
+		public void OnHardTheLastStarGoesWhenTheShortenedTotalTimeRunsOut()
+		{
+			StartLevel(5);
+			PlayerProfile.I.data.ids["Bob"].complexity = (int)SelectorComplexity.Complexity.Hard;
+			Run("click PauseButton", "click RestartButton", "click YesButton", "wait 8", "click OkButton", "click OkButton", "wait 284");
+			Assert.Equal(1, Player.I.currStarsAmount);
+			Run("wait 8");
+			Assert.Equal(0, Player.I.currStarsAmount);
+		}
+
+		[Fact]
 		public void AWorkerLeavesItsHouseWorksTheObjectForItsCostAndRewardAndTheTaskCounts()
 		{
 			StartLevel(5);
