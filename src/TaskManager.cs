@@ -157,11 +157,11 @@ namespace TimeManagerEngine
 
             for (i = 0; i < level_tasks.Count; i++)
             {
-                // A level with more than six tasks returns here before subscribing to any events,
-                // so those extra tasks are skipped and progress is never tracked for that level.
+                // A level with more than six tasks stops filling slots here; the extra tasks are
+                // dropped and the first six are tracked.
                 if (i >= maxNumTasks)
                 {
-                    return;
+                    break;
                 }
                 taskType[i] = level_tasks[i].task_type;
                 taskAmount[i] = level_tasks[i].task_amount;
