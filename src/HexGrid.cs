@@ -36,7 +36,8 @@ namespace TimeManagerEngine
             {
                 for (j = 0; j < columnsCount; j++)
                 {
-                    cells[i][j].CalculateNeighbourCells();
+                    if (cells[i][j] != null)
+                        cells[i][j].CalculateNeighbourCells();
                 }
             }
         }
@@ -58,6 +59,7 @@ namespace TimeManagerEngine
             {
                 DestroyImmediate(childsCells[i].gameObject);
             }
+            cells.Clear();
             // Depth 900 matches the depth LoadData gives the cells and the grid.
             transform.position = new Vector3(0, 0, 900);
         }
@@ -65,13 +67,15 @@ namespace TimeManagerEngine
         public void ClearAll()
         {
             // Returns when there are no cells yet. Otherwise it assumes a full rowsCount by
-            // columnsCount table.
+            // columnsCount table, where a place the level gave no cell holds null.
             if (cells.Count <= 0)
                 return;
             for (i = 0; i < rowsCount; i++)
             {
                 for (j = 0; j < columnsCount; j++)
                 {
+                    if (cells[i][j] == null)
+                        continue;
                     // Type is cleared before the index, since the index setter redraws with the
                     // current type.
                     cells[i][j].CellType = 0;
@@ -85,6 +89,12 @@ namespace TimeManagerEngine
             if (cellPrefab == null)
             {
                 return;
+            }
+
+            // Every place of the table starts empty (null, a missing neighbour) until its cell loads.
+            for (i = 0; i < rowsCount; i++)
+            {
+                cells.Add(new List<HexCell>(new HexCell[columnsCount]));
             }
 
             LDGridCell lCell;
@@ -106,7 +116,9 @@ namespace TimeManagerEngine
                 // Type before index, so the index setter picks the sprite for the right type.
                 newCell.CellType = lCell.cell_type;
                 newCell.CellTileIndex = lCell.cell_index;
+                cells[lCell.index_i][lCell.index_j] = newCell;
             }
+            CalculateNeigbours();
 
             // Centres the whole grid: with 34x45 cells this is (33*(18,78)+44*(76,24))/-2 =
             // (-1969,-1815).

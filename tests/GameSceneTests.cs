@@ -58,6 +58,19 @@ namespace TimeManagerEngine.Tests
 		}
 
 		[Fact]
+		public void AGridCellOfAnotherGroundRedrawsItselfAndItsNeighboursAndClearingHidesTheGrid()
+		{
+			OpenLevel(5);
+			HexGrid.I.GetCellByIndex(16, 15).SetCellType(HexCellType.kCell_Water);
+			string look = Run("look");
+			Assert.Contains("HexGrid/HexCell(Clone): water010010", look);
+			Assert.Contains("HexGrid/HexCell(Clone): road010000", look);
+			Assert.Contains("HexGrid/HexCell(Clone): road000010", look);
+			HexGrid.I.ClearAll();
+			Assert.DoesNotContain("HexGrid/HexCell(Clone)", Run("look"));
+		}
+
+		[Fact]
 		public void AWorkerLeavesItsHouseWorksTheObjectForItsCostAndRewardAndTheTaskCounts()
 		{
 			StartLevel(5);
