@@ -497,6 +497,7 @@ namespace TimeManagerEngine
                 case ObjectType.Obst_shotgun: return "game_hnt_resourceobstacle81_upgrade11";
                 case ObjectType.Obst_stone_with: return "game_hnt_resourceobstacle81_upgrade12";
                 case ObjectType.Obst_sword: return "game_hnt_resourceobstacle81_upgrade13";
+                case ObjectType.Obst_toothy_coral:
                 case ObjectType.Res_toothy_coral: return "game_hnt_resourceobstacle81_upgrade14";
 
                 case ObjectType.Obj_chest_product: return "game_hnt_goal_object25";

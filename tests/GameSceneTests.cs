@@ -70,6 +70,17 @@ namespace TimeManagerEngine.Tests
 			Assert.DoesNotContain("HexGrid/HexCell(Clone)", Run("look"));
 		}
 
+		/// <summary>Level 43: a toothy coral to clear (9) beside the building that makes toothy corals.</summary>
+		[Fact]
+		public void TheToothyCoralToClearAndTheOneMadeAreBothNamedOnHover()
+		{
+			StartLevel(43);
+			string coral = ItemNumber(9).ToString();
+			Assert.Contains("/Title: Toothy coral", Run("hover " + coral, "wait 1", "look"));
+			Run("out " + coral);
+			Assert.Contains("/Title: Toothy coral", Run("hover ObjectsManager/Collection_toothy_coral(Clone)/Obstacle(Clone)", "wait 1", "look"));
+		}
+
 		[Fact]
 		public void AWorkerLeavesItsHouseWorksTheObjectForItsCostAndRewardAndTheTaskCounts()
 		{
