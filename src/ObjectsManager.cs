@@ -161,6 +161,7 @@ namespace TimeManagerEngine
             eaglenestList.Clear();
             eagleList.Clear();
             firemans.Clear();
+            hallsList.Clear();
         }
 
         public void DeInitHouses()
