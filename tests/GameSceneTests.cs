@@ -81,6 +81,14 @@ namespace TimeManagerEngine.Tests
 			Assert.Contains("/Title: Toothy coral", Run("hover ObjectsManager/Collection_toothy_coral(Clone)/Obstacle(Clone)", "wait 1", "look"));
 		}
 
+		/// <summary>Level 26's first goal is named for the coil, not for the knight's helmet.</summary>
+		[Fact]
+		public void TheCoilGoalIsNamedGatherCoil()
+		{
+			OpenLevel(26);
+			Assert.Contains("StartPanel/Task1/Text: ^c620FGather coil^c00DF (5)", Run("look"));
+		}
+
 		[Fact]
 		public void AWorkerLeavesItsHouseWorksTheObjectForItsCostAndRewardAndTheTaskCounts()
 		{
