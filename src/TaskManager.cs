@@ -151,18 +151,17 @@ namespace TimeManagerEngine
             endConditionAmountTotal = end_condition.end_condition_total;
             endCodtitionAmount03 = end_condition.end_condition_amount03;
             endCodtitionAmount02 = end_condition.end_condition_amount02;
-            // The first-tier amount is raised to at least the total. The Max is taken over the
-            // already adjusted value the getter returns, so on Hard the delta is subtracted from
-            // the stored result again when it is read.
-            endCodtitionAmount01 = Mathf.Max(end_condition.end_condition_amount01, endConditionAmountTotal);
+            // The first-tier amount is raised to at least the total. Both are stored raw, so on
+            // Hard the delta is subtracted once from each when it is read.
+            endCodtitionAmount01 = Mathf.Max(end_condition.end_condition_amount01, end_condition.end_condition_total);
 
             for (i = 0; i < level_tasks.Count; i++)
             {
-                // A level with more than six tasks returns here before subscribing to any events,
-                // so those extra tasks are skipped and progress is never tracked for that level.
+                // A level with more than six tasks stops filling slots here; the extra tasks are
+                // dropped and the first six are tracked.
                 if (i >= maxNumTasks)
                 {
-                    return;
+                    break;
                 }
                 taskType[i] = level_tasks[i].task_type;
                 taskAmount[i] = level_tasks[i].task_amount;

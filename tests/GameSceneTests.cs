@@ -47,6 +47,49 @@ namespace TimeManagerEngine.Tests
 		}
 
 		[Fact]
+		public void OnHardTheLastStarGoesWhenTheShortenedTotalTimeRunsOut()
+		{
+			StartLevel(5);
+			PlayerProfile.I.data.ids["Bob"].complexity = (int)SelectorComplexity.Complexity.Hard;
+			Run("click PauseButton", "click RestartButton", "click YesButton", "wait 8", "click OkButton", "click OkButton", "wait 284");
+			Assert.Equal(1, Player.I.currStarsAmount);
+			Run("wait 8");
+			Assert.Equal(0, Player.I.currStarsAmount);
+		}
+
+		[Fact]
+		public void AGridCellOfAnotherGroundRedrawsItselfAndItsNeighboursAndClearingHidesTheGrid()
+		{
+			OpenLevel(5);
+			HexGrid.I.GetCellByIndex(16, 15).SetCellType(HexCellType.kCell_Water);
+			string look = Run("look");
+			Assert.Contains("HexGrid/HexCell(Clone): water010010", look);
+			Assert.Contains("HexGrid/HexCell(Clone): road010000", look);
+			Assert.Contains("HexGrid/HexCell(Clone): road000010", look);
+			HexGrid.I.ClearAll();
+			Assert.DoesNotContain("HexGrid/HexCell(Clone)", Run("look"));
+		}
+
+		/// <summary>Level 43: a toothy coral to clear (9) beside the building that makes toothy corals.</summary>
+		[Fact]
+		public void TheToothyCoralToClearAndTheOneMadeAreBothNamedOnHover()
+		{
+			StartLevel(43);
+			string coral = ItemNumber(9).ToString();
+			Assert.Contains("/Title: Toothy coral", Run("hover " + coral, "wait 1", "look"));
+			Run("out " + coral);
+			Assert.Contains("/Title: Toothy coral", Run("hover ObjectsManager/Collection_toothy_coral(Clone)/Obstacle(Clone)", "wait 1", "look"));
+		}
+
+		/// <summary>Level 26's first goal is named for the coil, not for the knight's helmet.</summary>
+		[Fact]
+		public void TheCoilGoalIsNamedGatherCoil()
+		{
+			OpenLevel(26);
+			Assert.Contains("StartPanel/Task1/Text: ^c620FGather coil^c00DF (5)", Run("look"));
+		}
+
+		[Fact]
 		public void AWorkerLeavesItsHouseWorksTheObjectForItsCostAndRewardAndTheTaskCounts()
 		{
 			StartLevel(5);
