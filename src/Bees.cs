@@ -40,8 +40,9 @@ namespace TimeManagerEngine
 			}
 		}
 
-		void Update()
+		protected override void Update()
 		{
+			base.Update();
 			flyEagle();
 		}
 

@@ -58,8 +58,9 @@ namespace TimeManagerEngine
 			
 		}
 		
-		private void Update()
+		protected override void Update()
 		{
+			base.Update();
 			flyEagle();
 		}
 

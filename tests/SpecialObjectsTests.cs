@@ -160,7 +160,8 @@ namespace TimeManagerEngine.Tests
 		{
 			StartLevel(15);
 			foreach (var (item, title) in new[] { ("Beehives(Clone)", "Beehive"), ("EagleNest(Clone)", "Eagle's nest"), ("Castle(Clone)", "Castle"),
-				("Statue(Clone)", "Statue"), ("Stonehenge(Clone)", "Stonehenge"), ("Altar(Clone)", "Altar"), ("MagicTree(Clone)", "Magic tree") })
+				("Statue(Clone)", "Statue"), ("Stonehenge(Clone)", "Stonehenge"), ("Altar(Clone)", "Altar"), ("MagicTree(Clone)", "Magic tree"),
+				("Eagle(Clone)", "Eagle"), ("Bees(Clone)", "Bees") })
 				Assert.Contains("/Title: " + title + "\n", Run("hover " + item, "look", "out " + item));
 		}
 	}
