@@ -113,7 +113,7 @@ namespace TimeManagerEngine
 			}
 			else
 			{
-				if (eaglego.transform.position == new Vector3(objectTarget.transform.position.x + 80, objectTarget.transform.position.y + 60, objectTarget.transform.position.z))
+				if (up && eaglego.transform.position == new Vector3(objectTarget.transform.position.x + 80, objectTarget.transform.position.y + 60, objectTarget.transform.position.z))
 				{
 					up = false;
 					endfly = true;
