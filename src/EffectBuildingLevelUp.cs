@@ -30,7 +30,6 @@ namespace TimeManagerEngine
                 if (particleSys.isPlaying)
                 {
                     isFinish = false;
-                    break;
                 }
                 yield return 0;
             }

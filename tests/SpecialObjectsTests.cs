@@ -18,6 +18,17 @@ namespace TimeManagerEngine.Tests
 			Assert.Equal(5, Player.I.ResourcesHave.food);
 		}
 
+		/// <summary>Level 11: the restored farm's level-up effect lasts while its particles play, then goes.</summary>
+		[Fact]
+		public void TheLevelUpEffectWaitsForItsParticles()
+		{
+			StartLevel(11);
+			Run("click Farm(Clone)", "wait 7");
+			Assert.NotNull(Object.FindObjectOfType<EffectBuildingLevelUp>());
+			Run("wait 5");
+			Assert.Null(Object.FindObjectOfType<EffectBuildingLevelUp>());
+		}
+
 		[Fact]
 		public void TheFiremanWatersTheGardenTreeJackLanternAndChristmasBallAndTheWizardLightsTheLantern()
 		{
