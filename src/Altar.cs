@@ -16,8 +16,8 @@ namespace TimeManagerEngine
         private TimeManagerEngine.ResourceType[] productionResources;
         
         /// <summary>
-        /// Used when additionalInfo_2 has fewer than 5 digits: delay 12..15 and resources 2, 1, 3
-        /// in turn.
+        /// Used when additionalInfo_2 has fewer than 6 digits, so no resource digit: delay 12..15
+        /// and resources 2, 1, 3 in turn.
         /// </summary>
         private const string DEFAULT_CONFIG_STR = "11215213";
 
@@ -62,9 +62,8 @@ namespace TimeManagerEngine
             // Digits are read from the decimal form, so a leading 0 would be lost; position 0 is
             // the offset digit and is skipped.
             string configStr = additionalInfo_2.ToString();
-            // Five digits hold the offset and both delays; exactly five give an empty resource
-            // list.
-            if (configStr.Length < 5)
+            // Five digits hold the offset and both delays; at least one resource digit must follow.
+            if (configStr.Length < 6)
             {
                 configStr = DEFAULT_CONFIG_STR;
             }
