@@ -13,8 +13,9 @@ namespace TimeManagerEngine
         public void UpdateTimer(TimeSpan t)
         {
             // Seconds are shown one higher so the countdown reads 00:01 in its last second instead
-            // of 00:00; a span of exactly 59 seconds shows 00:60, and hours are dropped.
-            timerLabel.text = string.Format("{0:D2}:{1:D2}", t.Minutes, t.Seconds + 1);
+            // of 00:00; hours count into the minutes.
+            int seconds = (int)t.TotalSeconds + 1;
+            timerLabel.text = string.Format("{0:D2}:{1:D2}", seconds / 60, seconds % 60);
         }
 
         public void UpdateFill(float fullTimeSec, float elapsedTimeSec)
