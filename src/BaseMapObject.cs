@@ -239,9 +239,7 @@ namespace TimeManagerEngine
             {
                 if (Vector3.Distance(workPanels[i].transform.position, workPanels[i + 1].transform.position) <= 200)
                 {
-                    // Compares absolute heights, so panels at y = 20 and y = -20 count as level
-                    // with each other.
-                    float len = Mathf.Abs(Mathf.Abs(workPanels[i].transform.position.y) - Mathf.Abs(workPanels[i + 1].transform.position.y));
+                    float len = Mathf.Abs(workPanels[i].transform.position.y - workPanels[i + 1].transform.position.y);
                     if (len <= 50)
                     {
                         if (workPanels[i].transform.position.y >= workPanels[i + 1].transform.position.y)
