@@ -18,6 +18,17 @@ namespace TimeManagerEngine.Tests
 			Assert.Equal(5, Player.I.ResourcesHave.food);
 		}
 
+		/// <summary>Level 11: the restored farm's level-up effect lasts while its particles play, then goes.</summary>
+		[Fact]
+		public void TheLevelUpEffectWaitsForItsParticles()
+		{
+			StartLevel(11);
+			Run("click Farm(Clone)", "wait 7");
+			Assert.NotNull(Object.FindObjectOfType<EffectBuildingLevelUp>());
+			Run("wait 5");
+			Assert.Null(Object.FindObjectOfType<EffectBuildingLevelUp>());
+		}
+
 		[Fact]
 		public void TheFiremanWatersTheGardenTreeJackLanternAndChristmasBallAndTheWizardLightsTheLantern()
 		{
@@ -160,7 +171,8 @@ namespace TimeManagerEngine.Tests
 		{
 			StartLevel(15);
 			foreach (var (item, title) in new[] { ("Beehives(Clone)", "Beehive"), ("EagleNest(Clone)", "Eagle's nest"), ("Castle(Clone)", "Castle"),
-				("Statue(Clone)", "Statue"), ("Stonehenge(Clone)", "Stonehenge"), ("Altar(Clone)", "Altar"), ("MagicTree(Clone)", "Magic tree") })
+				("Statue(Clone)", "Statue"), ("Stonehenge(Clone)", "Stonehenge"), ("Altar(Clone)", "Altar"), ("MagicTree(Clone)", "Magic tree"),
+				("Eagle(Clone)", "Eagle"), ("Bees(Clone)", "Bees") })
 				Assert.Contains("/Title: " + title + "\n", Run("hover " + item, "look", "out " + item));
 		}
 	}
