@@ -24,6 +24,7 @@ namespace TimeManagerEngine
 		[HideInInspector]
 		public ObjectType creator;
 		private bool iscollectionitem = false;
+		private bool taken = false;
 		public ObjectType objectresource;
 		private int collectionid;
 		private bool scalelockd;
@@ -275,12 +276,22 @@ namespace TimeManagerEngine
 		}
 
 		/// <summary>
-		/// Collection progress is recorded when the object is destroyed, so it happens once per
-		/// object.
+		/// Removing the obstacle from the map for good (destroy) is how a worker takes it.
+		/// </summary>
+		public override bool DeInit(bool destroy = false, float destroyDelay = 0f)
+		{
+			this.taken = destroy;
+			return base.DeInit(destroy, destroyDelay);
+		}
+
+		/// <summary>
+		/// Collection progress is recorded when a taken object is destroyed, so it happens once per
+		/// object; the copy that flies from its building and the items that a level left or
+		/// restarted destroys are not found.
 		/// </summary>
 		void OnDestroy()
 		{
-			if(this.iscollectionitem)
+			if(this.iscollectionitem && this.taken)
 			{
 				CollectionCheck(this.collectionid);
 				ObjectsManager.Instance.idcollectionitem = this.collectionid;

@@ -64,6 +64,18 @@ namespace TimeManagerEngine.Tests
 			Assert.DoesNotContain("Plate_sword", look);
 		}
 
+		/// <summary>Level 34: the items still lying on the map when the level is left are not found.</summary>
+		[Fact]
+		public void TheCollectionItemsLeftOnTheMapAreNotFound()
+		{
+			StartLevel(34);
+			string look = Run("wait 3", "click ObjectsManager/Collection_shotgun(Clone)/Obstacle(Clone)", "wait 8",
+				"click PauseButton", "click MapButton", "click YesButton", "wait 6", "click CollectionsButton", "wait 3", "look");
+			Assert.Contains("Plate_shotgun: Shotgun", look);
+			Assert.DoesNotContain("Plate_kilt", look);
+			Assert.DoesNotContain("Plate_balmoral", look);
+		}
+
 		[Fact]
 		public void Tutorial06LeadsFromTheSawmillToTheWorkshopTheFoodAndTheSleepyheadToTheEnd()
 		{
