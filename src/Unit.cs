@@ -560,7 +560,8 @@ namespace TimeManagerEngine
 
             effect_stun.SetActive(true);
             // The stun lasts 5 seconds. Afterwards an idle unit with no run in progress heads
-            // home, since a return cancelled by the stun would never run.
+            // home, since a return cancelled by the stun would never run; so does one waiting,
+            // not free, at the chest it opened.
             Schedule.Action(() =>
             {
                 this.isStunned = false;
@@ -569,7 +570,7 @@ namespace TimeManagerEngine
                 this.isRunPaused = false;
                 animator.Play(animationBeforeStun);
 
-                if (isFree && curRunCoroutine == null)
+                if ((isFree || target.IsChestProduct) && curRunCoroutine == null)
                     RunToHouse();
             },
             5,

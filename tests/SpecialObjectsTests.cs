@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -145,6 +146,19 @@ namespace TimeManagerEngine.Tests
 			Assert.Contains("Quest_tower(Clone) (tower_stage_1, res_barrel)", Run("click " + ItemNumber(3), "wait 10", "look"));
 			Assert.Empty(worker.questResourceList);
 			Assert.Equal(6, Player.I.ResourcesHave.barrel);
+		}
+
+		/// <summary>Level 16: a worker stunned while it waits at the chest it opened still goes home with the chest's wood.</summary>
+		[Fact]
+		public void AWorkerStunnedAtTheOpenedChestStillGoesHomeWithItsReward()
+		{
+			StartLevel(16);
+			var workers = ObjectsManager.I.housesList.SelectMany(h => h.workers).ToList();
+			foreach (Unit worker in workers)
+				worker.unitFinishedWork_event += () => { worker.StopBeforeStun(); worker.DoStun(); };
+			Run("click ChestProduct(Clone)", "wait 15");
+			Assert.Equal(305, Player.I.ResourcesHave.wood);
+			Assert.True(workers.All(w => w.isAtHome));
 		}
 
 		/// <summary>Level 39's castle goal is named for the castle, not for the scene.</summary>
