@@ -349,8 +349,9 @@ namespace TimeManagerEngine
         }
 
         /// <summary>
-        /// Hands in the found quest resource if it is not already open. Otherwise it hands in the
-        /// last item of the worker's list. Needs a Worker component and at least 8 children.
+        /// Hands in the found quest resource if it is not already open, then every item of the
+        /// worker's list, last first: the worker goes home after this trip, which stops Delivery
+        /// before its next try. Needs a Worker component and at least 8 children.
         /// </summary>
         protected virtual void OnReturnedToQuestHouse()
         {
@@ -365,7 +366,7 @@ namespace TimeManagerEngine
 
 
             }
-            else if (GetComponent<Worker>().questResourceList.Count > 0)
+            while (GetComponent<Worker>().questResourceList.Count > 0)
             {
                 string args = GetComponent<Worker>().questResourceList[GetComponent<Worker>().questResourceList.Count - 1];
                 objectQuest.GetComponent<QuestObject>().AddComponent(args);

@@ -148,6 +148,17 @@ namespace TimeManagerEngine.Tests
 			Assert.Equal(6, Player.I.ResourcesHave.barrel);
 		}
 
+		/// <summary>Level 26: the barrel and the cart both taken while the stone closes the road both go to the tower.</summary>
+		[Fact]
+		public void EveryQuestResourceWaitingForTheWayGoesToItsConstruction()
+		{
+			StartLevel(26);
+			foreach (int id in new[] { 5, 6, 3 })
+				Click(id, "wait 10");
+			Assert.Equal(new[] { 6, 6 }, new[] { Player.I.ResourcesHave.barrel, Player.I.ResourcesHave.cart });
+			Assert.Empty(((Worker)Find<House>("House01(Clone)").workers[0]).questResourceList);
+		}
+
 		/// <summary>Level 16: a worker stunned while it waits at the chest it opened still goes home with the chest's wood.</summary>
 		[Fact]
 		public void AWorkerStunnedAtTheOpenedChestStillGoesHomeWithItsReward()
