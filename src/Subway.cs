@@ -107,13 +107,14 @@ namespace TimeManagerEngine
 
         /// <summary>
         /// Pairs with the first waiting portal, or joins the queue if none is waiting. With an odd
-        /// number of portals, the last one stays unpaired.
+        /// number of portals, the last one stays unpaired, and is dropped once its level is gone.
         /// </summary>
         private void FindOtherPortal()
         { 
             if (portalsHaventOtherPortal != null)
             {
-                otherPortal = portalsHaventOtherPortal[0];
+                portalsHaventOtherPortal.RemoveAll(p => p == null);
+                otherPortal = portalsHaventOtherPortal.Count > 0 ? portalsHaventOtherPortal[0] : null;
                 if (otherPortal != null)
                 {
                     otherPortal.otherPortal = this;
