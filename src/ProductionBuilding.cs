@@ -96,7 +96,8 @@ namespace TimeManagerEngine
                     availableAction != ActionType.Act_Obj_Upgrade && HumoristExists()
                 );
 
-                m_ActiveHumoristIcon.SetActive(m_CurrentHumorist != null);
+                if (m_ActiveHumoristIcon)
+                    m_ActiveHumoristIcon.SetActive(m_CurrentHumorist != null);
             }
         }
 
@@ -131,13 +132,14 @@ namespace TimeManagerEngine
                         availableAction != ActionType.Act_Obj_Upgrade && HumoristExists()
                     );
                     
-                    m_ActiveHumoristIcon.SetActive(m_CurrentHumorist != null);
+                    if (m_ActiveHumoristIcon)
+                        m_ActiveHumoristIcon.SetActive(m_CurrentHumorist != null);
                 }
             }
 
-            // On unlock the product counter returns to 1 and the active icon is hidden. Unlike the
-            // property setter, this reads m_ActiveHumoristIcon without a null check.
-            if(!locked && m_ActiveHumoristIcon.active)
+            // On unlock the product counter returns to 1 and the active icon is hidden. Like the
+            // property setter, this allows an unassigned m_ActiveHumoristIcon.
+            if(!locked && m_ActiveHumoristIcon && m_ActiveHumoristIcon.active)
             {
                 if (product != null)
                     product.GetComponent<Obstacle>().counter = 1;
