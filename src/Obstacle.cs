@@ -151,7 +151,7 @@ namespace TimeManagerEngine
 			AudioManager.I.PlaySound(AudioClipId.sound_fern_opened);
 			
 			this.fernAnimator.SetBool(kIsOpenedBoolName, true);
-			objectPathPoint.PointObjects.Remove(this);
+			objectPathPoint?.PointObjects.Remove(this);
 			
 			GetComponent<MeshCollider>().enabled = false;
 			
