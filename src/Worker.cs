@@ -495,15 +495,15 @@ namespace TimeManagerEngine
                     name = "Hammer";
                 }
                 // This else joins only the balmoral check, so the stone/gem and swamp/pit/bridge
-                // branches run whenever the name has no "balmoral". They can override the tool and
-                // name set by earlier matches, so "stone_with" ends up on kirka.
+                // branches run whenever the name has no "balmoral". The stone/gem branch runs only
+                // when no earlier check set a name, so "stone_with" keeps the axe alone.
                 if (type.Contains("balmoral"))
                 {
                     axe.SetActive(true);
                     name = "Hammer";
                 }
                 else
-				if (type.Contains("stone") || type.Contains("gem"))
+				if (name == null && (type.Contains("stone") || type.Contains("gem")))
 				{					
 					kirka.SetActive(true);
 					name = "Hammer";
@@ -631,10 +631,9 @@ namespace TimeManagerEngine
                         ClearQuestobjEnabled();
                         questobjEnabled[2].enabled = true;
 						return;
-				// Slot 4 is named res_electro, but this case shows the empty icon.
 				case ObjectType.Obj_chest_product2: 
                         questobj = true;
-                        questico = "res_empty";
+                        questico = "res_electro";
                         ClearQuestobjEnabled();
                         questobjEnabled[4].enabled = true;
 						return;
