@@ -349,8 +349,9 @@ namespace TimeManagerEngine
         }
 
         /// <summary>
-        /// Hands in the found quest resource if it is not already open. Otherwise it hands in the
-        /// last item of the worker's list. Needs a Worker component and at least 8 children.
+        /// Hands in the found quest resource if it is not already open, then every item of the
+        /// worker's list, last first: the worker goes home after this trip, which stops Delivery
+        /// before its next try. Needs a Worker component and at least 8 children.
         /// </summary>
         protected virtual void OnReturnedToQuestHouse()
         {
@@ -365,7 +366,7 @@ namespace TimeManagerEngine
 
 
             }
-            else if (GetComponent<Worker>().questResourceList.Count > 0)
+            while (GetComponent<Worker>().questResourceList.Count > 0)
             {
                 string args = GetComponent<Worker>().questResourceList[GetComponent<Worker>().questResourceList.Count - 1];
                 objectQuest.GetComponent<QuestObject>().AddComponent(args);
@@ -560,7 +561,8 @@ namespace TimeManagerEngine
 
             effect_stun.SetActive(true);
             // The stun lasts 5 seconds. Afterwards an idle unit with no run in progress heads
-            // home, since a return cancelled by the stun would never run.
+            // home, since a return cancelled by the stun would never run; so does one waiting,
+            // not free, at the chest it opened.
             Schedule.Action(() =>
             {
                 this.isStunned = false;
@@ -569,7 +571,7 @@ namespace TimeManagerEngine
                 this.isRunPaused = false;
                 animator.Play(animationBeforeStun);
 
-                if (isFree && curRunCoroutine == null)
+                if ((isFree || target.IsChestProduct) && curRunCoroutine == null)
                     RunToHouse();
             },
             5,
