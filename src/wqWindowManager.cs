@@ -423,17 +423,20 @@ namespace TimeManagerEngine
 			currentWindow = null;
 
 			if (toHideWndList.Contains(wnd)) 					return;
-			// Hiding a window that is not yet shown just cancels its pending show.
+			// Hiding a window that is not yet shown cancels its pending show and gives back its layer
+			// slot; one whose show has started is queued to hide once its show animation ends.
 			if (!showedWndList.Contains(wnd)) 
 			{
 				if (toShowWndList.Contains(wnd))
 				{
 					toShowWndList.Remove(wnd);
+					if (wnd.IsHidden) currWindowLayer -= offWindowLayer;
+					else { wnd.IsAnimated = isAnimated; wnd.IsReverse = (isReverse && isNeedReverseAnims); toHideWndList.Add(wnd); }
 				}
 				return;
 			}
-			// A window still in its show animation cannot be hidden; the call is dropped, not
-			// queued.
+			// A shown window whose animation is still playing is left as it is; the call is
+			// dropped, not queued.
 			if (wnd.IsAnimatePlaying) 							return;
 
 			wnd.IsAnimated = isAnimated;
@@ -454,8 +457,13 @@ namespace TimeManagerEngine
 		// Скрыть все окна, которыми управляет менеджер
 		public void HideAll(bool isAnimated = true)
 		{
-			// Pending shows are dropped, not reversed, so windows that are already active mid-show
-			// stay active.
+			// Pending shows are dropped and give back their layer slots; a window whose show has
+			// started (and is not already hiding) is hidden with the shown ones.
+			foreach (wqWindow item in toShowWndList)
+			{
+				if (item.IsHidden || toHideWndList.Contains(item)) currWindowLayer -= offWindowLayer;
+				else showedWndList.Add(item);
+			}
 			toShowWndList.Clear();
 			foreach (wqWindow item in showedWndList)
 			{

@@ -143,5 +143,39 @@ namespace TimeManagerEngine.Tests
 
 			Assert.Contains("windows: \n", Run("click OkButton", "look").Replace("\r", ""));
 		}
+
+		/// <summary>
+		/// The settings panel with a half-second show animation, as a scene's windows have (the
+		/// stand-in's windows show at once); no click lands while a window shows or the backdrop
+		/// fades, so the tests make the menu's window manager calls themselves.
+		/// </summary>
+		private wqWindowManager SlowSettings()
+		{
+			Run("type NameInput Bob", "click OkButton");
+			GameObject go = new GameObject("SlowShowClip");
+			go.SetActive(false);
+			go.AddComponent<wqCustomClip>().AlphaValue = new AnimationCurve { keys = new[] { new Keyframe { time = 0.5f, value = 1 } } };
+			go.SetActive(true);
+			wqWindowManager windows = MainMenuManager.Instance.windowManager;
+			Scenes.SceneBuilder.Set(windows.transform.Find("SettingsPanel").GetComponent<wqWindow>(), "animShowClip", go.GetComponent<wqCustomClip>());
+			return windows;
+		}
+
+		[Fact]
+		public void AWindowHiddenWhileItShowsIsHiddenWithItsBackdropAndGivesBackItsLayer()
+		{
+			wqWindowManager windows = SlowSettings();
+			foreach (System.Action hide in new System.Action[] { () => windows.HideWnd("SettingsPanel"), () => windows.HideAll() })
+			{
+				windows.ShowWnd("SettingsPanel");
+				Run("wait 0.3");
+				hide();
+				string look = Run("wait 1", "look").Replace("\r", "");
+				Assert.Contains("windows: \n", look);
+				Assert.Contains("1. button MainMenu/BottomPanel/PlayButton", look);
+			}
+			windows.ShowWnd("SettingsPanel");
+			Assert.Equal(-100f, windows.transform.Find("SettingsPanel").position.z);
+		}
 	}
 }
