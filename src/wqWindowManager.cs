@@ -222,7 +222,7 @@ namespace TimeManagerEngine
 			if (shadow != null && isNeedToHideShadow())
 			{
 				shadow.SetActive(false);
-				StartCoroutine(ShadowHiding());
+				StartCoroutine("ShadowHiding");
 			}
 		}
 
@@ -284,7 +284,7 @@ namespace TimeManagerEngine
 
 			if (shadow != null && isNeedToHideShadow())
 			{
-				StartCoroutine(ShadowHiding());
+				StartCoroutine("ShadowHiding");
 			}
 		}
 
@@ -347,7 +347,7 @@ namespace TimeManagerEngine
 
 			if (shadow != null && isNeedToHideShadow())
 			{
-				StartCoroutine(ShadowHiding());
+				StartCoroutine("ShadowHiding");
 			}
 		}
 
@@ -394,13 +394,13 @@ namespace TimeManagerEngine
 			toShowWndList.Add(wnd); 
 			currWindowLayer += offWindowLayer;
 
-			if (showShadow && shadow != null && !shadow.activeSelf)
+			if (showShadow && shadow != null && (!shadow.activeSelf || isHidinfStarted))
 			{
-				StartCoroutine(ShadowShowing());
+				StartCoroutine("ShadowShowing");
 				// The backdrop is placed one unit behind the base window layer.
 				shadow.transform.position = new Vector3(0,0, windowLayer + 1);
 			}
-			else if (!showShadow && shadow != null){ StartCoroutine(ShadowHiding()); }
+			else if (!showShadow && shadow != null){ StartCoroutine("ShadowHiding"); }
 		}
 
 
@@ -514,8 +514,9 @@ namespace TimeManagerEngine
 		private IEnumerator ShadowShowing()
 		{
 			shadow.SetActive(true);
-			// StopCoroutine is given a new enumerator here, not the running one.
-			StopCoroutine(ShadowHiding());
+			// Stops a running fade-out by name, so it can neither undo this fade nor switch the
+			// backdrop off.
+			StopCoroutine("ShadowHiding");
 			isHidinfStarted = false;
 			shadowSprite = shadow.GetComponent<tk2dBaseSprite>();
 
@@ -540,7 +541,7 @@ namespace TimeManagerEngine
 			}
 
 			isHidinfStarted = true;
-			StopCoroutine(ShadowShowing());
+			StopCoroutine("ShadowShowing");
 			shadowSprite = shadow.GetComponent<tk2dBaseSprite>();
 			currShadowColor = shadowSprite.color;
 			while (!currShadowColor.a.Equals(minShadowAlpha))

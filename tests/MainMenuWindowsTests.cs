@@ -177,5 +177,28 @@ namespace TimeManagerEngine.Tests
 			windows.ShowWnd("SettingsPanel");
 			Assert.Equal(-100f, windows.transform.Find("SettingsPanel").position.z);
 		}
+
+		[Fact]
+		public void TheBackdropFollowsAWindowShownOrHiddenWhileItFades()
+		{
+			wqWindowManager windows = SlowSettings();
+			Run("click SettingsButton");
+			windows.HideWnd("SettingsPanel");
+			Run("wait 0.1");
+			windows.ShowWnd("SettingsPanel");
+			string look = Run("wait 1", "look");
+			Assert.Contains("windows: SettingsPanel", look);
+			Assert.DoesNotContain("BottomPanel/PlayButton", look.Substring(look.IndexOf("items:")));
+			Assert.Equal(0.4f, windows.shadow.GetComponent<tk2dSprite>().color.a);
+
+			Run("click OkButton");
+			windows.ShowWnd("SettingsPanel");
+			Run("wait 0.1");
+			windows.HideWnd("SettingsPanel");
+			look = Run("wait 1", "look").Replace("\r", "");
+			Assert.Contains("windows: \n", look);
+			Assert.Contains("1. button MainMenu/BottomPanel/PlayButton", look);
+			Assert.False(windows.shadow.activeSelf);
+		}
 	}
 }
