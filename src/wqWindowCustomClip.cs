@@ -247,15 +247,15 @@ namespace TimeManagerEngine
 				// Keeps the action panel at least 150 units below the top panel line by moving it
 				// to 210 below.
 				if ((ActionPanel.position.y + 150) > (TopPanelLine.position.y)) {
-					ActionPanel.transform.position = new Vector3 (ActionPanel.position.x, TopPanelLine.position.y - 210);
+					ActionPanel.transform.position = new Vector3 (ActionPanel.position.x, TopPanelLine.position.y - 210, ActionPanel.position.z);
 				}
 				// Checks the edges with a 3-unit margin, then moves the parent so the edge sits 30
 				// units inside the screen.
 				if (((transform.position.x - (background.dimensions.x / 2)) - 3) <= xMin) {
-					transform.parent.transform.position = new Vector3 (xMin + (background.dimensions.x / 2 + 30), transform.parent.transform.position.y);
+					transform.parent.transform.position = new Vector3 (xMin + (background.dimensions.x / 2 + 30), transform.parent.transform.position.y, transform.parent.transform.position.z);
 				}
 				if (((transform.position.x + (background.dimensions.x / 2)) + 3) >= xMax) {
-					transform.parent.transform.position = new Vector3 (xMax - (background.dimensions.x / 2 + 30), transform.parent.transform.position.y);
+					transform.parent.transform.position = new Vector3 (xMax - (background.dimensions.x / 2 + 30), transform.parent.transform.position.y, transform.parent.transform.position.z);
 				}
 			}
 		}
