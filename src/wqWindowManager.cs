@@ -222,7 +222,7 @@ namespace TimeManagerEngine
 			if (shadow != null && isNeedToHideShadow())
 			{
 				shadow.SetActive(false);
-				StartCoroutine(ShadowHiding());
+				StartCoroutine("ShadowHiding");
 			}
 		}
 
@@ -284,7 +284,7 @@ namespace TimeManagerEngine
 
 			if (shadow != null && isNeedToHideShadow())
 			{
-				StartCoroutine(ShadowHiding());
+				StartCoroutine("ShadowHiding");
 			}
 		}
 
@@ -347,7 +347,7 @@ namespace TimeManagerEngine
 
 			if (shadow != null && isNeedToHideShadow())
 			{
-				StartCoroutine(ShadowHiding());
+				StartCoroutine("ShadowHiding");
 			}
 		}
 
@@ -394,13 +394,13 @@ namespace TimeManagerEngine
 			toShowWndList.Add(wnd); 
 			currWindowLayer += offWindowLayer;
 
-			if (showShadow && shadow != null && !shadow.activeSelf)
+			if (showShadow && shadow != null && (!shadow.activeSelf || isHidinfStarted))
 			{
-				StartCoroutine(ShadowShowing());
+				StartCoroutine("ShadowShowing");
 				// The backdrop is placed one unit behind the base window layer.
 				shadow.transform.position = new Vector3(0,0, windowLayer + 1);
 			}
-			else if (!showShadow && shadow != null){ StartCoroutine(ShadowHiding()); }
+			else if (!showShadow && shadow != null){ StartCoroutine("ShadowHiding"); }
 		}
 
 
@@ -423,17 +423,20 @@ namespace TimeManagerEngine
 			currentWindow = null;
 
 			if (toHideWndList.Contains(wnd)) 					return;
-			// Hiding a window that is not yet shown just cancels its pending show.
+			// Hiding a window that is not yet shown cancels its pending show and gives back its layer
+			// slot; one whose show has started is queued to hide once its show animation ends.
 			if (!showedWndList.Contains(wnd)) 
 			{
 				if (toShowWndList.Contains(wnd))
 				{
 					toShowWndList.Remove(wnd);
+					if (wnd.IsHidden) currWindowLayer -= offWindowLayer;
+					else { wnd.IsAnimated = isAnimated; wnd.IsReverse = (isReverse && isNeedReverseAnims); toHideWndList.Add(wnd); }
 				}
 				return;
 			}
-			// A window still in its show animation cannot be hidden; the call is dropped, not
-			// queued.
+			// A shown window whose animation is still playing is left as it is; the call is
+			// dropped, not queued.
 			if (wnd.IsAnimatePlaying) 							return;
 
 			wnd.IsAnimated = isAnimated;
@@ -454,8 +457,13 @@ namespace TimeManagerEngine
 		// Скрыть все окна, которыми управляет менеджер
 		public void HideAll(bool isAnimated = true)
 		{
-			// Pending shows are dropped, not reversed, so windows that are already active mid-show
-			// stay active.
+			// Pending shows are dropped and give back their layer slots; a window whose show has
+			// started (and is not already hiding) is hidden with the shown ones.
+			foreach (wqWindow item in toShowWndList)
+			{
+				if (item.IsHidden || toHideWndList.Contains(item)) currWindowLayer -= offWindowLayer;
+				else showedWndList.Add(item);
+			}
 			toShowWndList.Clear();
 			foreach (wqWindow item in showedWndList)
 			{
@@ -506,8 +514,9 @@ namespace TimeManagerEngine
 		private IEnumerator ShadowShowing()
 		{
 			shadow.SetActive(true);
-			// StopCoroutine is given a new enumerator here, not the running one.
-			StopCoroutine(ShadowHiding());
+			// Stops a running fade-out by name, so it can neither undo this fade nor switch the
+			// backdrop off.
+			StopCoroutine("ShadowHiding");
 			isHidinfStarted = false;
 			shadowSprite = shadow.GetComponent<tk2dBaseSprite>();
 
@@ -532,7 +541,7 @@ namespace TimeManagerEngine
 			}
 
 			isHidinfStarted = true;
-			StopCoroutine(ShadowShowing());
+			StopCoroutine("ShadowShowing");
 			shadowSprite = shadow.GetComponent<tk2dBaseSprite>();
 			currShadowColor = shadowSprite.color;
 			while (!currShadowColor.a.Equals(minShadowAlpha))
