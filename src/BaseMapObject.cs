@@ -360,8 +360,8 @@ namespace TimeManagerEngine
             if (ObjectType == ObjectType.Obj_MagicTree || ObjectType == ObjectType.Obj_GardenTree || ObjectType == ObjectType.Obj_DeadTree || ObjectType == ObjectType.Obj_JackLantern)
 	            return;
 
-            // The obstacle range depends on the order of the ObjectType enum, from Obst_Wood_01 to
-            // Obst_StoneRock_02.
+            // The obstacle range depends on the order of the ObjectType enum, from Obst_Stone01 to
+            // Obst_Wood03.
             if (currentAction_passive == ActionType.Act_Obj_Build || currentAction_passive == ActionType.Act_Obj_Upgrade || (currentAction_passive == ActionType.Act_Obst_Remove && ObjectType >= ObjectType.Obst_Stone01 && ObjectType <= ObjectType.Obst_Wood03))
             {
                 effectPos = transform.position;
