@@ -211,11 +211,11 @@ namespace TimeManagerEngine
 
         protected override void UpdateMaterial()
         {
-            Renderer component = base.GetComponent<Renderer>();
+            Renderer meshRenderer = base.GetComponent<Renderer>();
             // Compares against sharedMaterial to avoid creating a material instance every rebuild.
-            if (component.sharedMaterial != base.collectionInst.spriteDefinitions[base.spriteId].materialInst)
+            if (meshRenderer.sharedMaterial != base.collectionInst.spriteDefinitions[base.spriteId].materialInst)
             {
-                component.material = base.collectionInst.spriteDefinitions[base.spriteId].materialInst;
+                meshRenderer.material = base.collectionInst.spriteDefinitions[base.spriteId].materialInst;
             }
         }
 
@@ -236,41 +236,40 @@ namespace TimeManagerEngine
         /// </summary>
         public override void ReshapeBounds(Vector3 dMin, Vector3 dMax)
         {
-            float num = 0.1f;
+            float minSizeInTexels = 0.1f;
             tk2dSpriteDefinition current = this.CurrentSprite;
-            Vector3 vector = new Vector3(Mathf.Abs(this._scale.x), Mathf.Abs(this._scale.y), Mathf.Abs(this._scale.z));
-            Vector3 vector2 = Vector3.Scale(current.untrimmedBoundsData[0], this._scale) - (0.5f * Vector3.Scale(current.untrimmedBoundsData[1], vector));
-            Vector3 b = (Vector3.Scale(current.untrimmedBoundsData[1], vector) + dMax) - dMin;
-            b.x /= current.untrimmedBoundsData[1].x;
-            b.y /= current.untrimmedBoundsData[1].y;
+            Vector3 oldAbsScale = new Vector3(Mathf.Abs(this._scale.x), Mathf.Abs(this._scale.y), Mathf.Abs(this._scale.z));
+            Vector3 oldMin = Vector3.Scale(current.untrimmedBoundsData[0], this._scale) - (0.5f * Vector3.Scale(current.untrimmedBoundsData[1], oldAbsScale));
+            Vector3 newAbsScale = (Vector3.Scale(current.untrimmedBoundsData[1], oldAbsScale) + dMax) - dMin;
+            newAbsScale.x /= current.untrimmedBoundsData[1].x;
+            newAbsScale.y /= current.untrimmedBoundsData[1].y;
             // Below a tenth of a texel the size is clamped back to the current scale so the sprite
             // cannot collapse or flip.
-            if ((current.untrimmedBoundsData[1].x * b.x) < (current.texelSize.x * num))
+            if ((current.untrimmedBoundsData[1].x * newAbsScale.x) < (current.texelSize.x * minSizeInTexels))
             {
-                if (b.x < vector.x)
+                if (newAbsScale.x < oldAbsScale.x)
                 {
                     dMin.x = 0f;
-                    b.x = vector.x;
+                    newAbsScale.x = oldAbsScale.x;
                 }
             }
-            if ((current.untrimmedBoundsData[1].y * b.y) < (current.texelSize.y * num))
+            if ((current.untrimmedBoundsData[1].y * newAbsScale.y) < (current.texelSize.y * minSizeInTexels))
             {
-                if (b.y < vector.y)
+                if (newAbsScale.y < oldAbsScale.y)
                 {
                     dMin.y = 0f;
-                    b.y = vector.y;
+                    newAbsScale.y = oldAbsScale.y;
                 }
             }
             // A zero axis scale yields a zero ratio instead of dividing by zero.
-            Vector3 vector4 = new Vector3( 
-                Mathf.Approximately(vector.x, 0f) ? 0f : (b.x / vector.x), 
-                Mathf.Approximately(vector.y, 0f) ? 0f : (b.y / vector.y));
-            Vector2 vector5 = vector4;
-            Vector3 vector6 = new Vector3(vector2.x * vector5.x, vector2.y * vector5.y);
-            Vector3 vector7 = ((dMin + vector2) - vector6);
-            vector7.z = 0f;
-            base.transform.position = base.transform.TransformPoint(vector7);
-            this.scale = new Vector3(this._scale.x * vector5.x, this._scale.y * vector5.y, this._scale.z);
+            Vector2 scaleRatio = new Vector2( 
+                Mathf.Approximately(oldAbsScale.x, 0f) ? 0f : (newAbsScale.x / oldAbsScale.x), 
+                Mathf.Approximately(oldAbsScale.y, 0f) ? 0f : (newAbsScale.y / oldAbsScale.y));
+            Vector3 newMin = new Vector3(oldMin.x * scaleRatio.x, oldMin.y * scaleRatio.y);
+            Vector3 localOffset = ((dMin + oldMin) - newMin);
+            localOffset.z = 0f;
+            base.transform.position = base.transform.TransformPoint(localOffset);
+            this.scale = new Vector3(this._scale.x * scaleRatio.x, this._scale.y * scaleRatio.y, this._scale.z);
         }
 
         protected void FixUVs()
@@ -341,14 +340,14 @@ namespace TimeManagerEngine
         protected override void SetPositions(Vector3[] positions, Vector3[] normals, Vector4[] tangents)
         {
             tk2dSpriteDefinition def = base.collectionInst.spriteDefinitions[base.spriteId];
-            int num = base.GetNumVertices();
-            for (int i = 0; i < num; i++)
+            int vertexCount = base.GetNumVertices();
+            for (int i = 0; i < vertexCount; i++)
             {
                 positions[i].x = def.positions[i].x * this._scale.x;
                 positions[i].y = def.positions[i].y * this._scale.y;
                 positions[i].z = def.positions[i].z * this._scale.z;
             }
-            if (num == 4)
+            if (vertexCount == 4)
             {
                 int[] indices = getIndices();
                 // Same crop as FixUVs but on positions. Example: x from 0 to 100 at fill 0.4
@@ -356,19 +355,19 @@ namespace TimeManagerEngine
                 positions[indices[1]] -= (positions[indices[1]] - positions[indices[0]]) * (1 - fillValue);
                 positions[indices[3]] -= (positions[indices[3]] - positions[indices[2]]) * (1 - fillValue);
             }
-            int num2 = def.normals.Length;
+            int normalCount = def.normals.Length;
             // Copied only when lengths match; otherwise the array is left as it is.
-            if (normals.Length == num2)
+            if (normals.Length == normalCount)
             {
-                for (int j = 0; j < num2; j++)
+                for (int j = 0; j < normalCount; j++)
                 {
                     normals[j] = def.normals[j];
                 }
             }
-            int num3 = def.tangents.Length;
-            if (tangents.Length == num3)
+            int tangentCount = def.tangents.Length;
+            if (tangents.Length == tangentCount)
             {
-                for (int k = 0; k < num3; k++)
+                for (int k = 0; k < tangentCount; k++)
                 {
                     tangents[k] = def.tangents[k];
                 }
@@ -376,7 +375,7 @@ namespace TimeManagerEngine
         }
 
         [ContextMenu("TEMP")]
-        public void temp()
+        public void MarkVertices()
         {
             for (int i = 0; i < mesh.vertices.Length; i++)
             {
