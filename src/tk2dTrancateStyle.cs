@@ -1,11 +1,7 @@
-using System;
-using UnityEngine;
-using Object = System.Object;
-
 namespace TimeManagerEngine
 {
     /// <summary> 
-    /// Specifies how to trancate a text so it fits specific size.
+    /// Specifies how to truncate a text so it fits a specific size.
     /// </summary>
     public enum tk2dTrancateStyle
     {
