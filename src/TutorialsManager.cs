@@ -63,7 +63,7 @@ namespace TimeManagerEngine
 					
 			if(desc != null)
 			{
-				implementation = (GameObject.Instantiate(desc.targetPrefab)as GameObject).GetComponent<TutorialImplementation>() as TutorialImplementation;
+				implementation = GameObject.Instantiate(desc.targetPrefab).GetComponent<TutorialImplementation>();
 
                 implementation.transform.parent = transform;
 			    implementation.transform.localPosition = new Vector3(0f, 0f, -10f);
