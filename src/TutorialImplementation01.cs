@@ -26,7 +26,7 @@ namespace TimeManagerEngine
         bool pitLock = false;
         bool unlockPit = false, stage8lock=true, stage2lock, obstacle1lock, stage5lock, stage5workerlock, stage6lock= false, stage7lock;
 
-        public Transform objectsManger, pit01, resource01, obstacle01, buildingArea01, mill, millResource, bull;
+        public Transform objectsManager, pit01, resource01, obstacle01, buildingArea01, mill, millResource, bull;
 
         protected override void Awake()
         {
@@ -39,7 +39,7 @@ namespace TimeManagerEngine
 
         IEnumerator Start()
         {
-            objectsManger = this.transform.parent.parent;
+            objectsManager = this.transform.parent.parent;
 			cachedHouse = null;
 			while (cachedHouse == null)
 			{
@@ -92,17 +92,17 @@ namespace TimeManagerEngine
             // built.
             if (stage6lock)
             {
-                bool flag = false;
-                for (int i = 0; i < objectsManger.childCount; i++)
+                bool millFound = false;
+                for (int i = 0; i < objectsManager.childCount; i++)
                 {
-                    if(objectsManger.GetChild(i).name.Contains("Mill_01"))
+                    if(objectsManager.GetChild(i).name.Contains("Mill_01"))
                     {
-                        mill = objectsManger.GetChild(i).transform;
-                        flag = true;
+                        mill = objectsManager.GetChild(i);
+                        millFound = true;
                         stage6lock = false;
                     }
                 }
-                if (flag)
+                if (millFound)
                 {
                     Next();
                 }
@@ -112,11 +112,11 @@ namespace TimeManagerEngine
             // resource child.
             if (!stage7lock)
             {
-                for (int i = 0; i < objectsManger.childCount; i++)
+                for (int i = 0; i < objectsManager.childCount; i++)
                 {
-                    if (objectsManger.GetChild(i).name.Contains("Mill_01"))
+                    if (objectsManager.GetChild(i).name.Contains("Mill_01"))
                     {
-                        mill = objectsManger.GetChild(i).transform;
+                        mill = objectsManager.GetChild(i);
                         stage7lock = true;
                         stage8lock = false;
                     }
