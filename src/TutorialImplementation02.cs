@@ -12,7 +12,7 @@ namespace TimeManagerEngine
     public class TutorialImplementation02 : TutorialImplementation
     {
         int resourcesPicked;
-        int resourcedPicked2;
+        int resourcesPicked2;
         House cachedHouse;
         Worker cachedWorker;
         BuildingArea cachedBuildingArea;
@@ -38,7 +38,7 @@ namespace TimeManagerEngine
             base.Awake();
             cachedWorkerEventAssociated = false;
             resourcesPicked = 0;
-            resourcedPicked2 = 0;
+            resourcesPicked2 = 0;
             returnedToHomeCount = 0;
         }
 
@@ -353,8 +353,8 @@ namespace TimeManagerEngine
         private void HandleRes2Clicked(tk2dUIItem btn)
         {
             ObjButton_Clicked(btn);
-            resourcedPicked2++;
-            if (resourcedPicked2 == 2)
+            resourcesPicked2++;
+            if (resourcesPicked2 == 2)
             {
                 HideCurrent();
                 StartCoroutine(WaitAllWorkersArrive());
