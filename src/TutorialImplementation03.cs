@@ -23,17 +23,17 @@ namespace TimeManagerEngine
         int countResClick = 0;
         public Transform UIBlockerobj;
         public Transform UIBlockers;
-        public Transform obstcale01;
-        public Transform obstcale02;
+        public Transform obstacle01;
+        public Transform obstacle02;
         public Transform timeBar;
         public Transform arrowTut01;
-        public tk2dUICamera cameras;
+        public tk2dUICamera uiCamera;
         public Transform arrow01;
 
         public GameObject eatStep03;
         public GameObject woodStep04;
         public GameObject woodStep05;
-        public bool lockd;
+        public bool launched;
         public bool locked = false;
         protected override void Awake()
         {
@@ -60,8 +60,8 @@ namespace TimeManagerEngine
 
             // Indexes are sibling positions under the parent of the tutorials manager, so
             // reordering those children changes which objects these stages point at.
-            obstcale01 = getObjectInObjectManager(34);
-            obstcale02 = getObjectInObjectManager(42);
+            obstacle01 = getObjectInObjectManager(34);
+            obstacle02 = getObjectInObjectManager(42);
 
             // Assumes the first camera found has this exact child hierarchy; any change to the UI
             // tree breaks the lookup.
@@ -70,7 +70,7 @@ namespace TimeManagerEngine
             // The arrow is placed relative to the time bar; Update repositions it with a different
             // x offset while it stays active.
             arrowTut01.transform.position = new Vector3(timeBar.transform.position.x + 130, timeBar.transform.position.y - 430);
-            cameras = FindObjectOfType<tk2dUICamera>();
+            uiCamera = FindObjectOfType<tk2dUICamera>();
             // Blocks and then unblocks right away, so the tutorial begins with the blocker child
             // switched off.
             UIBlock(-1);
@@ -102,14 +102,14 @@ namespace TimeManagerEngine
         }
         private void Update()
         {
-            if (!lockd){
-                // Runs once: lockd is set in the same branch, so the launch happens on the first
+            if (!launched){
+                // Runs once: launched is set in the same branch, so the launch happens on the first
                 // frame the game has started.
                 if (FindObjectOfType<GameLogicManager>().gameStart)
                 {
-                    lockd = true;
-                    arrow01 = (cameras).transform.GetChild(3).GetChild(0).GetChild(5).transform;
-                    (cameras).transform.GetChild(3).GetChild(0).GetChild(5).gameObject.SetActive(true);
+                    launched = true;
+                    arrow01 = uiCamera.transform.GetChild(3).GetChild(0).GetChild(5);
+                    uiCamera.transform.GetChild(3).GetChild(0).GetChild(5).gameObject.SetActive(true);
                     // Complexity 0 hides the arrow and skips straight past the first stage.
                     if (PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].complexity == 0)
                     {
@@ -222,7 +222,7 @@ namespace TimeManagerEngine
             UIBlock(-1);
             // Clicks obstacle 02 now and obstacle 01 after 0.02 seconds, so the two simulated
             // clicks happen on different frames.
-            Next(); obstcale02.GetComponent<tk2dUIItem>().SimulateClick(); StartCoroutine(TimeToClick());
+            Next(); obstacle02.GetComponent<tk2dUIItem>().SimulateClick(); StartCoroutine(TimeToClick());
         }
         public void OnResButton_Clicked(tk2dUIItem btn)
         {
@@ -280,7 +280,7 @@ namespace TimeManagerEngine
         IEnumerator TimeToClick()
         {
             yield return new WaitForSeconds(0.02f);
-            obstcale01.GetComponent<tk2dUIItem>().SimulateClick();
+            obstacle01.GetComponent<tk2dUIItem>().SimulateClick();
         }
     }
 }
