@@ -10,7 +10,7 @@ namespace TimeManagerEngine
             base.Awake();
             // Any one of the restored types below advances the stage, so the order of restores
             // drives the stage sequence.
-            wqLocalSingletonBehaviour<GameLogicManager>.I.event_afterObjectCreated += HandleRestoreObject;
+            GameLogicManager.I.event_afterObjectCreated += HandleRestoreObject;
             // Removed in OnDestroy like the restore handler, as the player outlives the scene.
             Player.I.event_resourcesAmountChanged += OnResourcesAmountChangedHandler;
         }
@@ -22,7 +22,7 @@ namespace TimeManagerEngine
         {
             HideCurrent();
             ObjButton_Clicked(btn);
-            wqLocalSingletonBehaviour<GameGUIManager>.I.UIBlockerSetActive(false);
+            GameGUIManager.I.UIBlockerSetActive(false);
         }
 
         bool isHumoristHouseRestored;
@@ -30,12 +30,12 @@ namespace TimeManagerEngine
         {
             HideCurrent();
             ObjButton_Clicked(btn);
-            wqLocalSingletonBehaviour<GameGUIManager>.I.UIBlockerSetActive(false);
+            GameGUIManager.I.UIBlockerSetActive(false);
         }
         public void OnTutorialButton_ClickedFromHumoristHouse2(tk2dUIItem btn)
         {
             HideCurrent();
-            wqLocalSingletonBehaviour<GameGUIManager>.I.UIBlockerSetActive(false);
+            GameGUIManager.I.UIBlockerSetActive(false);
         }
         bool isSawmillRestored;
         public void OnTutorialButton_ClickedFromSawmill(tk2dUIItem btn)
@@ -99,8 +99,8 @@ namespace TimeManagerEngine
 
         void OnDestroy()
         {
-            if (wqLocalSingletonBehaviour<GameLogicManager>.Inited)
-                wqLocalSingletonBehaviour<GameLogicManager>.I.event_afterObjectCreated -= HandleRestoreObject;
+            if (GameLogicManager.Inited)
+                GameLogicManager.I.event_afterObjectCreated -= HandleRestoreObject;
             Player.I.event_resourcesAmountChanged -= OnResourcesAmountChangedHandler;
         }
     }

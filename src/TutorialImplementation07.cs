@@ -9,7 +9,7 @@ namespace TimeManagerEngine
             base.Awake();
             // A near-zero cooldown makes the speed boost usable almost right away for this
             // tutorial.
-            wqLocalSingletonBehaviour<BoostsManager>.I.boosts[BoostsManager.BoostType.MovementSpeed].RemainingCooldownTime = 0.1f;
+            BoostsManager.I.boosts[BoostsManager.BoostType.MovementSpeed].RemainingCooldownTime = 0.1f;
         }
 
         private bool firstStep = true;
@@ -25,7 +25,7 @@ namespace TimeManagerEngine
         {
             // A coefficient different from 1 means the speed boost is active; the stage advances
             // once.
-            if (firstStep && wqLocalSingletonBehaviour<BoostsManager>.I.MovementSpeedCoeff != 1f)
+            if (firstStep && BoostsManager.I.MovementSpeedCoeff != 1f)
             {
                 HideCurrent();
                 Next();

@@ -23,8 +23,8 @@ namespace TimeManagerEngine
             Label_Mobile.SetActive(false);
             // Each created gremlin advances the stage; the destroyed handler only clears the
             // reference so Update stops tracking.
-            wqLocalSingletonBehaviour<EnemyManager>.Instance.gremlinWasCreated_event += OnGremlinWasCreatedHandler;
-            wqLocalSingletonBehaviour<EnemyManager>.Instance.gremlinWasDestroied_event += OnGremlinWasDestroyedHandler;
+            EnemyManager.Instance.gremlinWasCreated_event += OnGremlinWasCreatedHandler;
+            EnemyManager.Instance.gremlinWasDestroied_event += OnGremlinWasDestroyedHandler;
         }
         private void Start()
         {
@@ -34,10 +34,10 @@ namespace TimeManagerEngine
         }
         void OnDestroy()
         {
-            if (wqLocalSingletonBehaviour<EnemyManager>.Inited)
+            if (EnemyManager.Inited)
             {
-                wqLocalSingletonBehaviour<EnemyManager>.Instance.gremlinWasCreated_event -= OnGremlinWasCreatedHandler;
-                wqLocalSingletonBehaviour<EnemyManager>.Instance.gremlinWasDestroied_event -= OnGremlinWasDestroyedHandler;
+                EnemyManager.Instance.gremlinWasCreated_event -= OnGremlinWasCreatedHandler;
+                EnemyManager.Instance.gremlinWasDestroied_event -= OnGremlinWasDestroyedHandler;
             }
         }
         void OnGremlinWasCreatedHandler(Gremlin obj)

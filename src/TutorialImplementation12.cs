@@ -15,20 +15,20 @@ namespace TimeManagerEngine
         void OnEnable()
         {
             gremlinWasCreatedHandlerCalled = false;
-            wqLocalSingletonBehaviour<EnemyManager>.I.gremlinWasCreated_event += GremlinWasCreated_handler;
+            EnemyManager.I.gremlinWasCreated_event += GremlinWasCreated_handler;
             // Next is subscribed directly, so every destroyed gremlin advances a stage while this
             // is enabled.
-            wqLocalSingletonBehaviour<EnemyManager>.I.gremlinWasDestroied_event += Next;
+            EnemyManager.I.gremlinWasDestroied_event += Next;
         }
         void OnDisable()
         {
             // The created handler unsubscribes itself, so removal here is needed only if it never
             // ran.
-            if (!gremlinWasCreatedHandlerCalled && wqLocalSingletonBehaviour<EnemyManager>.Inited)
-                wqLocalSingletonBehaviour<EnemyManager>.I.gremlinWasCreated_event -= GremlinWasCreated_handler;
+            if (!gremlinWasCreatedHandlerCalled && EnemyManager.Inited)
+                EnemyManager.I.gremlinWasCreated_event -= GremlinWasCreated_handler;
 
-            if (wqLocalSingletonBehaviour<EnemyManager>.Inited)
-                wqLocalSingletonBehaviour<EnemyManager>.I.gremlinWasDestroied_event -= Next;
+            if (EnemyManager.Inited)
+                EnemyManager.I.gremlinWasDestroied_event -= Next;
         }
 
         /// <summary>
@@ -37,21 +37,21 @@ namespace TimeManagerEngine
         public override void Launch()
         {
             arrow.gameObject.SetActive(false);
-            wqLocalSingletonBehaviour<GameGUIManager>.I.UIBlockerSetActive(false);
+            GameGUIManager.I.UIBlockerSetActive(false);
             tip.gameObject.SetActive(false);
 
             TimerPanel timer = FindObjectOfType<TimerPanel>();
             if (timer)
                 timer.PauseTimer = false;
 
-            wqLocalSingletonBehaviour<BoostsManager>.I.event_boostUsed += Handleevent_boostUsed;
+            BoostsManager.I.event_boostUsed += Handleevent_boostUsed;
         }
 
         private void GremlinWasCreated_handler(Gremlin gremlin)
         {
             gremlinWasCreatedHandlerCalled = true;
-            wqLocalSingletonBehaviour<GameGUIManager>.I.UIBlockerSetActive(true);
-            wqLocalSingletonBehaviour<EnemyManager>.I.gremlinWasCreated_event -= GremlinWasCreated_handler;
+            GameGUIManager.I.UIBlockerSetActive(true);
+            EnemyManager.I.gremlinWasCreated_event -= GremlinWasCreated_handler;
             arrow.gameObject.SetActive(true);
             tip.gameObject.SetActive(true);
 
@@ -72,7 +72,7 @@ namespace TimeManagerEngine
         public void OnActionOKButton_Clicked(tk2dUIItem btn)
         {
             HideCurrent();
-            wqLocalSingletonBehaviour<GameGUIManager>.I.UIBlockerSetActive(false);
+            GameGUIManager.I.UIBlockerSetActive(false);
         }
 
         public void HideGremlinTutorial()
@@ -87,7 +87,7 @@ namespace TimeManagerEngine
             {
                 // The first ready boost raises the counter and launches, once however many are
                 // ready in the same frame.
-                foreach (BoostsManager.Boost boost in wqLocalSingletonBehaviour<BoostsManager>.I.boosts.Values)
+                foreach (BoostsManager.Boost boost in BoostsManager.I.boosts.Values)
                 {
                     if (boost.isReadyToUse)
                     {
@@ -102,8 +102,8 @@ namespace TimeManagerEngine
         private void Handleevent_boostUsed(BoostsManager.BoostType boostType)
         {
             Next();
-            wqLocalSingletonBehaviour<GameGUIManager>.I.UIBlockerSetActive(false);
-            wqLocalSingletonBehaviour<BoostsManager>.I.event_boostUsed -= Handleevent_boostUsed;
+            GameGUIManager.I.UIBlockerSetActive(false);
+            BoostsManager.I.event_boostUsed -= Handleevent_boostUsed;
         }
     }
 }

@@ -7,7 +7,7 @@ namespace TimeManagerEngine
         void OnEnable()
         {
             // Removed in OnDisable, so a hidden tutorial does not advance.
-            wqLocalSingletonBehaviour<EnemyManager>.I.gremlinWasDestroied_event += Next;
+            EnemyManager.I.gremlinWasDestroied_event += Next;
             
         }
 
@@ -16,14 +16,14 @@ namespace TimeManagerEngine
 
         void OnDisable()
         {
-            if (wqLocalSingletonBehaviour<EnemyManager>.Inited)
-                wqLocalSingletonBehaviour<EnemyManager>.I.gremlinWasDestroied_event -= Next;
+            if (EnemyManager.Inited)
+                EnemyManager.I.gremlinWasDestroied_event -= Next;
         }
 
  
         public override void Launch()
         {
-            wqLocalSingletonBehaviour<GameGUIManager>.I.UIBlockerSetActive(false);
+            GameGUIManager.I.UIBlockerSetActive(false);
 
             TimerPanel timer = FindObjectOfType<TimerPanel>();
             if (timer)
@@ -33,21 +33,21 @@ namespace TimeManagerEngine
         public void OnActionOKButton_Clicked(tk2dUIItem btn)
         {
             HideCurrent();
-            wqLocalSingletonBehaviour<GameGUIManager>.I.UIBlockerSetActive(false);
+            GameGUIManager.I.UIBlockerSetActive(false);
         }
 
         void Update()
         {
             if (!isUsedBonus)
             {
-                foreach (BoostsManager.Boost boost in wqLocalSingletonBehaviour<BoostsManager>.I.boosts.Values)
+                foreach (BoostsManager.Boost boost in BoostsManager.I.boosts.Values)
                 {
                     // Launches and subscribes once, on the first frame the boost is ready.
                     if (boost.type == BoostsManager.BoostType.WorkSpeed && boost.isReadyToUse && !isLaunched)
                     {
                         isLaunched = true;
                         base.Launch();
-                        wqLocalSingletonBehaviour<BoostsManager>.I.event_boostUsed += Handleevent_boostUsed;
+                        BoostsManager.I.event_boostUsed += Handleevent_boostUsed;
                     }
                 }
             }
@@ -60,8 +60,8 @@ namespace TimeManagerEngine
             {
                 isUsedBonus = true;
                 HideCurrent();
-                wqLocalSingletonBehaviour<GameGUIManager>.I.UIBlockerSetActive(false);
-                wqLocalSingletonBehaviour<BoostsManager>.I.event_boostUsed -= Handleevent_boostUsed;
+                GameGUIManager.I.UIBlockerSetActive(false);
+                BoostsManager.I.event_boostUsed -= Handleevent_boostUsed;
             }
         }
     }
