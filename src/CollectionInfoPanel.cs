@@ -17,7 +17,7 @@ namespace TimeManagerEngine
         [SerializeField] private LocalizationItem Title, Description;
 
         /// <summary>
-        /// Each size list must hold at least two objects; ChandgeSize indexes [0] and [1] without
+        /// Each size list must hold at least two objects; ChangeSize indexes [0] and [1] without
         /// checks.
         /// </summary>
         public List<GameObject> bigsizeList;
@@ -33,93 +33,93 @@ namespace TimeManagerEngine
             // Places the panel 200 world units below the clicked item, keeping its x.
             transform.position = new Vector2(objects[0].position.x, objects[0].position.y - 200);
             SetText("collinfopanel_title_09", "collinfopanel_description_09");
-            ChandgeSize();
+            ChangeSize();
         }
 
         public void ShowInfo_item1()
         {
             transform.position = new Vector2(objects[1].position.x, objects[1].position.y - 200);
             SetText("collinfopanel_title_08", "collinfopanel_description_08");
-            ChandgeSize();
+            ChangeSize();
         }
         
         public void ShowInfo_item2()
         {
             transform.position = new Vector2(objects[2].position.x, objects[2].position.y - 200);
             SetText("collinfopanel_title_02", "collinfopanel_description_02");
-            ChandgeSize();
+            ChangeSize();
         }
         public void ShowInfo_item3()
         {
             transform.position = new Vector2(objects[3].position.x, objects[3].position.y - 200);
             SetText("collinfopanel_title_07", "collinfopanel_description_07");
-            ChandgeSize();
+            ChangeSize();
         }
         public void ShowInfo_item4()
         {
             transform.position = new Vector2(objects[4].position.x, objects[4].position.y - 200);
             SetText("collinfopanel_title_11", "collinfopanel_description_11");
-            ChandgeSize();
+            ChangeSize();
         }
         public void ShowInfo_item5()
         {
             transform.position = new Vector2(objects[5].position.x, objects[5].position.y - 200);
             SetText("collinfopanel_title_10", "collinfopanel_description_10");
-            ChandgeSize();
+            ChangeSize();
         }
         public void ShowInfo_item6()
         {
             transform.position = new Vector2(objects[6].position.x, objects[6].position.y - 200);
             SetText("collinfopanel_title_12", "collinfopanel_description_12");
             // Items 6 and 12 use the big frame; every other item uses the standard one.
-            ChandgeSize("big");
+            ChangeSize("big");
         }
         
         public void ShowInfo_item7()
         {
             transform.position = new Vector2(objects[7].position.x, objects[7].position.y - 200);
             SetText("collinfopanel_title_01", "collinfopanel_description_01");
-            ChandgeSize();
+            ChangeSize();
         }
         public void ShowInfo_item8()
         {
             transform.position = new Vector2(objects[8].position.x, objects[8].position.y - 200);
             SetText("collinfopanel_title_05", "collinfopanel_description_05");
-            ChandgeSize();
+            ChangeSize();
         }
         public void ShowInfo_item9()
         {
             // Item 9 is shifted 20 units right, unlike the others.
             transform.position = new Vector2(objects[9].position.x+20, objects[9].position.y - 200);
             SetText("collinfopanel_title_06", "collinfopanel_description_06");
-            ChandgeSize();
+            ChangeSize();
         }
         public void ShowInfo_item10()
         {
             transform.position = new Vector2(objects[10].position.x, objects[10].position.y - 200);
             SetText("collinfopanel_title_13" , "collinfopanel_description_13");
-            ChandgeSize();
+            ChangeSize();
         }
 
         public void ShowInfo_item11()
         {
             transform.position = new Vector2(objects[11].position.x, objects[11].position.y - 200);
             SetText("collinfopanel_title_03" , "collinfopanel_description_03");
-            ChandgeSize();
+            ChangeSize();
         }
 
         public void ShowInfo_item12()
         {
             transform.position = new Vector2(objects[12].position.x, objects[12].position.y - 200);
             SetText("collinfopanel_title_14" , "collinfopanel_description_14");
-            ChandgeSize("big");
+            ChangeSize("big");
         }
 
         public void ShowInfo_item13()
         {
             transform.position = new Vector2(objects[13].position.x, objects[13].position.y - 200);
             SetText("collinfopanel_title_04" , "collinfopanel_description_04");
-            ChandgeSize();
+            ChangeSize();
         }
         /// <summary>
         /// Sets both string ids before refreshing, because the refresh reads stringId; the bool
@@ -137,7 +137,7 @@ namespace TimeManagerEngine
         /// "big" shows the big frame, "medium" hides both frames, and any other value falls back to
         /// the standard frame.
         /// </summary>
-        private void ChandgeSize(string type)
+        private void ChangeSize(string type)
         {
             switch (type)
             {
@@ -163,9 +163,9 @@ namespace TimeManagerEngine
         }
 
         /// <summary>
-        /// Same result as ChandgeSize with the default case: standard frame on, big frame off.
+        /// Same result as ChangeSize with the default case: standard frame on, big frame off.
         /// </summary>
-        private void ChandgeSize()
+        private void ChangeSize()
         {
             bigsizeList[0].SetActive(false);
             bigsizeList[1].SetActive(false);
