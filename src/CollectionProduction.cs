@@ -179,8 +179,7 @@ namespace TimeManagerEngine
             if (destroyed) {
                 return;
             }
-            ObjectType obType = type;
-            GameObject soundAssetPrefab = ObjectsManager.I.GetPrefab(obType);
+            GameObject productPrefab = ObjectsManager.I.GetPrefab(type);
             Vector3 pos;
             if (!Mathf.Approximately (spawnPoint.x, 0) || !Mathf.Approximately (spawnPoint.y, 0) || !Mathf.Approximately (spawnPoint.z, 0)) {
                 pos = transform.position + spawnPoint;
@@ -189,15 +188,15 @@ namespace TimeManagerEngine
                 pos = workPoints.RandomElement().visualPoint.position;
             }
             pos.z -= 9.5f;
-            var tmp = (GameObject)Instantiate(soundAssetPrefab, pos, Quaternion.identity);
-            tmp.transform.parent = transform;
-            product = tmp.GetComponent<BaseObject>();
+            GameObject productObject = Instantiate(productPrefab, pos, Quaternion.identity);
+            productObject.transform.parent = transform;
+            product = productObject.GetComponent<BaseObject>();
 
             // Derives the id from the instance hash; Abs keeps it non-negative except for
             // int.MinValue.
-            product.ObjectID = Mathf.Abs(tmp.GetHashCode());
+            product.ObjectID = Mathf.Abs(productObject.GetHashCode());
             product.ObjectPathPoint = this.ObjectPathPoint;
-            product.Init(obType);
+            product.Init(type);
             // A humorist doubles the product reward, mirroring the speed boost.
             if (m_CurrentHumorist != null) {
                 product.RewardMultiplier = 2;
