@@ -317,17 +317,17 @@ namespace TimeManagerEngine
         {
             if (FullSizePanel.active)
             {
-                float wigth = Display.main.renderingWidth;
+                float width = Display.main.renderingWidth;
                 float height = Display.main.renderingHeight;
 
                 // About 16:9 (1920/1080 ≈ 1.78) and wider leans the canvas toward width matching.
-                if (wigth / height >= 1.7f)
+                if (width / height >= 1.7f)
                 {
                     GetComponent<CanvasScaler>().matchWidthOrHeight = 0.3f;
                 }
                 // Between 1.35 and 1.7 (16:10 = 1.6) uses 0.46; at 1.35 or below the full-size
                 // view keeps the previous match value.
-                if (wigth / height < 1.7f && wigth / height > 1.35f)
+                if (width / height < 1.7f && width / height > 1.35f)
                 {
                     GetComponent<CanvasScaler>().matchWidthOrHeight = 0.46f;
                 }
@@ -340,10 +340,10 @@ namespace TimeManagerEngine
 
             if (MainPanel.active)
             {
-                float wigth = (Display.main.renderingWidth);
+                float width = Display.main.renderingWidth;
                 float height = Display.main.renderingHeight;
 
-                if (wigth / height >= 1.7f)
+                if (width / height >= 1.7f)
                 {
                     image1.localScale = new Vector3(1f, 1f, 1f);
                     image2.localScale = new Vector3(1f, 1f, 1f);
@@ -366,7 +366,7 @@ namespace TimeManagerEngine
                     text5.localScale = new Vector3(1f, 1f, 1f);
                 }
 
-                if (wigth / height < 1.7f && wigth / height > 1.35f)
+                if (width / height < 1.7f && width / height > 1.35f)
                 {
                     image1.localScale = new Vector3(1f, 1f, 1f);
                     image2.localScale = new Vector3(1f, 1f, 1f);
@@ -392,7 +392,7 @@ namespace TimeManagerEngine
                 // Near 4:3 (1024/768 ≈ 1.33) the cards are stretched wide and flattened while the
                 // text is counter-scaled, 0.7 × 1.5 ≈ 1 and 1.39 × 0.75 ≈ 1, so captions keep
                 // roughly their shape.
-                if (wigth / height <= 1.35)
+                if (width / height <= 1.35)
                 {
                     minResolution = true;
                     image1.localScale = new Vector3(1.5f, 0.75f, 1f);

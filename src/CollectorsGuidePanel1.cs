@@ -68,26 +68,26 @@ namespace TimeManagerEngine
         {
             if (FullSizePanel.active)
             {
-                float wigth = Display.main.renderingWidth;
+                float width = Display.main.renderingWidth;
                 float height = Display.main.renderingHeight;
 
-                Debug.Log("wigth " + wigth);
+                Debug.Log("wigth " + width);
                 Debug.Log("height " + height);
-                Debug.Log("   " + (wigth / height));
+                Debug.Log("   " + (width / height));
 
-                if (wigth / height >= 1.7f)
+                if (width / height >= 1.7f)
                 {
                     Debug.Log("16/9");
-                    Debug.Log("Screen.currentResolution.width / Screen.currentResolution.height " + wigth / height);
+                    Debug.Log("Screen.currentResolution.width / Screen.currentResolution.height " + width / height);
                     GetComponent<CanvasScaler>().matchWidthOrHeight = 0.3f;
 
                 }
                 // Ratios of 1.35 or below leave matchWidthOrHeight as it was in the full-size
                 // view.
-                if (wigth / height < 1.7f && wigth / height > 1.35f)
+                if (width / height < 1.7f && width / height > 1.35f)
                 {
                     Debug.Log("16/10");
-                    Debug.Log("Screen.currentResolution.width / Screen.currentResolution.height " + wigth / height);
+                    Debug.Log("Screen.currentResolution.width / Screen.currentResolution.height " + width / height);
                     GetComponent<CanvasScaler>().matchWidthOrHeight = 0.46f;
                 }
             }
@@ -98,17 +98,17 @@ namespace TimeManagerEngine
 
             if (MainPanel.active)
             {
-                float wigth = (Display.main.renderingWidth);
+                float width = Display.main.renderingWidth;
                 float height = Display.main.renderingHeight;
 
-                Debug.Log("wigth " + wigth);
+                Debug.Log("wigth " + width);
                 Debug.Log("height " + height);
-                Debug.Log("   " + (wigth / height));
+                Debug.Log("   " + (width / height));
 
-                if (wigth / height >= 1.7f)
+                if (width / height >= 1.7f)
                 {
                     Debug.Log("16/9");
-                    Debug.Log("Screen.currentResolution.width / Screen.currentResolution.height " + wigth / height);
+                    Debug.Log("Screen.currentResolution.width / Screen.currentResolution.height " + width / height);
                     image1.localScale = new Vector3(1f, 1f, 1f);
                     image2.localScale = new Vector3(1f, 1f, 1f);
                     image3.localScale = new Vector3(1f, 1f, 1f);
@@ -130,10 +130,10 @@ namespace TimeManagerEngine
                     text5.localScale = new Vector3(1f, 1f, 1f);
                 }
 
-                if (wigth / height < 1.7f && wigth / height > 1.35f)
+                if (width / height < 1.7f && width / height > 1.35f)
                 {
                     Debug.Log("16/10");
-                    Debug.Log("Screen.currentResolution.width / Screen.currentResolution.height " + wigth / height);
+                    Debug.Log("Screen.currentResolution.width / Screen.currentResolution.height " + width / height);
                     image1.localScale = new Vector3(1f, 1f, 1f);
                     image2.localScale = new Vector3(1f, 1f, 1f);
                     image3.localScale = new Vector3(1f, 1f, 1f);
@@ -157,10 +157,10 @@ namespace TimeManagerEngine
 
                 // Near 4:3 the text scale roughly cancels the image stretch (0.7 × 1.5, 1.39 ×
                 // 0.75).
-                if (wigth / height <= 1.35)
+                if (width / height <= 1.35)
                 {
                     Debug.Log("4/3");
-                    Debug.Log("Screen.currentResolution.width / Screen.currentResolution.height " + wigth / height);
+                    Debug.Log("Screen.currentResolution.width / Screen.currentResolution.height " + width / height);
                     minResolution = true;
                     image1.localScale = new Vector3(1.5f, 0.75f, 1f);
                     image2.localScale = new Vector3(1.5f, 0.75f, 1f);
