@@ -84,8 +84,8 @@ namespace TimeManagerEngine
 			// PathInfo.
 			path = new PathInfo(path);
 			endPos = path[path.Count - 1].PointPosition + BaseMoveableObject.WorkersLayer;
-			float num = Vector3.Distance(base.transform.position, path[1].PointPosition + BaseMoveableObject.WorkersLayer);
-			float num2 = Vector3.Distance(path[0].PointPosition + BaseMoveableObject.WorkersLayer, path[1].PointPosition + BaseMoveableObject.WorkersLayer);
+			float distToNextPoint = Vector3.Distance(base.transform.position, path[1].PointPosition + BaseMoveableObject.WorkersLayer);
+			float firstSegmentLength = Vector3.Distance(path[0].PointPosition + BaseMoveableObject.WorkersLayer, path[1].PointPosition + BaseMoveableObject.WorkersLayer);
 			// Synthetic points with ID -1 never become ObjectPathPoint, so the current node is
 			// always a real graph node.
 			if (path[0].PointID != -1)
@@ -179,12 +179,12 @@ namespace TimeManagerEngine
 						path.RemoveAt(0);
 						// The angle is the heading from +Y in degrees, with its sign taken from x.
 						// For example, a direction of (1,0) gives +90 and (-1,0) gives -90.
-						float num3 = Mathf.Acos(Vector3.Dot(direction, Vector3.up)) * 57.29578f;
+						float angle = Mathf.Acos(Vector3.Dot(direction, Vector3.up)) * 57.29578f;
 						if (direction.x < 0f)
 						{
-							num3 *= -1f;
+							angle *= -1f;
 						}
-						this.modelTransfrom.localEulerAngles = new Vector3(0f, num3, 0f);
+						this.modelTransfrom.localEulerAngles = new Vector3(0f, angle, 0f);
 					}
 					else
 					{
@@ -242,8 +242,8 @@ namespace TimeManagerEngine
 			this.PlayAnimation(ActionType.Act_None, null);
 			path = new PathInfo(path);
 			endPos = path[path.Count - 1].PointPosition + BaseMoveableObject.WorkersLayer;
-			float num = Vector3.Distance(base.transform.position, path[1].PointPosition + BaseMoveableObject.WorkersLayer);
-			float num2 = Vector3.Distance(path[0].PointPosition + BaseMoveableObject.WorkersLayer, path[1].PointPosition + BaseMoveableObject.WorkersLayer);
+			float distToNextPoint = Vector3.Distance(base.transform.position, path[1].PointPosition + BaseMoveableObject.WorkersLayer);
+			float firstSegmentLength = Vector3.Distance(path[0].PointPosition + BaseMoveableObject.WorkersLayer, path[1].PointPosition + BaseMoveableObject.WorkersLayer);
 			if (path[0].PointID != -1)
 			{
 				this.ObjectPathPoint = path[0];
@@ -322,12 +322,12 @@ namespace TimeManagerEngine
 						}
 						direction.Normalize();
 						path.RemoveAt(0);
-						float num3 = Mathf.Acos(Vector3.Dot(direction, Vector3.up)) * 57.29578f;
+						float angle = Mathf.Acos(Vector3.Dot(direction, Vector3.up)) * 57.29578f;
 						if (direction.x < 0f)
 						{
-							num3 *= -1f;
+							angle *= -1f;
 						}
-						this.modelTransfrom.localEulerAngles = new Vector3(0f, num3, 0f);
+						this.modelTransfrom.localEulerAngles = new Vector3(0f, angle, 0f);
 					}
 					else
 					{
@@ -381,12 +381,12 @@ namespace TimeManagerEngine
 			vector.z = BaseMoveableObject.WorkersLayer.z;
 			vector -= base.transform.position;
 			vector.Normalize();
-			float num = Mathf.Acos(Vector3.Dot(vector, Vector3.up)) * 57.29578f;
+			float angle = Mathf.Acos(Vector3.Dot(vector, Vector3.up)) * 57.29578f;
 			if (vector.x < 0f)
 			{
-				num *= -1f;
+				angle *= -1f;
 			}
-			this.modelTransfrom.localEulerAngles = new Vector3(0f, num, 0f);
+			this.modelTransfrom.localEulerAngles = new Vector3(0f, angle, 0f);
 		}
 
 		// Token: 0x060010C2 RID: 4290 RVA: 0x0001343B File Offset: 0x0001163B
@@ -478,9 +478,9 @@ namespace TimeManagerEngine
 		}
 
 		// Token: 0x060010CC RID: 4300 RVA: 0x000135F0 File Offset: 0x000117F0
-		public void SetPause(bool move)
+		public void SetPause(bool pause)
 		{
-			this.isRunPaused = move;
+			this.isRunPaused = pause;
 		}
 
 		// Token: 0x060010CD RID: 4301 RVA: 0x000135F9 File Offset: 0x000117F9
