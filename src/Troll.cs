@@ -73,7 +73,7 @@ namespace TimeManagerEngine
 		// Token: 0x06000FC7 RID: 4039 RVA: 0x00012440 File Offset: 0x00010640
 		private void ChangeAnimationCondition()
 		{
-			this.yawn_condtion = 3.0;
+			this.yawn_condition = 3.0;
 			this.yawn_plus = 1.0;
 			// These two object types wait up to 5.22 s between clips; all other types wait at most
 			// 0.38 s.
@@ -93,19 +93,19 @@ namespace TimeManagerEngine
 			{
 				// Exact double comparison holds because yawn_time only moves in whole steps of 1.0
 				// from 0.0.
-				string clipName = (this.yawn_time == this.yawn_condtion) ? "Troll_yawn_left" : "Troll_stand_left";
+				string clipName = (this.yawn_time == this.yawn_condition) ? "Troll_yawn_left" : "Troll_stand_left";
 				base.StartCoroutine(this.PlayAnimDelay(UnityEngine.Random.Range(0f, this.yawn_delay), clipName));
 				Debug.Log(clipName ?? "");
 			}
 			else if (this.additionalInfo_2 == 1)
 			{
-				string clipName2 = (this.yawn_time == this.yawn_condtion) ? "Troll_yawn_right" : "Troll_stand_right";
-				base.StartCoroutine(this.PlayAnimDelay(UnityEngine.Random.Range(0f, this.yawn_delay), clipName2));
-				Debug.Log(clipName2 ?? "");
+				string clipName = (this.yawn_time == this.yawn_condition) ? "Troll_yawn_right" : "Troll_stand_right";
+				base.StartCoroutine(this.PlayAnimDelay(UnityEngine.Random.Range(0f, this.yawn_delay), clipName));
+				Debug.Log(clipName ?? "");
 			}
 			// The counter runs 0,1,2,3 and then goes back to 0, so every fourth clip chosen is a
 			// yawn and the other three are stand clips.
-			this.yawn_time = ((this.yawn_time != this.yawn_condtion) ? (this.yawn_time + this.yawn_plus) : 0.0);
+			this.yawn_time = ((this.yawn_time != this.yawn_condition) ? (this.yawn_time + this.yawn_plus) : 0.0);
 		}
 
 		// Token: 0x0400104E RID: 4174
@@ -125,7 +125,7 @@ namespace TimeManagerEngine
 		private MeshRenderer render;
 
 		// Token: 0x04001053 RID: 4179
-		private double yawn_condtion;
+		private double yawn_condition;
 
 		// Token: 0x04001054 RID: 4180
 		private double yawn_plus;
