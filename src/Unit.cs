@@ -112,12 +112,12 @@ namespace TimeManagerEngine
             aPath.Add(p);
         }
 
-        public virtual void StartRunToWorkObject(BaseObject objTowork)
+        public virtual void StartRunToWorkObject(BaseObject objToWork)
         {
             // Cancels any pending delayed return home so it cannot interrupt the new job.
             Schedule.RemoveAction(RunToHouse);
             animationRelatedObjects.Do(a => a.SetActive(false));
-            this.target = objTowork;
+            this.target = objToWork;
             this.curPath = GetPathToObject(this.target);
             RunToWorkObject(() => OnWorkObjectReached());
         }

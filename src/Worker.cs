@@ -72,7 +72,7 @@ namespace TimeManagerEngine
 		/// <summary>
 		/// Refreshes the quest target before each job, since quest objects can appear after Start.
 		/// </summary>
-		public override void StartRunToWorkObject(BaseObject objTowork)
+		public override void StartRunToWorkObject(BaseObject objToWork)
 		{			
             if ((objectsManager != null) && objectsManager.QuestObjectContains)
             {         
@@ -81,12 +81,12 @@ namespace TimeManagerEngine
                 questObject = objectsManager.questObject[0];
             }
 
-            CheckWorkObject(objTowork);
+            CheckWorkObject(objToWork);
 
 			ico_res.gameObject.SetActive(false);
 			bag.SetActive(false);
 		
-			base.StartRunToWorkObject(objTowork);
+			base.StartRunToWorkObject(objToWork);
 		}
 		#endregion
 
@@ -584,20 +584,20 @@ namespace TimeManagerEngine
 		}
 
         #endregion
-		public void RunToQuestObject(int idResourse)
+		public void RunToQuestObject(int idResource)
 		{
-			RunToQuestObject(objectsManager.GetQuestObject(idResourse));
+			RunToQuestObject(objectsManager.GetQuestObject(idResource));
 		}
 		#region quest
 
         /// <summary>
         /// Only obstacles are checked. Any other object leaves questobj and questico as they were.
         /// </summary>
-        private void CheckWorkObject(BaseObject objTowork)
+        private void CheckWorkObject(BaseObject objToWork)
         {
-            if(objTowork.gameObject.GetComponent<Obstacle>() != null)
+            if(objToWork.gameObject.GetComponent<Obstacle>() != null)
             {
-                switch (objTowork.gameObject.GetComponent<Obstacle>().ObjectType)
+                switch (objToWork.gameObject.GetComponent<Obstacle>().ObjectType)
                 {
 				case ObjectType.Obst_Coil:
                         questobj = true;
