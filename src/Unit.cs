@@ -368,9 +368,9 @@ namespace TimeManagerEngine
             }
             while (GetComponent<Worker>().questResourceList.Count > 0)
             {
-                string args = GetComponent<Worker>().questResourceList[GetComponent<Worker>().questResourceList.Count - 1];
-                objectQuest.GetComponent<QuestObject>().AddComponent(args);
-                objectQuest.GetComponent<QuestObject>().componentsOpenList.Add(args);
+                string resourceName = GetComponent<Worker>().questResourceList[GetComponent<Worker>().questResourceList.Count - 1];
+                objectQuest.GetComponent<QuestObject>().AddComponent(resourceName);
+                objectQuest.GetComponent<QuestObject>().componentsOpenList.Add(resourceName);
                 GetComponent<Worker>().questResourceList.RemoveAt(GetComponent<Worker>().questResourceList.Count - 1);
                 resourceQuestItemListUse = true;
             }
