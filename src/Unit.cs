@@ -332,7 +332,7 @@ namespace TimeManagerEngine
         /// Same as RunToQuestHouse but reports whether the run started; it does not check for a
         /// stun.
         /// </summary>
-        protected virtual bool RunToQuestHouses()
+        protected virtual bool TryRunToQuestHouse()
         {
 
             curPath = GetPathToObject(objectQuest);

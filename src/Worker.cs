@@ -149,7 +149,7 @@ namespace TimeManagerEngine
             // even when this job was not a quest obstacle.
             if (questobj || (questResourceList != null && questResourceList.Count > 0))
             {
-                if (RunToQuestHouses())
+                if (TryRunToQuestHouse())
                 {
                     // Clears the flag so a later delivery round in Delivery() does not pop a
                     // second entry for the same pickup.
@@ -204,7 +204,7 @@ namespace TimeManagerEngine
                 if (questResourceList.Count == 1)
                 {
                     yield return new WaitForSeconds(3f);
-					if (RunToQuestHouses())
+					if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -229,7 +229,7 @@ namespace TimeManagerEngine
                 if (questResourceList.Count == 2)
                 {
                     yield return new WaitForSeconds(2f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -254,7 +254,7 @@ namespace TimeManagerEngine
                 if (questResourceList.Count == 3)
                 {
                     yield return new WaitForSeconds(2f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -276,7 +276,7 @@ namespace TimeManagerEngine
 					yield return new WaitForSeconds(2f);
                     // This second try clears the flag but removes no entry, so a successful
                     // delivery here leaves the list unchanged.
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -300,7 +300,7 @@ namespace TimeManagerEngine
                 if (questResourceList.Count == 4)
                 {
                     yield return new WaitForSeconds(3f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -320,7 +320,7 @@ namespace TimeManagerEngine
                         }
                     }
 					yield return new WaitForSeconds(3f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -340,7 +340,7 @@ namespace TimeManagerEngine
                         }
                     }
 					yield return new WaitForSeconds(3f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -360,7 +360,7 @@ namespace TimeManagerEngine
                         }
                     }
 					yield return new WaitForSeconds(3f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
