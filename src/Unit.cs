@@ -163,7 +163,7 @@ namespace TimeManagerEngine
             if (target is QuestObject)
             {
                 if (target.ObjectType == ObjectType.Obj_powerhouse && target.GetComponent<QuestObject>().state == QuestObject.State.stage3)
-                    currReward.AddResources(GameLogicManager.I.GetSpecialReward(27, 1));
+                    currReward.AddResources(GameLogicManager.I.GetSpecialReward((int)ResourceType.Res_Electro, 1));
             }
 
             if (target.ObjectType == ObjectType.Obst_Metalcoil || target.ObjectType == ObjectType.Obst_Barrel || target.ObjectType == ObjectType.Obst_Scrapmetal ||

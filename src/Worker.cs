@@ -654,25 +654,25 @@ namespace TimeManagerEngine
         {
             switch (i)
             {
-            case 0: 
+            case (int)ResourceType.Res_Food: 
                 return "res_food";
-            case 1: 
+            case (int)ResourceType.Res_Wood: 
                 return "res_wood";
-            case 2: 
+            case (int)ResourceType.Res_Stone: 
                 return "res_stone";
-            case 3: 
+            case (int)ResourceType.Res_Gem: 
                 return "res_gem";
-                case 23:
+                case (int)ResourceType.Res_Coil:
                     return "res_coil";
-                case 24:
+                case (int)ResourceType.Res_Barrel:
                     return "res_barrel";
-                case 25:
+                case (int)ResourceType.Res_Cart:
                     return "res_cart";
-                case 26:
+                case (int)ResourceType.Res_Scrapmetal:
                     return "res_scrapmetal";
-                case 27:
+                case (int)ResourceType.Res_Electro:
                     return "res_electro";
-                case 28:
+                case (int)ResourceType.Res_Metalcoil:
                     return "res_metalcoil";
             default: 
                 return "res_empty";
