@@ -13,9 +13,9 @@ using UnityEngine;
         /// Claims the building only when no other humorist already holds it, so the first one to
         /// enter keeps it.
         /// </summary>
-        private void OnTriggerEnter(Collider _productionBuilding)
+        private void OnTriggerEnter(Collider other)
         {
-            target = _productionBuilding.gameObject.GetComponent<ProductionBuilding>();
+            target = other.gameObject.GetComponent<ProductionBuilding>();
             if (target == null)
                 return;
 
@@ -25,9 +25,9 @@ using UnityEngine;
         /// <summary>
         /// Releases the building only if this unit is the one holding it.
         /// </summary>
-        private void OnTriggerExit(Collider _productionBuilding)
+        private void OnTriggerExit(Collider other)
         {
-            target = _productionBuilding.gameObject.GetComponent<ProductionBuilding>();
+            target = other.gameObject.GetComponent<ProductionBuilding>();
             if (target == null)
                 return;
 
