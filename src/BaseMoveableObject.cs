@@ -7,11 +7,8 @@ using elrorel;
 
 namespace TimeManagerEngine
 {
-	// Token: 0x020001AA RID: 426
 	public class BaseMoveableObject : BaseObject
 	{
-		// Token: 0x17000196 RID: 406
-		// (get) Token: 0x060010B9 RID: 4281 RVA: 0x00013318 File Offset: 0x00011518
 		protected float curRunSpeed
 		{
 			get
@@ -34,13 +31,11 @@ namespace TimeManagerEngine
 			}
 		}
 
-		// Token: 0x060010BA RID: 4282 RVA: 0x00013370 File Offset: 0x00011570
 		protected virtual PathInfo GetPathToObject(BaseObject obj)
 		{
 			return this.GetPathToPoint(obj.ObjectPathPoint);
 		}
 
-		// Token: 0x060010BB RID: 4283 RVA: 0x0001337E File Offset: 0x0001157E
 		protected virtual PathInfo GetPathToPoint(PathPoint point)
 		{
 			// The first graph point is swapped for a synthetic point with ID -1 at the current
@@ -59,7 +54,6 @@ namespace TimeManagerEngine
 			return pathInfo;
 		}
 
-		// Token: 0x060010BC RID: 4284 RVA: 0x000133BC File Offset: 0x000115BC
 		protected void StartRunToObject(Action callback, PathInfo path, BaseObject obj)
 		{
 			// Only one run can be active at a time; starting a new run stops the old one where it
@@ -72,7 +66,6 @@ namespace TimeManagerEngine
 			base.StartCoroutine(this.curRunCoroutine);
 		}
 
-		// Token: 0x060010BD RID: 4285 RVA: 0x000133EC File Offset: 0x000115EC
 		protected IEnumerator RunToObject(Action callback, PathInfo path, BaseObject obj)
 		{
 			Vector3 direction = Vector3.zero;
@@ -221,7 +214,6 @@ namespace TimeManagerEngine
 			yield break;
 		}
 
-		// Token: 0x060010BE RID: 4286 RVA: 0x00013408 File Offset: 0x00011608
 		protected void StartRunToQuestObject(Action callback, PathInfo path, BaseObject obj, BaseObject objhouse)
 		{
 			if (this.curRunCoroutine != null)
@@ -232,7 +224,6 @@ namespace TimeManagerEngine
 			base.StartCoroutine(this.curRunCoroutine);
 		}
 
-		// Token: 0x060010BF RID: 4287 RVA: 0x000149BC File Offset: 0x00012BBC
 		protected IEnumerator RunToQuestObject(Action callback, PathInfo path, BaseObject obj, BaseObject objhouse)
 		{
 			Vector3 direction = Vector3.zero;
@@ -358,7 +349,6 @@ namespace TimeManagerEngine
 			yield break;
 		}
 
-		// Token: 0x060010C0 RID: 4288 RVA: 0x0001343B File Offset: 0x0001163B
 		private IEnumerator CheckObstacleRemoved(Obstacle targetObstacle)
 		{
 			// This polls once per frame and has no timeout, so the runner waits for as long as the
@@ -372,7 +362,6 @@ namespace TimeManagerEngine
 			yield break;
 		}
 
-		// Token: 0x060010C1 RID: 4289 RVA: 0x00013454 File Offset: 0x00011654
 		protected void LookAt(Vector3 pos)
 		{
 			Vector3 vector = pos;
@@ -389,13 +378,11 @@ namespace TimeManagerEngine
 			this.modelTransfrom.localEulerAngles = new Vector3(0f, angle, 0f);
 		}
 
-		// Token: 0x060010C2 RID: 4290 RVA: 0x0001343B File Offset: 0x0001163B
 		protected virtual void SetPosition(Vector3 pos)
 		{
 			base.transform.position = pos;
 		}
 
-		// Token: 0x060010C3 RID: 4291 RVA: 0x000134E1 File Offset: 0x000116E1
 		protected virtual void PlayAnimation(ActionType action, string animName = null)
 		{
 			this.ResetAnimationRelatedObjects();
@@ -405,12 +392,10 @@ namespace TimeManagerEngine
 			this.CallSoundAccordingToAnimation(animName);
 		}
 
-		// Token: 0x060010C4 RID: 4292 RVA: 0x0000398E File Offset: 0x00001B8E
 		protected virtual void CallSoundAccordingToAnimation(string animName)
 		{
 		}
 
-		// Token: 0x060010C5 RID: 4293 RVA: 0x00013516 File Offset: 0x00011716
 		public float GetAnimationSpeed(string animName)
 		{
 			// Names are hashed as "Base Layer." plus the name, so they must match the state names
@@ -418,13 +403,11 @@ namespace TimeManagerEngine
 			return this.GetAnimationSpeed(Animator.StringToHash("Base Layer." + animName));
 		}
 
-		// Token: 0x060010C6 RID: 4294 RVA: 0x0001352E File Offset: 0x0001172E
 		public float GetAnimationSpeed(AnimatorStateInfo anim)
 		{
 			return this.GetAnimationSpeed(anim.fullPathHash);
 		}
 
-		// Token: 0x060010C7 RID: 4295 RVA: 0x0001353C File Offset: 0x0001173C
 		public virtual float GetAnimationSpeed(int animNameHash)
 		{
 			// For units, Run follows the movement boost, idle is fixed at 0.5, and any other state
@@ -447,12 +430,10 @@ namespace TimeManagerEngine
 			return BaseMoveableObject.DefaultAnimatorSpeed;
 		}
 
-		// Token: 0x060010C8 RID: 4296 RVA: 0x0000398E File Offset: 0x00001B8E
 		protected virtual void ResetAnimationRelatedObjects()
 		{
 		}
 
-		// Token: 0x060010C9 RID: 4297 RVA: 0x000135B9 File Offset: 0x000117B9
 		protected virtual string GetAnimationNameAndEnableObjects(ActionType action, string animName = null)
 		{
 			if (!string.IsNullOrEmpty(animName))
@@ -464,64 +445,49 @@ namespace TimeManagerEngine
 			return "Run";
 		}
 
-		// Token: 0x060010CA RID: 4298 RVA: 0x000135CD File Offset: 0x000117CD
 		protected virtual void Start()
 		{
 			this.isRunPaused = false;
 		}
 
-		// Token: 0x060010CB RID: 4299 RVA: 0x000135D6 File Offset: 0x000117D6
 		public void SetVisibleCharacterModel(bool val)
 		{
 			this.modelTransfrom.gameObject.SetActive(val);
 			this.modelShadow.SetActive(val);
 		}
 
-		// Token: 0x060010CC RID: 4300 RVA: 0x000135F0 File Offset: 0x000117F0
 		public void SetPause(bool pause)
 		{
 			this.isRunPaused = pause;
 		}
 
-		// Token: 0x060010CD RID: 4301 RVA: 0x000135F9 File Offset: 0x000117F9
 		public void ContinueRunAnimation()
 		{
 			this.isRunContinued = true;
 		}
 
-		// Token: 0x04001131 RID: 4401
 		[Header("BaseMoveableObject Fields")]
 		public Transform modelTransfrom;
 
-		// Token: 0x04001132 RID: 4402
 		public GameObject modelShadow;
 
-		// Token: 0x04001133 RID: 4403
 		public Animator animator;
 
-		// Token: 0x04001134 RID: 4404
 		public static readonly Vector3 WorkersLayer = new Vector3(0f, 0f, 200f);
 
-		// Token: 0x04001135 RID: 4405
 		protected static readonly float RunSpeed = 500f;
 
-		// Token: 0x04001136 RID: 4406
 		protected static readonly float DefaultAnimatorSpeed = 1.75f;
 
-		// Token: 0x04001137 RID: 4407
 		protected IEnumerator curRunCoroutine;
 
-		// Token: 0x04001138 RID: 4408
 		[HideInInspector]
 		public BaseObject target;
 
-		// Token: 0x04001139 RID: 4409
 		protected bool isRunPaused;
 
-		// Token: 0x0400113A RID: 4410
 		protected bool isRunContinued;
 
-		// Token: 0x0400113B RID: 4411
 		protected PathInfo curPath = new PathInfo();
 	}
 }

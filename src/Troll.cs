@@ -6,10 +6,8 @@ using elrorel;
 
 namespace TimeManagerEngine
 {
-	// Token: 0x0200017F RID: 383
 	public class Troll : BaseMapObject
 	{
-		// Token: 0x06000FC2 RID: 4034 RVA: 0x00012310 File Offset: 0x00010510
 		public override void Init(ObjectType objType)
 		{
 			base.Init(objType);
@@ -35,7 +33,6 @@ namespace TimeManagerEngine
 			this.animator.AnimationCompleted += this.PlayNextClip;
 		}
 
-		// Token: 0x06000FC3 RID: 4035 RVA: 0x000123C0 File Offset: 0x000105C0
 		public override bool DeInit(bool destroy, float destroyDelay)
 		{
 			this.animator.AnimationCompleted -= this.PlayNextClip;
@@ -45,7 +42,6 @@ namespace TimeManagerEngine
 			return base.DeInit(destroy, destroyDelay);
 		}
 
-		// Token: 0x06000FC4 RID: 4036 RVA: 0x000123F1 File Offset: 0x000105F1
 		private IEnumerator DeathEffect(float delay)
 		{
 			yield return new WaitForSeconds(delay);
@@ -54,7 +50,6 @@ namespace TimeManagerEngine
 			yield break;
 		}
 
-		// Token: 0x06000FC5 RID: 4037 RVA: 0x00012407 File Offset: 0x00010607
 		private IEnumerator PlayAnimDelay(float delay, string clipName)
 		{
 			yield return new WaitForSeconds(delay);
@@ -62,7 +57,6 @@ namespace TimeManagerEngine
 			yield break;
 		}
 
-		// Token: 0x06000FC6 RID: 4038 RVA: 0x0001241F File Offset: 0x0001061F
 		public void PlayDeathAnim()
 		{
 			base.GetComponent<Collider>().enabled = false;
@@ -70,7 +64,6 @@ namespace TimeManagerEngine
 			base.StopAllCoroutines();
 		}
 
-		// Token: 0x06000FC7 RID: 4039 RVA: 0x00012440 File Offset: 0x00010640
 		private void ChangeAnimationCondition()
 		{
 			this.yawn_condition = 3.0;
@@ -85,7 +78,6 @@ namespace TimeManagerEngine
 			this.yawn_delay = UnityEngine.Random.Range(0.035f, 0.38f);
 		}
 
-		// Token: 0x06000FC8 RID: 4040 RVA: 0x00012540 File Offset: 0x00010740
 		private void PlayNextClip(tk2dSpriteAnimator _animator, tk2dSpriteAnimationClip _clip)
 		{
 			Debug.Log(" T " + this.yawn_time + " P " + this.yawn_plus);
@@ -108,29 +100,21 @@ namespace TimeManagerEngine
 			this.yawn_time = ((this.yawn_time != this.yawn_condition) ? (this.yawn_time + this.yawn_plus) : 0.0);
 		}
 
-		// Token: 0x0400104E RID: 4174
 		public tk2dSpriteAnimator animator;
 
-		// Token: 0x0400104F RID: 4175
 		private readonly Vector3 spriteOffset = new Vector3(0f, 0f, -50f);
 
-		// Token: 0x04001050 RID: 4176
 		private string oldanimationname = "Troll_stand_left";
 
-		// Token: 0x04001051 RID: 4177
 		private double yawn_time;
 
-		// Token: 0x04001052 RID: 4178
 		[SerializeField]
 		private MeshRenderer render;
 
-		// Token: 0x04001053 RID: 4179
 		private double yawn_condition;
 
-		// Token: 0x04001054 RID: 4180
 		private double yawn_plus;
 
-		// Token: 0x04001055 RID: 4181
 		private float yawn_delay;
 	}
 }
