@@ -112,12 +112,12 @@ namespace TimeManagerEngine
             aPath.Add(p);
         }
 
-        public virtual void StartRunToWorkObject(BaseObject objTowork)
+        public virtual void StartRunToWorkObject(BaseObject objToWork)
         {
             // Cancels any pending delayed return home so it cannot interrupt the new job.
             Schedule.RemoveAction(RunToHouse);
             animationRelatedObjects.Do(a => a.SetActive(false));
-            this.target = objTowork;
+            this.target = objToWork;
             this.curPath = GetPathToObject(this.target);
             RunToWorkObject(() => OnWorkObjectReached());
         }
@@ -163,7 +163,7 @@ namespace TimeManagerEngine
             if (target is QuestObject)
             {
                 if (target.ObjectType == ObjectType.Obj_powerhouse && target.GetComponent<QuestObject>().state == QuestObject.State.stage3)
-                    currReward.AddResources(GameLogicManager.I.GetSpecialReward(27, 1));
+                    currReward.AddResources(GameLogicManager.I.GetSpecialReward((int)ResourceType.Res_Electro, 1));
             }
 
             if (target.ObjectType == ObjectType.Obst_Metalcoil || target.ObjectType == ObjectType.Obst_Barrel || target.ObjectType == ObjectType.Obst_Scrapmetal ||
@@ -332,7 +332,7 @@ namespace TimeManagerEngine
         /// Same as RunToQuestHouse but reports whether the run started; it does not check for a
         /// stun.
         /// </summary>
-        protected virtual bool RunToQuestHouses()
+        protected virtual bool TryRunToQuestHouse()
         {
 
             curPath = GetPathToObject(objectQuest);
@@ -368,9 +368,9 @@ namespace TimeManagerEngine
             }
             while (GetComponent<Worker>().questResourceList.Count > 0)
             {
-                string args = GetComponent<Worker>().questResourceList[GetComponent<Worker>().questResourceList.Count - 1];
-                objectQuest.GetComponent<QuestObject>().AddComponent(args);
-                objectQuest.GetComponent<QuestObject>().componentsOpenList.Add(args);
+                string resourceName = GetComponent<Worker>().questResourceList[GetComponent<Worker>().questResourceList.Count - 1];
+                objectQuest.GetComponent<QuestObject>().AddComponent(resourceName);
+                objectQuest.GetComponent<QuestObject>().componentsOpenList.Add(resourceName);
                 GetComponent<Worker>().questResourceList.RemoveAt(GetComponent<Worker>().questResourceList.Count - 1);
                 resourceQuestItemListUse = true;
             }

@@ -72,7 +72,7 @@ namespace TimeManagerEngine
 		/// <summary>
 		/// Refreshes the quest target before each job, since quest objects can appear after Start.
 		/// </summary>
-		public override void StartRunToWorkObject(BaseObject objTowork)
+		public override void StartRunToWorkObject(BaseObject objToWork)
 		{			
             if ((objectsManager != null) && objectsManager.QuestObjectContains)
             {         
@@ -81,12 +81,12 @@ namespace TimeManagerEngine
                 questObject = objectsManager.questObject[0];
             }
 
-            CheckWorkObject(objTowork);
+            CheckWorkObject(objToWork);
 
 			ico_res.gameObject.SetActive(false);
 			bag.SetActive(false);
 		
-			base.StartRunToWorkObject(objTowork);
+			base.StartRunToWorkObject(objToWork);
 		}
 		#endregion
 
@@ -149,7 +149,7 @@ namespace TimeManagerEngine
             // even when this job was not a quest obstacle.
             if (questobj || (questResourceList != null && questResourceList.Count > 0))
             {
-                if (RunToQuestHouses())
+                if (TryRunToQuestHouse())
                 {
                     // Clears the flag so a later delivery round in Delivery() does not pop a
                     // second entry for the same pickup.
@@ -204,7 +204,7 @@ namespace TimeManagerEngine
                 if (questResourceList.Count == 1)
                 {
                     yield return new WaitForSeconds(3f);
-					if (RunToQuestHouses())
+					if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -229,7 +229,7 @@ namespace TimeManagerEngine
                 if (questResourceList.Count == 2)
                 {
                     yield return new WaitForSeconds(2f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -254,7 +254,7 @@ namespace TimeManagerEngine
                 if (questResourceList.Count == 3)
                 {
                     yield return new WaitForSeconds(2f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -276,7 +276,7 @@ namespace TimeManagerEngine
 					yield return new WaitForSeconds(2f);
                     // This second try clears the flag but removes no entry, so a successful
                     // delivery here leaves the list unchanged.
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -300,7 +300,7 @@ namespace TimeManagerEngine
                 if (questResourceList.Count == 4)
                 {
                     yield return new WaitForSeconds(3f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -320,7 +320,7 @@ namespace TimeManagerEngine
                         }
                     }
 					yield return new WaitForSeconds(3f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -340,7 +340,7 @@ namespace TimeManagerEngine
                         }
                     }
 					yield return new WaitForSeconds(3f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -360,7 +360,7 @@ namespace TimeManagerEngine
                         }
                     }
 					yield return new WaitForSeconds(3f);
-                    if (RunToQuestHouses())
+                    if (TryRunToQuestHouse())
                     {
                         if (questResourceList != null && questResourceList.Count > 0 && resourceQuestItemListUse == true)
                         {
@@ -584,20 +584,20 @@ namespace TimeManagerEngine
 		}
 
         #endregion
-		public void RunToQuestObject(int idResourse)
+		public void RunToQuestObject(int idResource)
 		{
-			RunToQuestObject(objectsManager.GetQuestObject(idResourse));
+			RunToQuestObject(objectsManager.GetQuestObject(idResource));
 		}
 		#region quest
 
         /// <summary>
         /// Only obstacles are checked. Any other object leaves questobj and questico as they were.
         /// </summary>
-        private void CheckWorkObject(BaseObject objTowork)
+        private void CheckWorkObject(BaseObject objToWork)
         {
-            if(objTowork.gameObject.GetComponent<Obstacle>() != null)
+            if(objToWork.gameObject.GetComponent<Obstacle>() != null)
             {
-                switch (objTowork.gameObject.GetComponent<Obstacle>().ObjectType)
+                switch (objToWork.gameObject.GetComponent<Obstacle>().ObjectType)
                 {
 				case ObjectType.Obst_Coil:
                         questobj = true;
@@ -654,25 +654,25 @@ namespace TimeManagerEngine
         {
             switch (i)
             {
-            case 0: 
+            case (int)ResourceType.Res_Food: 
                 return "res_food";
-            case 1: 
+            case (int)ResourceType.Res_Wood: 
                 return "res_wood";
-            case 2: 
+            case (int)ResourceType.Res_Stone: 
                 return "res_stone";
-            case 3: 
+            case (int)ResourceType.Res_Gem: 
                 return "res_gem";
-                case 23:
+                case (int)ResourceType.Res_Coil:
                     return "res_coil";
-                case 24:
+                case (int)ResourceType.Res_Barrel:
                     return "res_barrel";
-                case 25:
+                case (int)ResourceType.Res_Cart:
                     return "res_cart";
-                case 26:
+                case (int)ResourceType.Res_Scrapmetal:
                     return "res_scrapmetal";
-                case 27:
+                case (int)ResourceType.Res_Electro:
                     return "res_electro";
-                case 28:
+                case (int)ResourceType.Res_Metalcoil:
                     return "res_metalcoil";
             default: 
                 return "res_empty";
