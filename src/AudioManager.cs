@@ -272,7 +272,7 @@ namespace TimeManagerEngine
                 // Fades the running track down to silence before switching; skipped on the first
                 // track, when nothing is playing yet.
                 if (currentPlayingMusicClip != null)
-                    yield return StartCoroutine(MusicFadeIn());
+                    yield return StartCoroutine(MusicFadeOut());
                 while (true)
                 {
                     // Включение музыкального трека.
@@ -280,21 +280,20 @@ namespace TimeManagerEngine
                     {
                         currentPlayingMusicClip = cachedAudioClipEntities[musicId];
                         musicSource.clip = currentPlayingMusicClip.TargetAudioClip;
-                        // The new track starts silent and MusicFadeOut then raises it to the
+                        // The new track starts silent and MusicFadeIn then raises it to the
                         // target volume.
                         musicSource.volume = 0f;
                         musicSource.Play();
                     }
 
-                    // Despite its name, MusicFadeOut raises the volume and MusicFadeIn lowers it.
-                    yield return StartCoroutine(MusicFadeOut());
+                    yield return StartCoroutine(MusicFadeIn());
 
                     // Проигрывание песни.
                     yield return new WaitForSeconds(currentPlayingMusicClip.TargetAudioClip.length - FADE_TIME_SECONDS * 2);
 
                     // Waits the clip length minus both fades, so fade-up, play and fade-down
                     // together span about one clip length, e.g. a 60 s clip waits 58 s.
-                    yield return StartCoroutine(MusicFadeIn());
+                    yield return StartCoroutine(MusicFadeOut());
                 }
             }
             // Branches are checked one after another, so the branch that applies is the first
@@ -310,7 +309,7 @@ namespace TimeManagerEngine
                     }
 
                     if (currentPlayingMusicClip != null)
-                        yield return StartCoroutine(MusicFadeIn());
+                        yield return StartCoroutine(MusicFadeOut());
                     while (true)
                     {
                         // Включение музыкального трека.
@@ -322,12 +321,12 @@ namespace TimeManagerEngine
                             musicSource.Play();
                         }
 
-                        yield return StartCoroutine(MusicFadeOut());
+                        yield return StartCoroutine(MusicFadeIn());
 
                         // Проигрывание песни.
                         yield return new WaitForSeconds(currentPlayingMusicClip.TargetAudioClip.length - FADE_TIME_SECONDS * 2);
 
-                        yield return StartCoroutine(MusicFadeIn());
+                        yield return StartCoroutine(MusicFadeOut());
                     }
                 }
             }
@@ -342,7 +341,7 @@ namespace TimeManagerEngine
                 }
 
                 if (currentPlayingMusicClip != null)
-                    yield return StartCoroutine(MusicFadeIn());
+                    yield return StartCoroutine(MusicFadeOut());
                 while (true)
                 {
                     // Включение музыкального трека.
@@ -354,12 +353,12 @@ namespace TimeManagerEngine
                         musicSource.Play();
                     }
 
-                    yield return StartCoroutine(MusicFadeOut());
+                    yield return StartCoroutine(MusicFadeIn());
 
                     // Проигрывание песни.
                     yield return new WaitForSeconds(currentPlayingMusicClip.TargetAudioClip.length - FADE_TIME_SECONDS * 2);
 
-                    yield return StartCoroutine(MusicFadeIn());
+                    yield return StartCoroutine(MusicFadeOut());
                 }
             }
             // Covers leaving the game scene for the map or the main menu.
@@ -372,7 +371,7 @@ namespace TimeManagerEngine
                 }
 
                 if (currentPlayingMusicClip != null)
-                    yield return StartCoroutine(MusicFadeIn());
+                    yield return StartCoroutine(MusicFadeOut());
                 while (true)
                 {
                     // Включение музыкального трека.
@@ -384,12 +383,12 @@ namespace TimeManagerEngine
                         musicSource.Play();
                     }
 
-                    yield return StartCoroutine(MusicFadeOut());
+                    yield return StartCoroutine(MusicFadeIn());
 
                     // Проигрывание песни.
                     yield return new WaitForSeconds(currentPlayingMusicClip.TargetAudioClip.length - FADE_TIME_SECONDS * 2);
 
-                    yield return StartCoroutine(MusicFadeIn());
+                    yield return StartCoroutine(MusicFadeOut());
                 }
             }
         }
@@ -408,7 +407,7 @@ namespace TimeManagerEngine
                     // Stops the single-track coroutine before taking over the music source, so two
                     // loops never drive it together.
                     StopCoroutine(musicCoroutine);
-                    yield return StartCoroutine(MusicFadeIn());
+                    yield return StartCoroutine(MusicFadeOut());
                     musicCoroutine = null;
                 }
 
@@ -445,12 +444,12 @@ namespace TimeManagerEngine
                         musicSource.volume = 0f;
                         musicSource.Play();
 
-                        yield return StartCoroutine(MusicFadeOut());
+                        yield return StartCoroutine(MusicFadeIn());
 
                         // Проигрывание песни.
                         yield return new WaitForSeconds(currentPlayingMusicClip.TargetAudioClip.length - FADE_TIME_SECONDS * 2);
 
-                        yield return StartCoroutine(MusicFadeIn());
+                        yield return StartCoroutine(MusicFadeOut());
                     }
 
                     // With the silence constant at 0 this waits roughly one frame between rounds.
@@ -464,7 +463,7 @@ namespace TimeManagerEngine
         /// <summary>
         /// Музыка плавно пропадает.
         /// </summary>
-        private IEnumerator MusicFadeIn()
+        private IEnumerator MusicFadeOut()
         {
             // Lowers the volume from the target to 0 over FADE_TIME_SECONDS; the target is re-read
             // each frame so a volume change during the fade is followed.
@@ -486,7 +485,7 @@ namespace TimeManagerEngine
         /// <summary>
         /// Музыка плавно начинается.
         /// </summary>
-        private IEnumerator MusicFadeOut()
+        private IEnumerator MusicFadeIn()
         {
             float elapsedTime = 0f;
             // The starting volume is kept so the rise is linear from it; e.g. from 0 to a target
