@@ -471,10 +471,10 @@ namespace TimeManagerEngine
             while (elapsedTime <= FADE_TIME_SECONDS)
             {
                 float desiredVolume = currentPlayingMusicClip.Volume * (Player.Instance.MusicVolume / 100f);
-                float changeVolumePerSecond = (elapsedTime / FADE_TIME_SECONDS) * desiredVolume;
+                float volumeChange = (elapsedTime / FADE_TIME_SECONDS) * desiredVolume;
                 // MoveTowards from the target by the elapsed fraction of it; e.g. target 0.6 at
                 // half the fade gives 0.3.
-                musicSource.volume = Mathf.MoveTowards(desiredVolume, 0, changeVolumePerSecond);
+                musicSource.volume = Mathf.MoveTowards(desiredVolume, 0, volumeChange);
                 elapsedTime += Time.deltaTime;
                 yield return null;
             }
@@ -494,8 +494,8 @@ namespace TimeManagerEngine
             while (elapsedTime <= FADE_TIME_SECONDS)
             {
                 float desiredVolume = currentPlayingMusicClip.Volume * (Player.Instance.MusicVolume / 100f);
-                float changeVolumePerSecond = (elapsedTime / FADE_TIME_SECONDS) * Mathf.Abs(cachedVolume - desiredVolume);
-                musicSource.volume = Mathf.MoveTowards(cachedVolume, desiredVolume, changeVolumePerSecond);
+                float volumeChange = (elapsedTime / FADE_TIME_SECONDS) * Mathf.Abs(cachedVolume - desiredVolume);
+                musicSource.volume = Mathf.MoveTowards(cachedVolume, desiredVolume, volumeChange);
                 elapsedTime += Time.deltaTime;
                 yield return null;
             }
