@@ -22,7 +22,7 @@ namespace TimeManagerEngine
         tk2dSprite spriteCurrent;
         tk2dSprite spriteNext;
 
-        int counEndSpriteAnim = 0;
+        int finishedFadeCount = 0;
 
         void Awake()
         {
@@ -107,9 +107,9 @@ namespace TimeManagerEngine
         void CheckStartDelay()
         {
             // Waits until both sprites' fades have ended, then pauses before the next crossfade.
-            if (counEndSpriteAnim >= 2)
+            if (finishedFadeCount >= 2)
             {
-                counEndSpriteAnim = 0;
+                finishedFadeCount = 0;
                 StartCoroutine(Delay(TimeDelay));
             }
         }
@@ -128,7 +128,7 @@ namespace TimeManagerEngine
                 yield return null;
             }
 
-            counEndSpriteAnim++;
+            finishedFadeCount++;
             CheckStartDelay();
         }
 
