@@ -21,9 +21,9 @@ namespace TimeManagerEngine
 			spriteObject.ForceCreateCollider();
 			isRestore = true;
 			// Every light in the array must be assigned, or SetActive fails on restore.
-			foreach (var ligh in lights)
+			foreach (var light in lights)
 			{
-				ligh.SetActive(true);
+				light.SetActive(true);
 			}
 		}
 	}
