@@ -18,14 +18,14 @@ namespace TimeManagerEngine
 		{
 			base.Play();
 
-			foreach(var applyForEffect in particleSystems)
+			foreach(var particles in particleSystems)
 			{
-				applyForEffect.Play();
+				particles.Play();
 			}
 
-			foreach(var applyForAnimation in animations)
+			foreach(var anim in animations)
 			{
-				applyForAnimation.Play();
+				anim.Play();
 			}
 
 			StartCoroutine(EI_Playing());
@@ -41,18 +41,18 @@ namespace TimeManagerEngine
             {
                 isFinish = true;
 
-				foreach(var applyForEffect in particleSystems)
+				foreach(var particles in particleSystems)
 				{
-					if(applyForEffect.isPlaying)
+					if(particles.isPlaying)
 					{
 						isFinish = false;
 						break;
 					}
 				}
 
-				foreach(var applyForAnimation in animations)
+				foreach(var anim in animations)
 				{
-					if(applyForAnimation.isPlaying)
+					if(anim.isPlaying)
 					{
 						isFinish = false;
 						break;

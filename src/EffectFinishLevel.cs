@@ -15,9 +15,9 @@ namespace TimeManagerEngine
         {
             base.Play();
 
-            foreach (var applyForEffect in particleSystems)
+            foreach (var particles in particleSystems)
             {
-                applyForEffect.Play();
+                particles.Play();
             }
 
             StartCoroutine(EI_Playing());
@@ -31,9 +31,9 @@ namespace TimeManagerEngine
             {
                 isFinish = true;
 
-                foreach (var applyForEffect in particleSystems)
+                foreach (var particles in particleSystems)
                 {
-                    if (applyForEffect.isPlaying)
+                    if (particles.isPlaying)
                     {
                         isFinish = false;
                         break;
