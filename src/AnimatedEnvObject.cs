@@ -23,7 +23,7 @@ namespace TimeManagerEngine
                 go => go.name.Contains(GetSpriteName(objType) + "_Animated"));
             if (animatedObject != null)
             {
-                goWithAnim = Instantiate(animatedObject, Vector3.zero, Quaternion.identity) as GameObject;
+                goWithAnim = Instantiate(animatedObject, Vector3.zero, Quaternion.identity);
                 goWithAnim.transform.parent = transform;
                 goWithAnim.transform.localPosition = Vector3.zero;
                 goWithAnim.layer = LayerMask.NameToLayer("BackTexture");

@@ -36,14 +36,14 @@ namespace TimeManagerEngine
                 // Depth grows with y by 0.0001 per unit, e.g. y=500 adds 0.05, so lower objects
                 // draw in front of higher ones.
                 tempPos.z = transform.position.z + tempPos.y * 0.0001f;
-                tempGameObj = Instantiate(baseEnvObjectPrefab, tempPos, Quaternion.identity) as GameObject;
+                tempGameObj = Instantiate(baseEnvObjectPrefab, tempPos, Quaternion.identity);
                 tempGameObj.transform.parent = transform;
                 // The prefab must carry AnimatedEnvObject, so that its Init runs and not the base
                 // one.
                 tempEnvObj = tempGameObj.GetComponent<AnimatedEnvObject>();
                 tempEnvObj.ObjectID = obj.id;
                 tempEnvObj.Init( (EnvironmentType)obj.type);
-                objectsList.Add(tempEnvObj as BaseEnvObject);
+                objectsList.Add(tempEnvObj);
             }
         }
     }
