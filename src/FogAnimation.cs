@@ -17,8 +17,8 @@ namespace TimeManagerEngine
 
         void OnEnable()
         {
-            clip_alpha = wqLocalSingletonBehaviour<ObjectsManager>.I.clip_fog_alpha;
-            clip_scale = wqLocalSingletonBehaviour<ObjectsManager>.I.clip_fog_scale;
+            clip_alpha = ObjectsManager.I.clip_fog_alpha;
+            clip_scale = ObjectsManager.I.clip_fog_scale;
 
             ResetTimeInfo(ref alphaTimeInfo);
             ResetTimeInfo(ref scaleTimeInfo);

@@ -66,10 +66,10 @@ namespace TimeManagerEngine
             }
             StartCoroutine(FadeIn());
 
-            wqGlobalSingletonBehaviour<AudioManager>.I.PlayMusic(AudioClipId.music_main_menu);
+            AudioManager.I.PlayMusic(AudioClipId.music_main_menu);
 
             // The trophy button stays visible unless the project settings turn trophies off.
-            if (!wqGlobalSingletonBehaviour<ProjectSettings>.I.isTrophiesEnabled)
+            if (!ProjectSettings.I.isTrophiesEnabled)
             {
                 trophyButton.SetActive(false);
             }
@@ -77,7 +77,7 @@ namespace TimeManagerEngine
             // The game name object is optional, so a scene without one skips this step.
             if (gameNameText)
             {
-                gameNameText.SetActive(wqGlobalSingletonBehaviour<ProjectSettings>.I.showLocalizedGameName);
+                gameNameText.SetActive(ProjectSettings.I.showLocalizedGameName);
             }
 		}
 

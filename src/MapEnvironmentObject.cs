@@ -12,7 +12,7 @@ namespace TimeManagerEngine
         // Use this for initialization
         void Start()
         {
-            wqLocalSingletonBehaviour<MetaMapManager>.Instance.OnMapButtonUpdate += HandleOnMapButtonUpdate;
+            MetaMapManager.Instance.OnMapButtonUpdate += HandleOnMapButtonUpdate;
             HandleOnMapButtonUpdate();
             envObject.SetActive(true);
         }

@@ -60,7 +60,7 @@ namespace TimeManagerEngine
         void Update()
         {
             // The GUI delta time from AppTimer moves the cloud, so its pace follows that timer.
-            pos.x += speed * wqGlobalSingletonBehaviour<AppTimer>.Instance.guiDTime;
+            pos.x += speed * AppTimer.Instance.guiDTime;
             transform.position = pos;
             // After passing x 2000 the cloud restarts on the left at a new height.
             if (pos.x >= 2000f)
