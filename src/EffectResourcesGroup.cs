@@ -24,7 +24,7 @@ namespace TimeManagerEngine
             Vector3 effectPos = Vector3.zero;
             // Walks 29 slots, and the slot index is cast to ResourceType. Zero and negative
             // amounts are skipped without any delay.
-            for (int i = 0; i < 29; i++)
+            for (int i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
             {
                 if (res[i] > 0)
                 {
