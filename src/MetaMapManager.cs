@@ -240,7 +240,7 @@ namespace TimeManagerEngine
             StartCoroutine(FadeOut(0));
         }
         /// <summary>
-        /// Moves to levels collecion
+        /// Moves to levels collection
         /// </summary>
         public void MoveToCollection()
         {
@@ -399,7 +399,7 @@ namespace TimeManagerEngine
             m_SpriteAnim.gameObject.SetActive(false);
         }
 
-        private void DrawComplesityGUI()
+        private void DrawComplexityGUI()
         {
             GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 
