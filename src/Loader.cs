@@ -10,7 +10,7 @@ namespace TimeManagerEngine
     /// </summary>
     public class Loader : MonoBehaviour
     {
-        public Renderer progresRender;
+        public Renderer progressRender;
 
         public tk2dUIProgressBar progress;
 
@@ -19,7 +19,7 @@ namespace TimeManagerEngine
         {
             GC.Collect();
 
-            progresRender.enabled = false;
+            progressRender.enabled = false;
 
             AsyncOperation async = Application.LoadLevelAsync(Player.I.NextScene);
             // Activation is held back so the bar can finish filling before the switch.
@@ -38,7 +38,7 @@ namespace TimeManagerEngine
             while (progress.Value < 0.9f)
             {
                 yield return new WaitForSeconds(multiplier * 0.01f);
-                progresRender.enabled = true;
+                progressRender.enabled = true;
                 progress.Value += 0.01f;
             }
 

@@ -22,7 +22,7 @@ namespace Scenes
 			Obj<tk2dSprite>("Background", loader.transform);
 			Label("LoadingLabel", loader.transform, "loading_txt_loading");
 			loader.progress = Obj<tk2dUIProgressBar>("ProgressBar", loader.transform);
-			loader.progresRender = Obj<MeshRenderer>("Bar", loader.progress.transform);
+			loader.progressRender = Obj<MeshRenderer>("Bar", loader.progress.transform);
 
 			BuildBackTextureManager();
 		}
