@@ -76,7 +76,7 @@ namespace TimeManagerEngine
 		private Color currShadowColor                               = Color.black;
 		private float shadowEffectSpeed                             = 2.0f;
 		private tk2dBaseSprite shadowSprite;
-		private bool isHidinfStarted;
+		private bool isHidingStarted;
 
 
 		[SerializeField]
@@ -394,7 +394,7 @@ namespace TimeManagerEngine
 			toShowWndList.Add(wnd); 
 			currWindowLayer += offWindowLayer;
 
-			if (showShadow && shadow != null && (!shadow.activeSelf || isHidinfStarted))
+			if (showShadow && shadow != null && (!shadow.activeSelf || isHidingStarted))
 			{
 				StartCoroutine("ShadowShowing");
 				// The backdrop is placed one unit behind the base window layer.
@@ -517,7 +517,7 @@ namespace TimeManagerEngine
 			// Stops a running fade-out by name, so it can neither undo this fade nor switch the
 			// backdrop off.
 			StopCoroutine("ShadowHiding");
-			isHidinfStarted = false;
+			isHidingStarted = false;
 			shadowSprite = shadow.GetComponent<tk2dBaseSprite>();
 
 			currShadowColor = shadowSprite.color;
@@ -535,12 +535,12 @@ namespace TimeManagerEngine
 		private IEnumerator ShadowHiding()
 		{
 			// Keeps several callers in the same frame from starting overlapping fades.
-			if (isHidinfStarted)
+			if (isHidingStarted)
 			{
 				yield break;
 			}
 
-			isHidinfStarted = true;
+			isHidingStarted = true;
 			StopCoroutine("ShadowShowing");
 			shadowSprite = shadow.GetComponent<tk2dBaseSprite>();
 			currShadowColor = shadowSprite.color;
@@ -552,7 +552,7 @@ namespace TimeManagerEngine
 			}
 
 			shadow.SetActive(false);
-			isHidinfStarted = false;
+			isHidingStarted = false;
 		}
 
 		public void FindItem()
