@@ -17,7 +17,7 @@ namespace TimeManagerEngine
         /// last.
         /// </summary>
         float[] progressValue = {0.5f, 0.2f, 0};
-        bool[] isNeedHidding = { true, true, true };
+        bool[] isNeedHiding = { true, true, true };
         bool[] isNeedAnimating = { true, true, true };
         bool[] isNeedAlert = { true, true, true };
 
@@ -55,16 +55,16 @@ namespace TimeManagerEngine
                 // Each loop waits 0.2 s but adds only 0.1 × time scale, so levelTime moves at half
                 // the real rate.
                 yield return new WaitForSeconds(0.2f);
-                float cooldownMultiplyer = 1;
+                float cooldownMultiplier = 1;
                 // FreezeTime stops the clock only on levels above 18.
                 if (wqLocalSingletonBehaviour<BoostsManager>.I.boosts[BoostsManager.BoostType.FreezeTime].isWorking && Player.I.CurrentLevel > 18)
                 {
-                    cooldownMultiplyer = 0;
+                    cooldownMultiplier = 0;
                 } else
                 {
-                    cooldownMultiplyer = 1;
+                    cooldownMultiplier = 1;
                 }
-                float dt = 0.1f * wqGlobalSingletonBehaviour<AppTimer>.Instance.gameTimeScale * cooldownMultiplyer;
+                float dt = 0.1f * wqGlobalSingletonBehaviour<AppTimer>.Instance.gameTimeScale * cooldownMultiplier;
                 if (PauseTimer)
                     dt = 0;
                 levelTime += dt;
@@ -124,27 +124,27 @@ namespace TimeManagerEngine
 
                 // Stars go from the first threshold (03) to the last (01), one per loop and only
                 // after the start panel's OK.
-                if (isNeedHidding[0] && levelTime >= TaskManager.Instance.endCodtitionAmount03 && _levelstart)
+                if (isNeedHiding[0] && levelTime >= TaskManager.Instance.endCodtitionAmount03 && _levelstart)
                 {
                     Debug.Log("===>timer start hide1 ");
                     Player.Instance.currStarsAmount = 2;
-                    isNeedHidding[0] = false;
+                    isNeedHiding[0] = false;
                     StartCoroutine(IE_HideStar(0));
                     currIndex = 1;
                 }
-                else if (isNeedHidding[1] && levelTime >= TaskManager.Instance.endCodtitionAmount02 && _levelstart)
+                else if (isNeedHiding[1] && levelTime >= TaskManager.Instance.endCodtitionAmount02 && _levelstart)
                 {
                     Debug.Log("===>timer start hide2 ");
                     Player.Instance.currStarsAmount = 1;
-                    isNeedHidding[1] = false;
+                    isNeedHiding[1] = false;
                     StartCoroutine(IE_HideStar(1));
                     currIndex = 2;
                 }
-                else if (isNeedHidding[2] && levelTime >= TaskManager.Instance.endCodtitionAmount01 && _levelstart)
+                else if (isNeedHiding[2] && levelTime >= TaskManager.Instance.endCodtitionAmount01 && _levelstart)
                 {
                     Debug.Log("===>timer start hide3 ");
                     Player.Instance.currStarsAmount = 0;
-                    isNeedHidding[2] = false;
+                    isNeedHiding[2] = false;
                     StartCoroutine(IE_HideStar(2));
                     currIndex = 3;
                 }
