@@ -136,7 +136,7 @@ namespace TimeManagerEngine
         public void Handleevent_resourcesAdd(ResourcesAmount obj)
         {
             // Resources count only while a level timer is running.
-            if (TimerPanel.I._levelstart)
+            if (TimerPanel.I.isLevelStarted)
             {
                 Player.I.AmountResourcesСollected += obj.food + obj.gem + obj.stone + obj.wood;
 

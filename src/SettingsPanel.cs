@@ -155,7 +155,7 @@ namespace TimeManagerEngine
             musicButton.ButtonState = Player.Instance.IsMuteMusic == true ? tk2dSpriteButton.eButtonState.ICON : tk2dSpriteButton.eButtonState.NORMAL;
             // The difficulty button shows its ICON state once TimerPanel reports the level as
             // started.
-            complexityButton.ButtonState = TimerPanel.I._levelstart ? tk2dSpriteButton.eButtonState.ICON : tk2dSpriteButton.eButtonState.NORMAL;
+            complexityButton.ButtonState = TimerPanel.I.isLevelStarted ? tk2dSpriteButton.eButtonState.ICON : tk2dSpriteButton.eButtonState.NORMAL;
         }
     }
 }

@@ -55,13 +55,13 @@ namespace TimeManagerEngine
         
         
         /// <summary>
-        /// Starts a second timer coroutine and sets _levelstart, which star loss depends on.
+        /// Starts a second timer coroutine and sets isLevelStarted, which star loss depends on.
         /// </summary>
         public void OnButtonOk_Click()
         {
             GameGUIManager.Instance.windowManager.HideWnd(this);
             GameGUIManager.Instance.ShowGamePanel();
-            TimerPanel.I._levelstart = true;
+            TimerPanel.I.isLevelStarted = true;
             TimerPanel.I.StartCoroutine(TimerPanel.I.IE_UpdateTimer());
         }
     }

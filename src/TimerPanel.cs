@@ -11,7 +11,7 @@ namespace TimeManagerEngine
         public ParticleSystem hideEffect;
         public GameObject[] stars;
         public Animation[] starsAnims;
-        public bool _levelstart = false;
+        public bool isLevelStarted = false;
         /// <summary>
         /// Bar value at each star threshold: full to 0.5 by the first, 0.2 by the second, 0 by the
         /// last.
@@ -124,7 +124,7 @@ namespace TimeManagerEngine
 
                 // Stars go from the first threshold (03) to the last (01), one per loop and only
                 // after the start panel's OK.
-                if (isNeedHiding[0] && levelTime >= TaskManager.Instance.endCodtitionAmount03 && _levelstart)
+                if (isNeedHiding[0] && levelTime >= TaskManager.Instance.endCodtitionAmount03 && isLevelStarted)
                 {
                     Debug.Log("===>timer start hide1 ");
                     Player.Instance.currStarsAmount = 2;
@@ -132,7 +132,7 @@ namespace TimeManagerEngine
                     StartCoroutine(IE_HideStar(0));
                     currIndex = 1;
                 }
-                else if (isNeedHiding[1] && levelTime >= TaskManager.Instance.endCodtitionAmount02 && _levelstart)
+                else if (isNeedHiding[1] && levelTime >= TaskManager.Instance.endCodtitionAmount02 && isLevelStarted)
                 {
                     Debug.Log("===>timer start hide2 ");
                     Player.Instance.currStarsAmount = 1;
@@ -140,7 +140,7 @@ namespace TimeManagerEngine
                     StartCoroutine(IE_HideStar(1));
                     currIndex = 2;
                 }
-                else if (isNeedHiding[2] && levelTime >= TaskManager.Instance.endCodtitionAmount01 && _levelstart)
+                else if (isNeedHiding[2] && levelTime >= TaskManager.Instance.endCodtitionAmount01 && isLevelStarted)
                 {
                     Debug.Log("===>timer start hide3 ");
                     Player.Instance.currStarsAmount = 0;
