@@ -146,7 +146,7 @@ public class FinishPanel : wqWindowCustomClip {
 		List<int> list = wqLocalSingletonBehaviour<ObjectsManager>.I.collectionItemList;
 		// collectionGroup must have at least three children, and each one used here needs a child
 		// holding a tk2dSprite.
-		Transform test = collectionGroup.transform.GetChild(0);
+		Transform first = collectionGroup.transform.GetChild(0);
 		Transform second = collectionGroup.transform.GetChild(1);
 		Transform third = collectionGroup.transform.GetChild(2);
 		int findCollectItems = wqLocalSingletonBehaviour<ObjectsManager>.I.findCollectItems;
@@ -164,7 +164,7 @@ public class FinishPanel : wqWindowCustomClip {
 					collectionGroup.transform.position = new Vector3(131,0);
 					// This writes a world position with transform.position, which replaces the
 					// localPosition offset set in OnStartShow whenever a branch here runs.
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					//position trophy
 					trophiesGroup.transform.position =  new Vector3(413, -163);
 					//отключить 2 и 3 элемент collection
@@ -179,7 +179,7 @@ public class FinishPanel : wqWindowCustomClip {
 				if(achievmentsOpen.Count == 3)
 				{
 					collectionGroup.transform.position = new Vector3(10,0);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					trophiesGroup.transform.position =  new Vector3(269, -163);
 					//отключить 2 и 3 элемент collection
 					second.gameObject.SetActive(false);
@@ -194,7 +194,7 @@ public class FinishPanel : wqWindowCustomClip {
 				{
 					trophiesGroup.transform.position =  new Vector3(8, -145);
 					collectionGroup.transform.position = new Vector3(-15,-186);
-					test.gameObject.SetActive(false);
+					first.gameObject.SetActive(false);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					third.gameObject.SetActive(false);
 					Debug.Log("PUNKT 1");
@@ -204,7 +204,7 @@ public class FinishPanel : wqWindowCustomClip {
 				if(achievmentsOpen.Count == 2)
 				{
 					collectionGroup.transform.position = new Vector3(-15,-6);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.gameObject.SetActive(false);
 
@@ -219,7 +219,7 @@ public class FinishPanel : wqWindowCustomClip {
 					trophiesGroup.transform.GetChild(2).gameObject.SetActive(false);
 
 					collectionGroup.transform.position = new Vector3(118,-154);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 
 					third.gameObject.SetActive(false);
@@ -230,7 +230,7 @@ public class FinishPanel : wqWindowCustomClip {
 					trophiesGroup.transform.position = new Vector3(18,-120);
 
 					collectionGroup.transform.position = new Vector3(118,-154);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 
 					third.gameObject.SetActive(false);
@@ -244,7 +244,7 @@ public class FinishPanel : wqWindowCustomClip {
 					trophiesGroup.transform.position = new Vector3(288,-365);
 					trophiesGroup.transform.GetChild(1).gameObject.SetActive(false);
 					trophiesGroup.transform.GetChild(2).gameObject.SetActive(false);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 				}
@@ -253,7 +253,7 @@ public class FinishPanel : wqWindowCustomClip {
 					collectionGroup.transform.position = new Vector3(11,1);
 					trophiesGroup.transform.position = new Vector3(157,-365);
 					trophiesGroup.transform.GetChild(2).gameObject.SetActive(false);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 1");
@@ -262,7 +262,7 @@ public class FinishPanel : wqWindowCustomClip {
 				{
 					trophiesGroup.transform.position = new Vector3(18,-120);
 					collectionGroup.transform.position = new Vector3(118,-154);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 1");
@@ -281,7 +281,7 @@ public class FinishPanel : wqWindowCustomClip {
 
 						trophiesGroup.transform.position = new Vector3(404,-181);
 						collectionGroup.transform.position = new Vector3(95,1);
-						test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+						first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 						second.gameObject.SetActive(false);
 						third.gameObject.SetActive(false);
 					Debug.Log("PUNKT 1");
@@ -290,7 +290,7 @@ public class FinishPanel : wqWindowCustomClip {
 				case 2:
 						trophiesGroup.transform.position = new Vector3(264,-79);
 						collectionGroup.transform.position = new Vector3(114,-37);
-						test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+						first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 						third.gameObject.SetActive(false);
 					Debug.Log("PUNKT 2");
@@ -298,7 +298,7 @@ public class FinishPanel : wqWindowCustomClip {
 					break;
 				case 3:
 						collectionGroup.transform.position = new Vector3(-32,-109);
-						test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+						first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 						second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 						third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 						trophiesGroup.transform.position = new Vector3(264,-79);
@@ -308,7 +308,7 @@ public class FinishPanel : wqWindowCustomClip {
 				case 4:
 
 						collectionGroup.transform.position = new Vector3(-32,-109);
-						test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+						first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 						second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 						third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 						trophiesGroup.transform.position = new Vector3(264,-79);
@@ -317,7 +317,7 @@ public class FinishPanel : wqWindowCustomClip {
 				case 5:
 
 						collectionGroup.transform.position = new Vector3(-32,-109);
-						test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+						first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 						second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 						third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 						trophiesGroup.transform.position = new Vector3(264,-79);
@@ -334,35 +334,35 @@ public class FinishPanel : wqWindowCustomClip {
 					{
 					case 1:
 							collectionGroup.transform.position = new Vector3(260,8);
-							test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+							first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 							second.gameObject.SetActive(false);
 							third.gameObject.SetActive(false);
 					Debug.Log("PUNKT 1");
 						break;
 					case 2:
 							collectionGroup.transform.position = new Vector3(111,0);
-							test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+							first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 							second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 							third.gameObject.SetActive(false);
 					Debug.Log("PUNKT 2");
 						break;
 					case 3:
 							collectionGroup.transform.position = new Vector3(0,0);
-							test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+							first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 							second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 							third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 3");
 						break;
 					case 4:
 							collectionGroup.transform.position = new Vector3(0,0);
-							test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+							first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 							second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 							third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 3");
 						break;
 					case 5:
 							collectionGroup.transform.position = new Vector3(0,0);
-							test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+							first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 							second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 							third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 3");
@@ -393,7 +393,7 @@ public class FinishPanel : wqWindowCustomClip {
 					trophiesGroup.transform.position = new Vector3(14,-172);
 				}
 		}
-		// This block runs after the block at 121 and overwrites its result when the two overlap,
+		// This block runs after the first block and overwrites its result when the two overlap,
 		// so layout changes for two or more open achievements belong here.
 		if(findCollectItems > 0 && achievmentsOpen.Count >= 2) // если ачивименты открыты
 		{
@@ -404,7 +404,7 @@ public class FinishPanel : wqWindowCustomClip {
 				{
 					//показатьcollection
 					collectionGroup.transform.position = new Vector3(131,0);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					//position trophy
 					trophiesGroup.transform.position =  new Vector3(413, -163);
 					//отключить 2 и 3 элемент collection
@@ -419,7 +419,7 @@ public class FinishPanel : wqWindowCustomClip {
 				{
 					//показатьcollection
 					collectionGroup.transform.position = new Vector3(10,0);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					//position trophy
 					trophiesGroup.transform.position =  new Vector3(269, -163);
 					//отключить 2 и 3 элемент collection
@@ -435,7 +435,7 @@ public class FinishPanel : wqWindowCustomClip {
 					// move the single item into the middle slot.
 					trophiesGroup.transform.position =  new Vector3(8, -145);
 					collectionGroup.transform.position = new Vector3(-15,-186);
-					test.gameObject.SetActive(false);
+					first.gameObject.SetActive(false);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					third.gameObject.SetActive(false);
 				}
@@ -443,7 +443,7 @@ public class FinishPanel : wqWindowCustomClip {
 				{
 					trophiesGroup.transform.position =  new Vector3(8, -145);
 					collectionGroup.transform.position = new Vector3(-15,-186);
-					test.gameObject.SetActive(false);
+					first.gameObject.SetActive(false);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					third.gameObject.SetActive(false);
 				}
@@ -452,7 +452,7 @@ public class FinishPanel : wqWindowCustomClip {
 				if(achievmentsOpen.Count == 1)
 				{
 					collectionGroup.transform.position = new Vector3(-315,-6);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.gameObject.SetActive(false);
 					//отключить 2 и 3 элемент achievment
@@ -467,7 +467,7 @@ public class FinishPanel : wqWindowCustomClip {
 					trophiesGroup.transform.position = new Vector3(137,-130);
 					trophiesGroup.transform.GetChild(2).gameObject.SetActive(false);
 					collectionGroup.transform.position = new Vector3(118,-154);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 
 					third.gameObject.SetActive(false);
@@ -478,7 +478,7 @@ public class FinishPanel : wqWindowCustomClip {
 					trophiesGroup.transform.position = new Vector3(137,-130);
 					trophiesGroup.transform.GetChild(2).gameObject.SetActive(false);
 					collectionGroup.transform.position = new Vector3(118,-154);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.gameObject.SetActive(false);
 					Debug.Log("PUNKT 1");
@@ -488,7 +488,7 @@ public class FinishPanel : wqWindowCustomClip {
 					trophiesGroup.transform.position = new Vector3(18,-120);
 
 					collectionGroup.transform.position = new Vector3(118,-154);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 
 					third.gameObject.SetActive(false);
@@ -500,7 +500,7 @@ public class FinishPanel : wqWindowCustomClip {
 				if(achievmentsOpen.Count == 1)
 				{
 					collectionGroup.transform.position = new Vector3(-315,-6);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.gameObject.SetActive(false);
 					trophiesGroup.transform.position = new Vector3(42,-161);
@@ -513,7 +513,7 @@ public class FinishPanel : wqWindowCustomClip {
 					trophiesGroup.transform.position = new Vector3(157,-365);
 					trophiesGroup.transform.GetChild(2).gameObject.SetActive(false);
 					collectionGroup.transform.position = new Vector3(11,1);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 1");
@@ -522,7 +522,7 @@ public class FinishPanel : wqWindowCustomClip {
 				{
 					trophiesGroup.transform.position = new Vector3(18,-120);
 					collectionGroup.transform.position = new Vector3(10,-154);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 1");
@@ -531,7 +531,7 @@ public class FinishPanel : wqWindowCustomClip {
 				{
 					trophiesGroup.transform.position = new Vector3(18,-120);
 					collectionGroup.transform.position = new Vector3(10,-154);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 1");
@@ -546,7 +546,7 @@ public class FinishPanel : wqWindowCustomClip {
 				if(achievmentsOpen.Count == 1)
 				{
 					collectionGroup.transform.position = new Vector3(-315,-6);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.gameObject.SetActive(false);
 					trophiesGroup.transform.position = new Vector3(42,-161);
@@ -559,7 +559,7 @@ public class FinishPanel : wqWindowCustomClip {
 					collectionGroup.transform.position = new Vector3(11,1);
 					trophiesGroup.transform.position = new Vector3(157,-365);
 					trophiesGroup.transform.GetChild(2).gameObject.SetActive(false);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 1");
@@ -568,7 +568,7 @@ public class FinishPanel : wqWindowCustomClip {
 				{
 					trophiesGroup.transform.position = new Vector3(18,-120);
 					collectionGroup.transform.position = new Vector3(118,-154);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 1");
@@ -577,7 +577,7 @@ public class FinishPanel : wqWindowCustomClip {
 				{
 					trophiesGroup.transform.position = new Vector3(18,-120);
 					collectionGroup.transform.position = new Vector3(118,-154);
-					test.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
+					first.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[0]);
 					second.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[1]);
 					third.GetChild(0).GetComponentInChildren<tk2dSprite>().SetSprite(list[2]);
 					Debug.Log("PUNKT 1");
