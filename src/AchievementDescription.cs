@@ -55,11 +55,11 @@ namespace TimeManagerEngine
         /// <summary>
         /// Collectible variant: the caller supplies the localization keys and the anchor transform.
         /// </summary>
-        public void Show(AchievementElement targetObj, string strTittle, string strDescription, float offsetDirection, Transform Tposition, bool finishpanelposition)
+        public void Show(AchievementElement targetObj, string titleKey, string descriptionKey, float offsetDirection, Transform Tposition, bool finishpanelposition)
         {
-            titleLabel.text = LocalizationManager.GetLocalizedString(strTittle);
+            titleLabel.text = LocalizationManager.GetLocalizedString(titleKey);
             titleLabel.Commit();
-            bodyLabel.text = LocalizationManager.GetLocalizedString(strDescription);
+            bodyLabel.text = LocalizationManager.GetLocalizedString(descriptionKey);
             bodyLabel.Commit();
 
             targetPos = Tposition.position;

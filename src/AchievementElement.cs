@@ -22,7 +22,7 @@ namespace TimeManagerEngine
 
         private string suffix = "";
         private List<string> collitemName = new List<string>();
-        private int achievmCount=0;
+        private int checkCount=0;
 
          /// <summary>
          /// Collectible sprite names; a child sprite with one of these names makes the slot behave
@@ -82,11 +82,11 @@ namespace TimeManagerEngine
             {
                 if (!FinishPanelPosition)
                 {
-                    AchievementDescription.Instance.Show(this, getTittle(), getDescription(), offsetDirection, transform.GetChild(0).transform, FinishPanelPosition);
+                    AchievementDescription.Instance.Show(this, getTitle(), getDescription(), offsetDirection, transform.GetChild(0), FinishPanelPosition);
                 }
                 else
                 {
-                    AchievementDescription.Instance.Show(this, getTittle(), getDescription(), offsetDirection, transform, FinishPanelPosition);
+                    AchievementDescription.Instance.Show(this, getTitle(), getDescription(), offsetDirection, transform, FinishPanelPosition);
                 }
             }
         }
@@ -298,19 +298,19 @@ namespace TimeManagerEngine
         /// </summary>
         private void AchievmentCheck(AchievementType type)
         {
-            if (achievmCount > 0)
+            if (checkCount > 0)
             {
                 // Changes the finish panel's own list, not a copy, so the duplicate check applies
                 // across all slots.
-                List<AchievementType> newLay = finishPanel.achievmentsOpen;
-                if (!newLay.Contains(type))
+                List<AchievementType> openList = finishPanel.achievmentsOpen;
+                if (!openList.Contains(type))
                 {
                     finishPanel.achievmentEnabled = true;
                     finishPanel.countAchievment++;
-                    newLay.Add(type);
+                    openList.Add(type);
                 }
             }
-            achievmCount++;
+            checkCount++;
         }
 
         /// <summary>
@@ -328,7 +328,7 @@ namespace TimeManagerEngine
         /// Maps the child sprite name to a title key; several names share a key, and an unknown
         /// name returns "nn".
         /// </summary>
-        public string getTittle()
+        public string getTitle()
         {
             tk2dSprite SpriteForCollectionCheck = transform.GetChild(0).GetComponent<tk2dSprite>();
             switch (SpriteForCollectionCheck.CurrentSprite.name)
@@ -376,7 +376,7 @@ namespace TimeManagerEngine
         }
 
         /// <summary>
-        /// Same mapping as getTittle but for description keys; both switches must be kept in step.
+        /// Same mapping as getTitle but for description keys; both switches must be kept in step.
         /// </summary>
         public string getDescription()
         {
