@@ -22,7 +22,7 @@ namespace TimeManagerEngine
                 TaskManager.I.event_tasksCompleted += this.Handleevent_tasksCompleted;
                 BoostsManager.I.event_boostUsed += this.Handleevent_boostUsed;
 
-                EnemyManager.I.gremlinAchievement += this.Handleevent_gremlinWasDestroied;
+                EnemyManager.I.gremlinAchievement += this.Handleevent_gremlinWasDestroyed;
             }
         }
 
@@ -49,7 +49,7 @@ namespace TimeManagerEngine
                 }
                 if (EnemyManager.Inited)
                 {
-                    EnemyManager.I.gremlinAchievement -= this.Handleevent_gremlinWasDestroied;
+                    EnemyManager.I.gremlinAchievement -= this.Handleevent_gremlinWasDestroyed;
                 }
             }
             base.DoDestroy();
@@ -79,12 +79,12 @@ namespace TimeManagerEngine
                 earnedList.Add(type);
             }
 
-            CheckAllTrophieEarned();
+            CheckAllTrophiesEarned();
 
             Player.I.Save();
         }
 
-        private void CheckAllTrophieEarned()
+        private void CheckAllTrophiesEarned()
         {
             // Index 21 holds the all-trophies award; it is granted once 21 entries are earned, and
             // since index 21 itself is still 0 at that point, those are the other entries.
@@ -107,12 +107,12 @@ namespace TimeManagerEngine
             }
         }
 
-        private void Handleevent_gremlinWasDestroied()
+        private void Handleevent_gremlinWasDestroyed()
         {
             int GremlinFullCount = Player.I.GremlinFullCount;
         }
 
-        public void Handleevent_trollWasDestroied()
+        public void Handleevent_trollWasDestroyed()
         {
             Player.I.TrollFullCount++;
 
@@ -125,7 +125,7 @@ namespace TimeManagerEngine
             }
         }
 
-        public void Handleevent_robotWasDestroied()
+        public void Handleevent_robotWasDestroyed()
         {
             if (Player.I.RobotFullCount == 50)
             {
@@ -303,7 +303,7 @@ namespace TimeManagerEngine
         {
         }
 
-        public void OpenAchivmentTest(int numb)
+        public void OpenAchievementTest(int numb)
         {
         }
     }

@@ -3,18 +3,18 @@ using UnityEngine;
 namespace TimeManagerEngine
 {
     /// <summary>
-    /// Inspector trigger: ticking open once calls OpenAchivmentTest with numb on the next frame.
+    /// Inspector trigger: ticking open once calls OpenAchievementTest with numb on the next frame.
     /// </summary>
     public class AchievmentTest : MonoBehaviour
     {
-        AchievementManager achievementManagerr;
+        AchievementManager achievementManager;
         public bool open;
         public int numb;
         void Start()
         {
             // Requires an AchievementManager on the same GameObject, or Update throws once open is
             // set.
-            achievementManagerr = GetComponent<AchievementManager>();
+            achievementManager = GetComponent<AchievementManager>();
         }
 
         // Update is called once per frame
@@ -22,7 +22,7 @@ namespace TimeManagerEngine
         {
             if(open)
             {
-                achievementManagerr.OpenAchivmentTest(numb);
+                achievementManager.OpenAchievementTest(numb);
                 // Reset so the call runs exactly once per tick of the flag.
                 open = false;
             }
