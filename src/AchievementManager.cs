@@ -88,7 +88,7 @@ namespace TimeManagerEngine
         {
             // Index 21 holds the all-trophies award; it is granted once 21 entries are earned, and
             // since index 21 itself is still 0 at that point, those are the other entries.
-            if(Player.I.achievements[21] < 1)
+            if(Player.I.achievements[(int)AchievementType.AllTrophies] < 1)
             {
                 int counter = 0;
                 for (int i = 0; i < Player.I.achievements.Length; i++)
@@ -100,7 +100,7 @@ namespace TimeManagerEngine
                 }
                 if (counter >= 21)
                 {
-                    Player.I.achievements[21] = 1;
+                    Player.I.achievements[(int)AchievementType.AllTrophies] = 1;
                     showList.Add(AchievementType.AllTrophies);
                     earnedList.Add(AchievementType.AllTrophies);
                 }
