@@ -81,12 +81,12 @@ namespace TimeManagerEngine
 
             neededResources.Clear();
             // Scans resource indices 0..28; ResourcesHave and resNeed must cover all of them.
-            for (i = 0; i < 29; ++i)
+            for (i = 0; i < (int)ResourceType.Res_MaxIndex; ++i)
             {
                 if (Player.Instance.ResourcesHave[i] < resNeed[i])
                 {
-                    // Indices 4 to 7 are put at the front, so these shortages are listed first.
-                    if (i == 4 || i == 5 || i == 6 || i == 7)
+                    // Worker kinds (indices 4 to 7) go to the front, so these shortages are listed first.
+                    if (i == (int)ResourceType.Res_Worker || i == (int)ResourceType.Res_Fireman || i == (int)ResourceType.Res_Wizard || i == (int)ResourceType.Res_Humorist)
                         neededResources.Insert(0, i);
                     else
                         neededResources.Add(i);

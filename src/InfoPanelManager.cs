@@ -818,7 +818,7 @@ namespace TimeManagerEngine
 
 			// Counts resource kinds with a positive need over 29 fixed slots. For example, a need
 			// of 5 wood and 3 stone gives counter 2, which selects panels[1], the two-slot panel.
-			for (i = 0; i < 29; ++i)
+			for (i = 0; i < (int)ResourceType.Res_MaxIndex; ++i)
 			{
 				if (resNeed[i] > 0)
 				{
@@ -1011,7 +1011,7 @@ namespace TimeManagerEngine
 
 			counter = 0;
 
-			for (i = 0; i < 29; ++i)
+			for (i = 0; i < (int)ResourceType.Res_MaxIndex; ++i)
 			{
 				if (resNeed[i] > 0)
 				{
