@@ -738,7 +738,7 @@ namespace TimeManagerEngine
 			{
 				// Same enum-successor rule as for houses, but production buildings report their
 				// work reward rather than their build reward.
-				if (LevelDataManager.I.IsBuildingPresent((obj as BaseMapObject).ObjectType + 1))
+				if (LevelDataManager.I.IsBuildingPresent(obj.ObjectType + 1))
 				{
 					resGive.AddResources(ObjectsDataManager.I.GetReward(obj.ObjectType + 1, ActionType.Act_Obj_Work));
 				}
