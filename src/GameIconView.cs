@@ -13,7 +13,7 @@ namespace TimeManagerEngine
         public tk2dSpriteCollectionData iconsAtlas; 
 
         /// <summary>
-        /// Types below Res_Food or at or past Size_Type hide the icon instead of picking a sprite.
+        /// Types below Res_Food or at or past Res_MaxIndex hide the icon instead of picking a sprite.
         /// </summary>
         public void SetIcon(ResourceType type)
         {

@@ -41,7 +41,7 @@ namespace TimeManagerEngine
             // Assumes tasks has at least as many entries as TaskManager.taskType.
             for (i = 0; i < TaskManager.Instance.taskType.Length; i++)
             {
-                // Every row starts hidden; Resource_Count marks an empty slot that stays hidden.
+                // Every row starts hidden; NONE marks an empty slot that stays hidden.
                 tasks[i].gameObject.transform.parent.gameObject.SetActive(false);
                 if (TaskManager.Instance.taskType[i] != (int)TaskType.NONE)
                 {
