@@ -45,7 +45,7 @@ namespace TimeManagerEngine
         {
             GUIPanelsParams.confirmTitle = LocalizationManager.GetLocalizedString("pause_txt_header_exit_to_menu");
             GUIPanelsParams.confirmBody = LocalizationManager.GetLocalizedString("pause_dlg_confirm_exit_to_menu");
-            GUIPanelsParams.OnConfirmYes = OnMenupConfirmYes_Clicked;
+            GUIPanelsParams.OnConfirmYes = OnMenuConfirmYes_Clicked;
             GUIPanelsParams.OnConfirmNo = OnConfirmNo_Clicked;
 
             GameGUIManager.Instance.windowManager.ChangeWndTo("ConfirmPanel");
@@ -73,7 +73,7 @@ namespace TimeManagerEngine
             GameGUIManager.Instance.MoveToMetaMap();
         }
 
-        public void OnMenupConfirmYes_Clicked()
+        public void OnMenuConfirmYes_Clicked()
         {
             GameGUIManager.Instance.windowManager.HideWnd(this);
             GameGUIManager.Instance.MoveToMainMenu();
