@@ -42,7 +42,7 @@ namespace TimeManagerEngine
                 isTaskAnimate[i] = false;
             }
             // Calls UpdateTasks several times during the first seconds after Start.
-            StartCoroutine(waitR());
+            StartCoroutine(IE_RefreshTasksAtStart());
         }
 
         void UpdateTasks()
@@ -170,7 +170,7 @@ namespace TimeManagerEngine
                 UpdateTasks();
         }
        
-        IEnumerator waitR()
+        IEnumerator IE_RefreshTasksAtStart()
         {
             yield return new WaitForSeconds(0.1f);
             UpdateTasks();
