@@ -23,20 +23,20 @@ namespace TimeManagerEngine
             startLevelText.text = LocalizationManager.GetLocalizedString("start_txt_level"+Player.Instance.CurrentLevel.ToString("00"));
             startLevelText.Commit();
 
-            string CurName = "";
+            string pictureName = "";
             // Level ranges pick the picture: 1–13, 14–26, 27–38, 39–50, then everything above 50.
             if (Player.I.CurrentLevel <= 13)
-                CurName = "1_scotland";
+                pictureName = "1_scotland";
             else if (Player.I.CurrentLevel <= 26)
-                CurName = "2_malta";
+                pictureName = "2_malta";
             else if (Player.I.CurrentLevel <= 38)
-                CurName = "3_africa";
+                pictureName = "3_africa";
             else if (Player.I.CurrentLevel <= 50)
-                CurName = "4_europe";
+                pictureName = "4_europe";
             else
-                CurName = "5_parallel_world";
+                pictureName = "5_parallel_world";
 
-            startPictureSprite.SetSprite(startPicturesAtlas, CurName);
+            startPictureSprite.SetSprite(startPicturesAtlas, pictureName);
 
             // Assumes tasks has at least as many entries as TaskManager.taskType.
             for (i = 0; i < TaskManager.Instance.taskType.Length; i++)
