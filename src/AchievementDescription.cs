@@ -55,16 +55,16 @@ namespace TimeManagerEngine
         /// <summary>
         /// Collectible variant: the caller supplies the localization keys and the anchor transform.
         /// </summary>
-        public void Show(AchievementElement targetObj, string titleKey, string descriptionKey, float offsetDirection, Transform Tposition, bool finishpanelposition)
+        public void Show(AchievementElement targetObj, string titleKey, string descriptionKey, float offsetDirection, Transform anchor, bool finishPanelPosition)
         {
             titleLabel.text = LocalizationManager.GetLocalizedString(titleKey);
             titleLabel.Commit();
             bodyLabel.text = LocalizationManager.GetLocalizedString(descriptionKey);
             bodyLabel.Commit();
 
-            targetPos = Tposition.position;
+            targetPos = anchor.position;
             targetPos.z = this.transform.position.z;
-            if (!finishpanelposition)
+            if (!finishPanelPosition)
             {
                 targetPos.y += offsetDirection * ACHIEVEMENT_DESCRIPTION_Y_OFFSET;
             }
