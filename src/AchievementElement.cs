@@ -319,8 +319,8 @@ namespace TimeManagerEngine
         /// </summary>
         public bool CollectionItemCheck()
         {
-            tk2dSprite SpriteForCollectionCheck = transform.GetChild(0).GetComponent<tk2dSprite>();
-            if (collitemName.Contains(SpriteForCollectionCheck.CurrentSprite.name)) return true;
+            tk2dSprite childSprite = transform.GetChild(0).GetComponent<tk2dSprite>();
+            if (collitemName.Contains(childSprite.CurrentSprite.name)) return true;
             else return false;
         }
 
@@ -330,8 +330,8 @@ namespace TimeManagerEngine
         /// </summary>
         public string getTitle()
         {
-            tk2dSprite SpriteForCollectionCheck = transform.GetChild(0).GetComponent<tk2dSprite>();
-            switch (SpriteForCollectionCheck.CurrentSprite.name)
+            tk2dSprite childSprite = transform.GetChild(0).GetComponent<tk2dSprite>();
+            switch (childSprite.CurrentSprite.name)
             {
                 case "balmoral":
                     return "collinfopanel_title_03";
@@ -380,8 +380,8 @@ namespace TimeManagerEngine
         /// </summary>
         public string getDescription()
         {
-            tk2dSprite SpriteForCollectionCheck = transform.GetChild(0).GetComponent<tk2dSprite>();
-            switch (SpriteForCollectionCheck.CurrentSprite.name)
+            tk2dSprite childSprite = transform.GetChild(0).GetComponent<tk2dSprite>();
+            switch (childSprite.CurrentSprite.name)
             {
                 case "balmoral":
                     return "collinfopanel_description_03";
