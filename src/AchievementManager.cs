@@ -22,7 +22,7 @@ namespace TimeManagerEngine
                 TaskManager.I.event_tasksCompleted += this.Handleevent_tasksCompleted;
                 BoostsManager.I.event_boostUsed += this.Handleevent_boostUsed;
 
-                EnemyManager.I.gremlinAchievement += this.Handleevent_gremlinWasDestroied;
+                EnemyManager.I.gremlinAchievement += this.Handleevent_gremlinWasDestroyed;
             }
         }
 
@@ -49,7 +49,7 @@ namespace TimeManagerEngine
                 }
                 if (EnemyManager.Inited)
                 {
-                    EnemyManager.I.gremlinAchievement -= this.Handleevent_gremlinWasDestroied;
+                    EnemyManager.I.gremlinAchievement -= this.Handleevent_gremlinWasDestroyed;
                 }
             }
             base.DoDestroy();
@@ -79,16 +79,16 @@ namespace TimeManagerEngine
                 earnedList.Add(type);
             }
 
-            CheckAllTrophieEarned();
+            CheckAllTrophiesEarned();
 
             Player.I.Save();
         }
 
-        private void CheckAllTrophieEarned()
+        private void CheckAllTrophiesEarned()
         {
             // Index 21 holds the all-trophies award; it is granted once 21 entries are earned, and
             // since index 21 itself is still 0 at that point, those are the other entries.
-            if(Player.I.achievements[21] < 1)
+            if(Player.I.achievements[(int)AchievementType.AllTrophies] < 1)
             {
                 int counter = 0;
                 for (int i = 0; i < Player.I.achievements.Length; i++)
@@ -100,19 +100,19 @@ namespace TimeManagerEngine
                 }
                 if (counter >= 21)
                 {
-                    Player.I.achievements[21] = 1;
+                    Player.I.achievements[(int)AchievementType.AllTrophies] = 1;
                     showList.Add(AchievementType.AllTrophies);
                     earnedList.Add(AchievementType.AllTrophies);
                 }
             }
         }
 
-        private void Handleevent_gremlinWasDestroied()
+        private void Handleevent_gremlinWasDestroyed()
         {
             int GremlinFullCount = Player.I.GremlinFullCount;
         }
 
-        public void Handleevent_trollWasDestroied()
+        public void Handleevent_trollWasDestroyed()
         {
             Player.I.TrollFullCount++;
 
@@ -125,7 +125,7 @@ namespace TimeManagerEngine
             }
         }
 
-        public void Handleevent_robotWasDestroied()
+        public void Handleevent_robotWasDestroyed()
         {
             if (Player.I.RobotFullCount == 50)
             {
@@ -136,7 +136,7 @@ namespace TimeManagerEngine
         public void Handleevent_resourcesAdd(ResourcesAmount obj)
         {
             // Resources count only while a level timer is running.
-            if (TimerPanel.I._levelstart)
+            if (TimerPanel.I.isLevelStarted)
             {
                 Player.I.AmountResourcesСollected += obj.food + obj.gem + obj.stone + obj.wood;
 
@@ -303,7 +303,7 @@ namespace TimeManagerEngine
         {
         }
 
-        public void OpenAchivmentTest(int numb)
+        public void OpenAchievementTest(int numb)
         {
         }
     }
