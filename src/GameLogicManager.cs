@@ -161,11 +161,11 @@ namespace TimeManagerEngine
 					// never reach the generic queueing branch below.
 					if ((obj as GardenTree).state == GardenTree.State.sprout)
 					{
-						List<WaterColumn> list = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
-						Debug.Log("columns count:" + list.Count);
+						List<WaterColumn> wells = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
+						Debug.Log("columns count:" + wells.Count);
 						// FirstOrDefault returns null when no well is reachable, so that result
 						// counts the same as an empty list.
-						if (list.Count == 0 || list.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
+						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
 						{
 							fireman = 1
 						})) == null)
@@ -188,8 +188,8 @@ namespace TimeManagerEngine
 				{
 					if ((obj as JackLantern).state == JackLantern.State.sprout)
 					{
-						List<WaterColumn> list2 = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
-						if (list2.Count == 0 || list2.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
+						List<WaterColumn> wells = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
+						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
 						{
 							fireman = 1
 						})) == null)
@@ -212,8 +212,8 @@ namespace TimeManagerEngine
 				{
 					if ((obj as ChristmasTree).state == ChristmasTree.State.bed)
 					{
-						List<WaterColumn> list3 = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
-						if (list3.Count == 0 || list3.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
+						List<WaterColumn> wells = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
+						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
 						{
 							fireman = 1
 						})) == null)
@@ -236,8 +236,8 @@ namespace TimeManagerEngine
 				{
 					if ((obj as ChristmasBall).state == ChristmasBall.State.sprout)
 					{
-						List<WaterColumn> list4 = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
-						if (list4.Count == 0 || list4.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
+						List<WaterColumn> wells = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
+						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
 						{
 							fireman = 1
 						})) == null)
@@ -864,8 +864,8 @@ namespace TimeManagerEngine
 			}
 			if (obj.IsGardenTree)
 			{
-				List<WaterColumn> list = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
-				if (list.Count == 0 || list.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
+				List<WaterColumn> wells = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
+				if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
 				{
 					fireman = 1
 				})) == null)
