@@ -17,7 +17,7 @@ namespace TimeManagerEngine
 
 		public bool lockd;
 
-		public bool waitObjectMananger;
+		public bool waitObjectManager;
 
 		public bool gameStart;
 
@@ -879,12 +879,12 @@ namespace TimeManagerEngine
 		}
 
 		/// <summary>
-		/// Sets waitObjectMananger after a delay of 2 seconds.
+		/// Sets waitObjectManager after a delay of 2 seconds.
 		/// </summary>
 		private IEnumerator waitObjectManagerCur()
 		{
 			yield return new WaitForSeconds(2f);
-			waitObjectMananger = true;
+			waitObjectManager = true;
 		}
 	}
 }
