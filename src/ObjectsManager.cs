@@ -274,31 +274,31 @@ namespace TimeManagerEngine
             // prefabs_houses[1]. Each list below must be ordered like its enum range and be long
             // enough for it, or indexing throws.
             if (GameConsts.IsHouse(objType))
-                return prefabs_houses[ (int)objType - 3 ];
+                return prefabs_houses[ objType - ObjectType.Obj_House01 ];
             // Carrier houses start at 116, so type 116 gives index 0.
             if (GameConsts.IsRailwHouse(objType))
-                return prefabs_railwcarrierHouses[(int)objType - 116];
+                return prefabs_railwcarrierHouses[objType - ObjectType.Obj_Railwhouse01];
             if (GameConsts.IsWizardHouse(objType))
-                return prefabs_wizardHouses[(int)objType - 6 ];
+                return prefabs_wizardHouses[objType - ObjectType.Obj_WizardHouse01 ];
             if (GameConsts.IsFiremanHouse(objType))
-                return prefabs_firemanHouses[(int)objType - 9];
+                return prefabs_firemanHouses[objType - ObjectType.Obj_FiremanHouse01];
             if (GameConsts.IsHumoristHouse(objType))
-                return prefabs_humoristHouses[(int)objType - 70 ];
+                return prefabs_humoristHouses[objType - ObjectType.Obj_HumoristHouse01 ];
             if (GameConsts.IsWorkshopHouse(objType))
-                return prefabs_workshopHouses[(int)objType - 183 ];
+                return prefabs_workshopHouses[objType - ObjectType.Obj_WorkshopHouse01 ];
             // A production building that is none of the four kinds falls through to the checks
             // below.
             if (GameConsts.IsProductionBuilding(objType))
             {
                 // Mills start at 12, sawmills at 15, quarries at 18 and mines at 21.
                 if (GameConsts.IsMill(objType))
-                    return prefabs_mills[(int)objType - 12 ];
+                    return prefabs_mills[objType - ObjectType.Obj_Mill01 ];
                 if (GameConsts.IsSawmill(objType))
-                    return prefabs_sawmills[(int)objType - 15 ];
+                    return prefabs_sawmills[objType - ObjectType.Obj_Sawmill01 ];
                 if (GameConsts.IsQuarry(objType))
-                    return prefabs_quarries[(int)objType - 18 ];
+                    return prefabs_quarries[objType - ObjectType.Obj_Quarry01 ];
                 if (GameConsts.IsMine(objType))
-                    return prefabs_mines[(int)objType - 21 ];
+                    return prefabs_mines[objType - ObjectType.Obj_Mine01 ];
             }
 
             if (GameConsts.IsFarm(objType))
