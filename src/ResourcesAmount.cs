@@ -16,7 +16,7 @@ namespace TimeManagerEngine
         /// Fixed-size store indexed by ResourceType; every loop in this class walks exactly 29
         /// slots, so a ResourceType value of 29 or more throws IndexOutOfRangeException.
         /// </summary>
-        private int[] resources = new int[29];
+        private int[] resources = new int[(int)ResourceType.Res_MaxIndex];
 
         public int this[int type] { get => resources[type]; set => resources[type] = value; }
         public int this[ResourceType type] { get => resources[(int)type]; set => resources[(int)type] = value; }
@@ -39,7 +39,7 @@ namespace TimeManagerEngine
         /// </summary>
         public ResourcesAmount(ResourcesAmount clone) : this()
         {
-            for (i = 0; i < 29; i++)
+            for (i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
                 resources[i] = clone[i];
 
         }
@@ -47,7 +47,7 @@ namespace TimeManagerEngine
 
         public void Clear()
         {
-            for (i = 0; i < 29; i++)
+            for (i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
                 resources[i] = 0;
         }
         /// <summary>
@@ -56,7 +56,7 @@ namespace TimeManagerEngine
         /// </summary>
         public bool IsEnoughResources(ResourcesAmount resourcesToDecrease, bool ignoreWorkers = false)
         {
-            for (i = 0; i < 29; i++)
+            for (i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
             {
                 if (resources[i] < resourcesToDecrease[i])
                 {
@@ -91,7 +91,7 @@ namespace TimeManagerEngine
 
         public void AddResources(ResourcesAmount resourcesToAdd)
         {
-            for (i = 0; i < 29; i++)
+            for (i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
             {
                 resources[i] += resourcesToAdd[i];
             }
@@ -116,7 +116,7 @@ namespace TimeManagerEngine
             // forced, the counts can go below zero.
             if (IsEnoughResources(resourcesToDecrease) | forced)
             {
-                for (i = 0; i < 29; i++)
+                for (i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
                 {
                     resources[i] -= resourcesToDecrease[i];
                 }
@@ -143,7 +143,7 @@ namespace TimeManagerEngine
         /// </summary>
         public ResourcesAmount ResetAllButWorkers()
         {
-            for (i = 0; i < 29; i++)
+            for (i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
             {
                 if (!(
                 i == (int)ResourceType.Res_Worker ||
@@ -176,21 +176,17 @@ namespace TimeManagerEngine
             }
         }
 
-        /// <summary>
-        /// Slots 0 to 3 and 23 to 28 are addressed by literal index, so they must stay in line with
-        /// the ResourceType numbering.
-        /// </summary>
-        public int food { get => resources[0]; set => resources[0] = value; }
-        public int wood { get => resources[1]; set => resources[1] = value; }
-        public int stone { get => resources[2]; set => resources[2] = value; }
-        public int gem { get => resources[3]; set => resources[3] = value; }
+        public int food { get => resources[(int)ResourceType.Res_Food]; set => resources[(int)ResourceType.Res_Food] = value; }
+        public int wood { get => resources[(int)ResourceType.Res_Wood]; set => resources[(int)ResourceType.Res_Wood] = value; }
+        public int stone { get => resources[(int)ResourceType.Res_Stone]; set => resources[(int)ResourceType.Res_Stone] = value; }
+        public int gem { get => resources[(int)ResourceType.Res_Gem]; set => resources[(int)ResourceType.Res_Gem] = value; }
 
-        public int coil { get => resources[23]; set => resources[23] = value; }
-        public int barrel { get => resources[24]; set => resources[24] = value; }
-        public int cart { get => resources[25]; set => resources[25] = value; }
-        public int scrapmetal { get => resources[26]; set => resources[26] = value; }
-        public int electro { get => resources[27]; set => resources[27] = value; }
-        public int metalcoil { get => resources[28]; set => resources[28] = value; }
+        public int coil { get => resources[(int)ResourceType.Res_Coil]; set => resources[(int)ResourceType.Res_Coil] = value; }
+        public int barrel { get => resources[(int)ResourceType.Res_Barrel]; set => resources[(int)ResourceType.Res_Barrel] = value; }
+        public int cart { get => resources[(int)ResourceType.Res_Cart]; set => resources[(int)ResourceType.Res_Cart] = value; }
+        public int scrapmetal { get => resources[(int)ResourceType.Res_Scrapmetal]; set => resources[(int)ResourceType.Res_Scrapmetal] = value; }
+        public int electro { get => resources[(int)ResourceType.Res_Electro]; set => resources[(int)ResourceType.Res_Electro] = value; }
+        public int metalcoil { get => resources[(int)ResourceType.Res_Metalcoil]; set => resources[(int)ResourceType.Res_Metalcoil] = value; }
 
         public int worker { get => resources[(int)ResourceType.Res_Worker]; set => resources[(int)ResourceType.Res_Worker] = value; }
         public int fireman { get => resources[(int)ResourceType.Res_Fireman]; set => resources[(int)ResourceType.Res_Fireman] = value; }
