@@ -524,7 +524,7 @@ namespace TimeManagerEngine
 			if (!hasAllResources)
 			{
 				// Any slot left below zero by the decrease is raised back to 0.
-				for (int i = 0; i < 29; i++)
+				for (int i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
 				{
 					resourcesHave[i] = Mathf.Max(0, resourcesHave[i]);
 				}
@@ -574,12 +574,12 @@ namespace TimeManagerEngine
 			for (i = 0; i < MAX_LEVEL; ++i)
 				p_data.levelUnlock[i] = 1;
 
-			p_data.collectionitemUnlock = new int[14];
-			for (i = 0; i < 14; ++i)
+			p_data.collectionitemUnlock = new int[(int)CollectionType.MAX];
+			for (i = 0; i < (int)CollectionType.MAX; ++i)
 				p_data.collectionitemUnlock[i] = 0;
 
-			p_data.achievements = new int[22];
-			for (i = 0; i < 22; i++)
+			p_data.achievements = new int[(int)AchievementType.MAX];
+			for (i = 0; i < (int)AchievementType.MAX; i++)
 				p_data.achievements[i] = 0;
 
 			p_data.comicsShowed = new int[MAX_COMICS];
