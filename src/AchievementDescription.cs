@@ -31,7 +31,7 @@ namespace TimeManagerEngine
             // player's running total.
             if (targetObj.type == AchievementType.TakeResource1000)
             {
-                string resources = Player.I.AmountResourcesСollected.ToString();
+                string resources = Player.I.AmountResourcesCollected.ToString();
                 // A thousands comma is put before the last three digits only when the localized
                 // text already uses commas, so 1500 becomes "1,500" and 12500 "12,500".
                 if ((resources.Length>3) && (bodyLabel.text.Contains(",")))

@@ -138,9 +138,9 @@ namespace TimeManagerEngine
             // Resources count only while a level timer is running.
             if (TimerPanel.I._levelstart)
             {
-                Player.I.AmountResourcesСollected += obj.food + obj.gem + obj.stone + obj.wood;
+                Player.I.AmountResourcesCollected += obj.food + obj.gem + obj.stone + obj.wood;
 
-                if (Player.I.AmountResourcesСollected >= 1000)
+                if (Player.I.AmountResourcesCollected >= 1000)
                 {
                     EarnAchievement(AchievementType.TakeResource1000);
                 }

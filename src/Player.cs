@@ -471,7 +471,7 @@ namespace TimeManagerEngine
 		/// <summary>
 		/// Clamped to 0..1000.
 		/// </summary>
-		public int AmountResourcesСollected
+		public int AmountResourcesCollected
 		{
 			get { return PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].amountResourcesСollected; }
 			set
