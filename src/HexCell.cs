@@ -83,44 +83,44 @@ namespace TimeManagerEngine
         void UpdateCellTile(HexCell excludeNeighbour = null)
         {
             int oldTileIndex = cellTileIndex;
-            int newTileIdex = 0;
+            int newTileIndex = 0;
 
             if (neighbourCells[HexCellNeighbour.kNeighbour_Up] != null && neighbourCells[HexCellNeighbour.kNeighbour_Up].CellType != CellType)
             {
-                newTileIdex += HexCellTileIndex.kIndex_Up;
+                newTileIndex += HexCellTileIndex.kIndex_Up;
             }
 
             if (neighbourCells[HexCellNeighbour.kNeighbour_RightUp] != null && neighbourCells[HexCellNeighbour.kNeighbour_RightUp].CellType != CellType)
             {
-                newTileIdex += HexCellTileIndex.kIndex_RightUp;
+                newTileIndex += HexCellTileIndex.kIndex_RightUp;
             }
 
             if (neighbourCells[HexCellNeighbour.kNeighbour_RightDown] != null && neighbourCells[HexCellNeighbour.kNeighbour_RightDown].CellType != CellType)
             {
-                newTileIdex += HexCellTileIndex.kIndex_RightDown;
+                newTileIndex += HexCellTileIndex.kIndex_RightDown;
             }
 
             if (neighbourCells[HexCellNeighbour.kNeighbour_Down] != null && neighbourCells[HexCellNeighbour.kNeighbour_Down].CellType != CellType)
             {
-                newTileIdex += HexCellTileIndex.kIndex_Down;
+                newTileIndex += HexCellTileIndex.kIndex_Down;
             }
 
             if (neighbourCells[HexCellNeighbour.kNeighbour_LeftDown] != null && neighbourCells[HexCellNeighbour.kNeighbour_LeftDown].CellType != CellType)
             {
-                newTileIdex += HexCellTileIndex.kIndex_LeftDown;
+                newTileIndex += HexCellTileIndex.kIndex_LeftDown;
             }
 
             if (neighbourCells[HexCellNeighbour.kNeighbour_LeftUp] != null && neighbourCells[HexCellNeighbour.kNeighbour_LeftUp].CellType != CellType)
             {
-                newTileIdex += HexCellTileIndex.kIndex_LeftUp;
+                newTileIndex += HexCellTileIndex.kIndex_LeftUp;
             }
 
-            cellTileIndex = newTileIdex;
+            cellTileIndex = newTileIndex;
             SetCellTile();
 
             // Spreads to the neighbours only when this tile changed, which ends the chain.
             // excludeNeighbour skips the cell that just triggered this update.
-            if (newTileIdex != oldTileIndex)
+            if (newTileIndex != oldTileIndex)
             {
                 foreach (HexCell nCell in neighbourCells)
                 {
@@ -169,8 +169,8 @@ namespace TimeManagerEngine
                 
                 if(alreadyHasSprites)
                 {
-                    string dublicateSpiteName = spriteName + "_2";
-                    foundSpriteId = spriteTile.Collection.GetSpriteIdByName(dublicateSpiteName);
+                    string duplicateSpriteName = spriteName + "_2";
+                    foundSpriteId = spriteTile.Collection.GetSpriteIdByName(duplicateSpriteName);
                 }
 
                 // When no "_2" sprite exists the lookup returns -1, and the plain name is used.

@@ -30,7 +30,7 @@ namespace TimeManagerEngine
         {
         }
 
-        void CalculateNeigbours()
+        void CalculateNeighbours()
         {
             for (i = 0; i < rowsCount; i++)
             {
@@ -118,7 +118,7 @@ namespace TimeManagerEngine
                 newCell.CellTileIndex = lCell.cell_index;
                 cells[lCell.index_i][lCell.index_j] = newCell;
             }
-            CalculateNeigbours();
+            CalculateNeighbours();
 
             // Centres the whole grid: with 34x45 cells this is (33*(18,78)+44*(76,24))/-2 =
             // (-1969,-1815).
