@@ -47,16 +47,16 @@ namespace TimeManagerEngine
         }
 
         /// <summary>
-        /// tittle selects the title or body scaling; longer strings get a smaller scale, e.g. a
+        /// title selects the title or body scaling; longer strings get a smaller scale, e.g. a
         /// 50-character body uses 0.4023.
         /// </summary>
-        public void ChangeTextCollectionMenu(bool tittle)
+        public void ChangeTextCollectionMenu(bool title)
         {
             tk2dTextMesh mesh = GetComponent<tk2dTextMesh>();
             if (mesh != null)
             {
                 mesh.text = LocalizationManager.GetLocalizedString(stringId);
-                if (tittle == true)
+                if (title == true)
                 {
                     if (mesh.text.Length > 15)
                     {
