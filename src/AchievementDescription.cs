@@ -24,7 +24,7 @@ namespace TimeManagerEngine
         private string strBody = "";
         public void Show(AchievementElement targetObj, float offsetDirection)
         {
-            GameConsts.GetTrophieStrings(targetObj.type, out strTitle, out strBody);
+            GameConsts.GetTrophyStrings(targetObj.type, out strTitle, out strBody);
             titleLabel.text = LocalizationManager.GetLocalizedString(strTitle);			titleLabel.Commit();
             bodyLabel.text = LocalizationManager.GetLocalizedString(strBody);
             // The collect-resources trophy text has its "(0" placeholder replaced with the

@@ -35,7 +35,7 @@ namespace TimeManagerEngine
 			isAnimate = true;
 
 			trophy.Init(type);
-			GameConsts.GetTrophieStrings(type, out strTitle, out strBody);
+			GameConsts.GetTrophyStrings(type, out strTitle, out strBody);
 			titleLabel.text = LocalizationManager.GetLocalizedString(strTitle);
 			titleLabel.Commit();
 			bodyLabel.text = LocalizationManager.GetLocalizedString(strBody);

@@ -233,7 +233,7 @@ namespace TimeManagerEngine
         public static bool IsKnights_hemlet(ObjectType objType) => objType == ObjectType.Coll_knights_hemlet;
         public static bool IsMaliiski_shit(ObjectType objType) => objType == ObjectType.Coll_maliiski_shit;
         public static bool IsStone_with(ObjectType objType) => objType == ObjectType.Coll_stone_with;
-        public static bool IssSword(ObjectType objType) => objType == ObjectType.Coll_sword;
+        public static bool IsSwordcol(ObjectType objType) => objType == ObjectType.Coll_sword;
         public static bool IsToothy_coral(ObjectType objType) => objType == ObjectType.Coll_toothy_coral;
 
 
@@ -722,11 +722,11 @@ namespace TimeManagerEngine
         /// The int overload casts straight to AchievementType, so an undefined number gives empty
         /// strings.
         /// </summary>
-        public static void GetTrophieStrings(int type, out string title, out string body) => GetTrophieStrings((AchievementType)type, out title, out body);
+        public static void GetTrophyStrings(int type, out string title, out string body) => GetTrophyStrings((AchievementType)type, out title, out body);
         /// <summary>
         /// Fills the title and description text keys for an achievement.
         /// </summary>
-        public static void GetTrophieStrings(AchievementType type, out string title, out string body)
+        public static void GetTrophyStrings(AchievementType type, out string title, out string body)
         {
             // Both out values must be assigned on every path. Setting them to "" before the switch
             // covers achievement types with no case, which come back as two empty strings.

@@ -492,7 +492,7 @@ namespace TimeManagerEngine
                 return prefab_maliiski_shit;
             if (GameConsts.IsStone_with(objType))
                 return prefab_stone_with;
-            if (GameConsts.IssSword(objType))
+            if (GameConsts.IsSwordcol(objType))
                 return prefab_sword;
             if (GameConsts.IsToothy_coral(objType))
                 return prefab_toothy_coral;
