@@ -34,7 +34,7 @@ namespace TimeManagerEngine
             return 0;
         }
 
-        //РЎРїРёСЃРѕРє Р±Р°Р·РѕРІС‹С… РѕР±СЊРµРєС‚РѕРІ
+        //Список базовых обьектов
         public static bool IsBuildingPlace(ObjectType objType) => objType == ObjectType.Obj_BuildingPlace;
         /// <summary>
         /// This is a range check, not a list. It relies on Obj_House01..Obj_House03 being declared
@@ -79,9 +79,9 @@ namespace TimeManagerEngine
         public static bool IsWood(ObjectType objType) => objType == ObjectType.Res_Wood;
         public static bool IsStone(ObjectType objType) => objType == ObjectType.Res_Stone;
         public static bool IsGem(ObjectType objType) => objType == ObjectType.Res_Gem;
-        public static bool IsCoil(ObjectType objType) => objType == ObjectType.Res_Coil;     //РєР°С‚СѓС€РєР°
-        public static bool IsBarrel(ObjectType objType) => objType == ObjectType.Res_Barrel;     //Р±РѕС‡РєР°
-        public static bool IsCart(ObjectType objType) => objType == ObjectType.Res_Cart; //С‚РµР»РµРіР°
+        public static bool IsCoil(ObjectType objType) => objType == ObjectType.Res_Coil;     //катушка
+        public static bool IsBarrel(ObjectType objType) => objType == ObjectType.Res_Barrel;     //бочка
+        public static bool IsCart(ObjectType objType) => objType == ObjectType.Res_Cart; //телега
         public static bool IsScrapmetal(ObjectType objType) => objType == ObjectType.Res_Scrapmetal;
         public static bool IsElectro(ObjectType objType) => objType == ObjectType.Res_Electro;
         public static bool IsMetalcoil(ObjectType objType) => objType == ObjectType.Res_Metalcoil;
@@ -122,9 +122,9 @@ namespace TimeManagerEngine
         public static bool IsObst_Waterlily(ObjectType objType) => objType == ObjectType.Obst_Waterlily;
         public static bool IsObst_Stone(ObjectType objType) => objType == ObjectType.Obst_Stone01 || objType == ObjectType.Obst_Stone02 || objType == ObjectType.Obst_Stone03;
         public static bool IsObst_Wood(ObjectType objType) => objType == ObjectType.Obst_Wood01 || objType == ObjectType.Obst_Wood02 || objType == ObjectType.Obst_Wood03;
-        public static bool IsObst_Coil(ObjectType objType) => objType == ObjectType.Obst_Coil;       //РєР°С‚СѓС€РєР°
-        public static bool IsObst_Barrel(ObjectType objType) => objType == ObjectType.Obst_Barrel;       //Р±РѕС‡РєР°
-        public static bool IsObst_Cart(ObjectType objType) => objType == ObjectType.Obst_Cart; //С‚РµР»РµРіР°
+        public static bool IsObst_Coil(ObjectType objType) => objType == ObjectType.Obst_Coil;       //катушка
+        public static bool IsObst_Barrel(ObjectType objType) => objType == ObjectType.Obst_Barrel;       //бочка
+        public static bool IsObst_Cart(ObjectType objType) => objType == ObjectType.Obst_Cart; //телега
         public static bool IsObst_Scrapmetal(ObjectType objType) => objType == ObjectType.Obst_Scrapmetal;
         public static bool IsObst_Electro(ObjectType objType) => objType == ObjectType.Obj_chest_product2;
         public static bool IsObst_Metalcoil(ObjectType objType) => objType == ObjectType.Obst_Metalcoil;
@@ -390,11 +390,11 @@ namespace TimeManagerEngine
                 case ObjectType.Obst_Wood02: return "game_hnt_resourceobstacle02_upgrade02";
                 case ObjectType.Obst_Wood03: return "game_hnt_resourceobstacle02_upgrade03";
                 case ObjectType.Obst_Coil: return "game_hnt_resourceobstacle67";
-                case ObjectType.Res_Coil: return "game_hnt_resources61";           //РєР°С‚СѓС€РєР°
+                case ObjectType.Res_Coil: return "game_hnt_resources61";           //катушка
                 case ObjectType.Obst_Barrel: return "game_hnt_resourceobstacle62";
-                case ObjectType.Res_Barrel: return "game_hnt_resources62";           //Р±РѕС‡РєР°
+                case ObjectType.Res_Barrel: return "game_hnt_resources62";           //бочка
                 case ObjectType.Obst_Cart: return "game_hnt_resourceobstacle63";
-                case ObjectType.Res_Cart: return "game_hnt_resources63";    //С‚РµР»РµРіР°
+                case ObjectType.Res_Cart: return "game_hnt_resources63";    //телега
                 case ObjectType.Obst_Scrapmetal: return "game_hnt_resourceobstacle64";
                 case ObjectType.Res_Scrapmetal: return "game_hnt_resources64";
                 case ObjectType.Obj_chest_product2: return "game_hnt_resourceobstacle65";
@@ -476,7 +476,7 @@ namespace TimeManagerEngine
                 case ObjectType.Obj_sfinks: return "game_hnt_goal_object22";
                 case ObjectType.Obj_ship: return "game_hnt_goal_object23";
 
-                //СЃСЉРµСЃС‚РЅРѕРµ
+                //съестное
                 case ObjectType.Obst_Food01: return "game_hnt_resourceobstacle03_upgrade01";
                 case ObjectType.Obst_Food02: return "game_hnt_resourceobstacle03_upgrade02";
                 case ObjectType.Obst_Food03: return "game_hnt_resourceobstacle03_upgrade03";
@@ -534,14 +534,14 @@ namespace TimeManagerEngine
                 case ObjectType.Obj_harvester: return "game_hnt_goal_object97";
                 case ObjectType.Obj_boer: return "game_hnt_goal_object17";
                 case ObjectType.Obj_meteoshield: return "game_hnt_goal_object22";
-                case ObjectType.Obj_steamboat: return "game_hnt_goal_object15";                   // СЃС‚РµРјР±РѕС‚
-                case ObjectType.Obj_spybaloon: return "game_hnt_goal_object20";                  // С€РїРёРѕРЅСЃРєРёР№ С€Р°СЂ
-                case ObjectType.Obj_tent: return "game_hnt_goal_object23";                       // РїР°С‚Р°С‚РєР°
-                case ObjectType.Obj_dirfinder: return "game_hnt_goal_object18";                  // РїРµР»РµРЅРіР°С‚РѕСЂ
-                case ObjectType.Obj_powerhouse: return "game_hnt_goal_object95";                 // СЌР»РµРєС‚СЂРѕСЃС‚Р°РЅС†РёСЏ
-                case ObjectType.Obj_steamram: return "game_hnt_goal_object96";                   // РїР°СЂРѕРІРѕР№ С‚Р°СЂР°РЅ
-                case ObjectType.Obj_superweapon: return "game_hnt_goal_object24";                   // Р°РЃС‚РѕРјРЅС‹Р№ СЃРѕР»РґР°С‚
-                case ObjectType.Obj_tower: return "game_hnt_goal_object26";               // РїСЂРѕР¶РµРєС‚РѕСЂ
+                case ObjectType.Obj_steamboat: return "game_hnt_goal_object15";                   // стембот
+                case ObjectType.Obj_spybaloon: return "game_hnt_goal_object20";                  // шпионский шар
+                case ObjectType.Obj_tent: return "game_hnt_goal_object23";                       // пататка
+                case ObjectType.Obj_dirfinder: return "game_hnt_goal_object18";                  // пеленгатор
+                case ObjectType.Obj_powerhouse: return "game_hnt_goal_object95";                 // электростанция
+                case ObjectType.Obj_steamram: return "game_hnt_goal_object96";                   // паровой таран
+                case ObjectType.Obj_superweapon: return "game_hnt_goal_object24";                   // аЁтомный солдат
+                case ObjectType.Obj_tower: return "game_hnt_goal_object26";               // прожектор
 
                 default: return "";
             }
@@ -686,11 +686,11 @@ namespace TimeManagerEngine
                 case TaskType.build_workshop_house02: return "goal_txt_goal116";
                 case TaskType.build_workshop_house03: return "goal_txt_goal117";
 
-                case TaskType.remove_coil: return "goal_txt_goal124";       //РєР°С‚СѓС€РєР°
+                case TaskType.remove_coil: return "goal_txt_goal124";       //катушка
                 case TaskType.gather_coil: return "goal_txt_goal125";
-                case TaskType.remove_barrel: return "goal_txt_goal126";      //Р±РѕС‡РєР°
+                case TaskType.remove_barrel: return "goal_txt_goal126";      //бочка
                 case TaskType.gather_barrel: return "goal_txt_goal127";
-                case TaskType.remove_cart: return "goal_txt_goal128";   //С‚РµР»РµРіР°
+                case TaskType.remove_cart: return "goal_txt_goal128";   //телега
                 case TaskType.gather_cart: return "goal_txt_goal129";
                 case TaskType.remove_scrapmetal: return "goal_txt_goal130";
                 case TaskType.gather_scrapmetal: return "goal_txt_goal131";
