@@ -1043,7 +1043,7 @@ namespace TimeManagerEngine
             {
                 // A powerhouse entry is overwritten with its neighbour, the one before it or, at
                 // index 0, the one after. A lone powerhouse stays in the array.
-                if (questObj[i].transform.transform.transform.gameObject.GetComponent<QuestObject>().ObjectType == ObjectType.Obj_powerhouse)
+                if (questObj[i].GetComponent<QuestObject>().ObjectType == ObjectType.Obj_powerhouse)
                 {
                     if (i > 0)
                     {
