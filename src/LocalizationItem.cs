@@ -20,10 +20,10 @@ namespace TimeManagerEngine
                 return;
             }
 
-            UnityEngine.UI.Text tempMesh = GetComponent<UnityEngine.UI.Text>();
-            if (tempMesh)
+            UnityEngine.UI.Text uiText = GetComponent<UnityEngine.UI.Text>();
+            if (uiText)
             {
-                tempMesh.text = LocalizationManager.GetLocalizedString(stringId);
+                uiText.text = LocalizationManager.GetLocalizedString(stringId);
                 return;
             }
         }
@@ -38,10 +38,10 @@ namespace TimeManagerEngine
                 return;
             }
 
-            UnityEngine.UI.Text tempMesh = GetComponent<UnityEngine.UI.Text>();
-            if (tempMesh)
+            UnityEngine.UI.Text uiText = GetComponent<UnityEngine.UI.Text>();
+            if (uiText)
             {
-                tempMesh.text = LocalizationManager.GetLocalizedString(stringId);
+                uiText.text = LocalizationManager.GetLocalizedString(stringId);
                 return;
             }
         }
@@ -96,10 +96,10 @@ namespace TimeManagerEngine
             }
 
 
-            UnityEngine.UI.Text tempMesh = GetComponent<UnityEngine.UI.Text>();
-            if (tempMesh)
+            UnityEngine.UI.Text uiText = GetComponent<UnityEngine.UI.Text>();
+            if (uiText)
             {
-                tempMesh.text = LocalizationManager.GetLocalizedString(stringId);
+                uiText.text = LocalizationManager.GetLocalizedString(stringId);
                 return;
             }
         }
