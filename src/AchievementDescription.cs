@@ -24,14 +24,14 @@ namespace TimeManagerEngine
         private string strBody = "";
         public void Show(AchievementElement targetObj, float offsetDirection)
         {
-            GameConsts.GetTrophieStrings(targetObj.type, out strTitle, out strBody);
+            GameConsts.GetTrophyStrings(targetObj.type, out strTitle, out strBody);
             titleLabel.text = LocalizationManager.GetLocalizedString(strTitle);			titleLabel.Commit();
             bodyLabel.text = LocalizationManager.GetLocalizedString(strBody);
             // The collect-resources trophy text has its "(0" placeholder replaced with the
             // player's running total.
             if (targetObj.type == AchievementType.TakeResource1000)
             {
-                string resources = Player.I.AmountResourcesСollected.ToString();
+                string resources = Player.I.AmountResourcesCollected.ToString();
                 // A thousands comma is put before the last three digits only when the localized
                 // text already uses commas, so 1500 becomes "1,500" and 12500 "12,500".
                 if ((resources.Length>3) && (bodyLabel.text.Contains(",")))

@@ -20,10 +20,10 @@ namespace TimeManagerEngine
                 return;
             }
 
-            UnityEngine.UI.Text tempMesh = GetComponent<UnityEngine.UI.Text>();
-            if (tempMesh)
+            UnityEngine.UI.Text uiText = GetComponent<UnityEngine.UI.Text>();
+            if (uiText)
             {
-                tempMesh.text = LocalizationManager.GetLocalizedString(stringId);
+                uiText.text = LocalizationManager.GetLocalizedString(stringId);
                 return;
             }
         }
@@ -38,25 +38,25 @@ namespace TimeManagerEngine
                 return;
             }
 
-            UnityEngine.UI.Text tempMesh = GetComponent<UnityEngine.UI.Text>();
-            if (tempMesh)
+            UnityEngine.UI.Text uiText = GetComponent<UnityEngine.UI.Text>();
+            if (uiText)
             {
-                tempMesh.text = LocalizationManager.GetLocalizedString(stringId);
+                uiText.text = LocalizationManager.GetLocalizedString(stringId);
                 return;
             }
         }
 
         /// <summary>
-        /// tittle selects the title or body scaling; longer strings get a smaller scale, e.g. a
+        /// title selects the title or body scaling; longer strings get a smaller scale, e.g. a
         /// 50-character body uses 0.4023.
         /// </summary>
-        public void ChangeTextCollectionMenu(bool tittle)
+        public void ChangeTextCollectionMenu(bool title)
         {
             tk2dTextMesh mesh = GetComponent<tk2dTextMesh>();
             if (mesh != null)
             {
                 mesh.text = LocalizationManager.GetLocalizedString(stringId);
-                if (tittle == true)
+                if (title == true)
                 {
                     if (mesh.text.Length > 15)
                     {
@@ -96,10 +96,10 @@ namespace TimeManagerEngine
             }
 
 
-            UnityEngine.UI.Text tempMesh = GetComponent<UnityEngine.UI.Text>();
-            if (tempMesh)
+            UnityEngine.UI.Text uiText = GetComponent<UnityEngine.UI.Text>();
+            if (uiText)
             {
-                tempMesh.text = LocalizationManager.GetLocalizedString(stringId);
+                uiText.text = LocalizationManager.GetLocalizedString(stringId);
                 return;
             }
         }
