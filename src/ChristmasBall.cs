@@ -21,7 +21,7 @@ namespace TimeManagerEngine
 
 		public GameObject bed;
 
-		public tk2dSprite shinwSprite;
+		public tk2dSprite shineSprite;
 		
 		public override void Init (ObjectType objType)
 		{
@@ -61,9 +61,9 @@ namespace TimeManagerEngine
 		{
 			while (true)
 			{
-				if (shinwSprite.alpha < 1)
+				if (shineSprite.alpha < 1)
 				{
-					shinwSprite.alpha += .5f * Time.deltaTime;
+					shineSprite.alpha += .5f * Time.deltaTime;
 					yield return new WaitForEndOfFrame();
 				}
 				else
@@ -79,9 +79,9 @@ namespace TimeManagerEngine
 		{
 			while (true)
 			{
-				if (shinwSprite.alpha > 0)
+				if (shineSprite.alpha > 0)
 				{
-					shinwSprite.alpha -= .5f * Time.deltaTime;
+					shineSprite.alpha -= .5f * Time.deltaTime;
 					yield return new WaitForEndOfFrame();
 				}
 				else

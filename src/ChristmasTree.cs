@@ -22,7 +22,7 @@ namespace TimeManagerEngine
 
 		public GameObject bed;
 
-		public tk2dSprite shinwSprite;
+		public tk2dSprite shineSprite;
 		
 		public override void Init (ObjectType objType)
 		{
@@ -52,9 +52,9 @@ namespace TimeManagerEngine
 			else if (state == State.enable)
 			{
 				spriteObject.SetSprite(objectsAtlas, "fir_tree_02");
-				shinwSprite.gameObject.SetActive(true);
+				shineSprite.gameObject.SetActive(true);
 				// The shine starts transparent so the first ShineUp fades it in from zero.
-				shinwSprite.alpha = 0;
+				shineSprite.alpha = 0;
 				// Started by name so the Shine coroutines can stop each other with StopCoroutine
 				// by the same name.
 				StartCoroutine("ShineUp");
@@ -67,9 +67,9 @@ namespace TimeManagerEngine
 		{
 			while (true)
 			{
-				if (shinwSprite.alpha < 1)
+				if (shineSprite.alpha < 1)
 				{
-					shinwSprite.alpha += .5f * Time.deltaTime;
+					shineSprite.alpha += .5f * Time.deltaTime;
 					yield return new WaitForEndOfFrame();
 				}
 				else
@@ -85,9 +85,9 @@ namespace TimeManagerEngine
 		{
 			while (true)
 			{
-				if (shinwSprite.alpha > 0)
+				if (shineSprite.alpha > 0)
 				{
-					shinwSprite.alpha -= .5f * Time.deltaTime;
+					shineSprite.alpha -= .5f * Time.deltaTime;
 					yield return new WaitForEndOfFrame();
 				}
 				else

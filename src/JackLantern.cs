@@ -22,7 +22,7 @@ namespace TimeManagerEngine
 		public State state;
 		public int treeNum;
 		public GameObject bed;
-		public tk2dSprite shinwSprite;
+		public tk2dSprite shineSprite;
 		#endregion
 		#region Перечисляемые типы
 		public enum State
@@ -65,8 +65,8 @@ namespace TimeManagerEngine
 			}
 			else if (state == State.enable)
 			{
-				shinwSprite.gameObject.SetActive(true);
-				shinwSprite.alpha = 0;
+				shineSprite.gameObject.SetActive(true);
+				shineSprite.alpha = 0;
 				StartCoroutine("ShineUp");
 				AudioManager.I.PlaySound(AudioClipId.sound_jack_lantern_enable);
 			}
@@ -83,9 +83,9 @@ namespace TimeManagerEngine
 		{
 			while (true)
 			{
-				if (shinwSprite.alpha < 1)
+				if (shineSprite.alpha < 1)
 				{
-					shinwSprite.alpha += 0.5f * Time.deltaTime;
+					shineSprite.alpha += 0.5f * Time.deltaTime;
 					yield return new WaitForEndOfFrame();
 				}
 				else
@@ -103,9 +103,9 @@ namespace TimeManagerEngine
 		{
 			while (true)
 			{
-				if (shinwSprite.alpha > 0)
+				if (shineSprite.alpha > 0)
 				{
-					shinwSprite.alpha -= 0.5f * Time.deltaTime;
+					shineSprite.alpha -= 0.5f * Time.deltaTime;
 					yield return new WaitForEndOfFrame();
 				}
 				else

@@ -19,7 +19,7 @@ namespace TimeManagerEngine
 		#region Поля «.NET»
 		public bool isDestroyed = false;
 		private bool isEffectPlaying = false;
-		public tk2dSprite shinwSprite;
+		public tk2dSprite shineSprite;
 		private float effTimeOff = 0.5f;
 		#endregion
 		#endregion
@@ -37,8 +37,8 @@ namespace TimeManagerEngine
 			if (!this.isDestroyed)
 			{
 				this.spriteObject.SetSprite(this.objectsAtlas, "lantern");
-				shinwSprite.gameObject.SetActive(true);
-				shinwSprite.alpha = 0;
+				shineSprite.gameObject.SetActive(true);
+				shineSprite.alpha = 0;
 				StartCoroutine("ShineUp");
 			}
 			else
@@ -65,8 +65,8 @@ namespace TimeManagerEngine
 		{
 			isDestroyed = false;
 			this.spriteObject.SetSprite(this.objectsAtlas, "lantern");	
-			shinwSprite.gameObject.SetActive(true);
-			shinwSprite.alpha = 0;
+			shineSprite.gameObject.SetActive(true);
+			shineSprite.alpha = 0;
 			StartCoroutine("ShineUp");
 
 			AudioManager.I.PlaySound(AudioClipId.sound_lantern);
@@ -79,9 +79,9 @@ namespace TimeManagerEngine
 		{
 			while (true)
 			{
-				if (shinwSprite.alpha < 1)
+				if (shineSprite.alpha < 1)
 				{
-					shinwSprite.alpha += 0.5f * Time.deltaTime;
+					shineSprite.alpha += 0.5f * Time.deltaTime;
 					yield return new WaitForEndOfFrame();
 				}
 				else
@@ -96,9 +96,9 @@ namespace TimeManagerEngine
 		{
 			while (true)
 			{
-				if (shinwSprite.alpha > 0)
+				if (shineSprite.alpha > 0)
 				{
-					shinwSprite.alpha -= 0.5f * Time.deltaTime;
+					shineSprite.alpha -= 0.5f * Time.deltaTime;
 					yield return new WaitForEndOfFrame();
 				}
 				else

@@ -29,7 +29,7 @@ namespace TimeManagerEngine
         public State state;
         public int treeNum;
         public GameObject bed;
-        public tk2dSprite shinwSprite;
+        public tk2dSprite shineSprite;
         public bool componentsEnabled;
         public GameObject Components;
         public List<GameObject> componentsLIst;
@@ -276,9 +276,9 @@ namespace TimeManagerEngine
         {
             for (; ; )
             {
-                if (this.shinwSprite.alpha < 1)
+                if (this.shineSprite.alpha < 1)
                 {
-                    this.shinwSprite.alpha += 0.5f * Time.deltaTime;
+                    this.shineSprite.alpha += 0.5f * Time.deltaTime;
                     yield return new WaitForEndOfFrame();
                 }
                 else
@@ -292,9 +292,9 @@ namespace TimeManagerEngine
         {
             for (; ; )
             {
-                if (this.shinwSprite.alpha > 0)
+                if (this.shineSprite.alpha > 0)
                 {
-                    this.shinwSprite.alpha -= 0.5f * Time.deltaTime;
+                    this.shineSprite.alpha -= 0.5f * Time.deltaTime;
                     yield return new WaitForEndOfFrame();
                 }
                 else

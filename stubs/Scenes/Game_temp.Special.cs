@@ -66,13 +66,13 @@ namespace Scenes
 
 			objects.prefab_farm = Special<Farm>("Farm", atlas, 1).gameObject;
 			Lantern lantern = Special<Lantern>("Lantern", atlas, 1);
-			lantern.shinwSprite = Shine(lantern.transform);
+			lantern.shineSprite = Shine(lantern.transform);
 			objects.prefab_lantern = lantern.gameObject;
 			JackLantern jack = Special<JackLantern>("JackLantern", atlas, 1);
-			jack.shinwSprite = Shine(jack.transform);
+			jack.shineSprite = Shine(jack.transform);
 			objects.prefab_jackLantern = jack.gameObject;
 			ChristmasTree tree = Special<ChristmasTree>("ChristmasTree", atlas, 1);
-			tree.shinwSprite = Shine(tree.transform);
+			tree.shineSprite = Shine(tree.transform);
 			objects.prefab_christmasTree = tree.gameObject;
 			objects.prefab_christmasBall = Special<ChristmasBall>("ChristmasBall", atlas, 1).gameObject;
 			DeadTree dead = Special<DeadTree>("DeadTree", atlas, 1);
@@ -214,7 +214,7 @@ namespace Scenes
 				part.gameObject.SetActive(false);
 				quest.objectList.Add(part.gameObject);
 			}
-			quest.shinwSprite = Shine(quest.transform);
+			quest.shineSprite = Shine(quest.transform);
 			foreach (string res in new[] { "coil", "metalcoil", "barrel", "scrapmetal", "cart" })
 			{
 				GameObject laid = NamedSprite(res, quest.transform, atlas, "res_" + res);
