@@ -806,7 +806,7 @@ namespace TimeManagerEngine
 				else if (obj.IsAirballoonBasket || obj.IsAirballoon || obj.IsHeadSfinks || obj.IsHoldingDevice || obj.IsLapaSfinks || obj.IsObservatory || obj.IsRayGun || obj.IsSfinks || obj.IsShip || obj.IsTower || obj.IsRadiotower || obj.IsTent || obj.IsDirfinder || obj.IsMeteoshield || obj.IsPowerhouse || obj.IsBoer || obj.IsHarvester || obj.IsSteamram || obj.IsSpybaloon || obj.IsSteamboat || obj.IsSuperweapon)
 				{
 					// Quest objects accept upgrades until they are completed.
-					if (!(obj as QuestObject).IsComplited)
+					if (!(obj as QuestObject).IsCompleted)
 					{
 						return ActionType.Act_Obj_Upgrade;
 					}

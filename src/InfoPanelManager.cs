@@ -457,7 +457,7 @@ namespace TimeManagerEngine
 
 					// All objects in this group are cast to QuestObject, and completion picks the
 					// label set.
-					if ((obj as QuestObject).IsComplited)
+					if ((obj as QuestObject).IsCompleted)
 					{
 						InfoGiveResources(obj);
 					}

@@ -32,7 +32,7 @@ namespace TimeManagerEngine
         public tk2dSprite shineSprite;
         public bool componentsEnabled;
         public GameObject Components;
-        public List<GameObject> componentsLIst;
+        public List<GameObject> componentsList;
         public List<string> componentsOpenList = new List<string>();
         public GameObject coil;
         public GameObject metalcoil;
@@ -44,7 +44,7 @@ namespace TimeManagerEngine
         /// True once the type has reached its final stage; a type not listed here is never reported
         /// complete.
         /// </summary>
-        public bool IsComplited
+        public bool IsCompleted
         {
             get
             {
@@ -315,7 +315,7 @@ namespace TimeManagerEngine
             {
                 for (int i = 0; i < Components.transform.childCount; i++)
                 {
-                    componentsLIst.Add(Components.transform.GetChild(i).gameObject);
+                    componentsList.Add(Components.transform.GetChild(i).gameObject);
                 }
             }
         }
@@ -324,9 +324,9 @@ namespace TimeManagerEngine
             if (componentsEnabled)
             {
                 Components.SetActive(false);
-                for (int i = 0; i < componentsLIst.Count; i++)
+                for (int i = 0; i < componentsList.Count; i++)
                 {
-                    componentsLIst[i].SetActive(false);
+                    componentsList[i].SetActive(false);
                 }
             }
         }

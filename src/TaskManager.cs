@@ -720,7 +720,7 @@ namespace TimeManagerEngine
             // a delay through CheckTaskSpecial instead of right away.
             if (obj.IsAirballoonBasket || obj.IsAirballoon || obj.IsHeadSfinks || obj.IsHoldingDevice || obj.IsLapaSfinks || obj.IsObservatory || obj.IsRayGun || obj.IsSfinks || obj.IsShip || obj.IsTower || obj.IsRadiotower || obj.IsTent || obj.IsDirfinder || obj.IsMeteoshield || obj.IsPowerhouse || obj.IsBoer || obj.IsHarvester || obj.IsSteamram || obj.IsSpybaloon || obj.IsSteamboat || obj.IsSuperweapon)
             {
-                if ((obj as QuestObject).IsComplited == false)
+                if ((obj as QuestObject).IsCompleted == false)
                 {
                     return;
                 }

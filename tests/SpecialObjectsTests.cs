@@ -120,7 +120,7 @@ namespace TimeManagerEngine.Tests
 					Run("click " + item);
 				Run("wait 60");
 			}
-			Assert.All(UnityEngine.Object.FindObjectsOfType<QuestObject>(), q => Assert.True(q.IsComplited, q.ObjectType.ToString()));
+			Assert.All(UnityEngine.Object.FindObjectsOfType<QuestObject>(), q => Assert.True(q.IsCompleted, q.ObjectType.ToString()));
 			Assert.Contains("Quest_tower(Clone) (tower_stage_3", Run("look"));
 			// The finished powerhouse gives its electricity, and its worker one more.
 			Assert.Equal(6, Player.I.ResourcesHave.electro);

@@ -202,7 +202,7 @@ namespace Scenes
 			quest.gameObject.AddComponent<tk2dSpriteAnimator>().enabled = false;
 			quest.componentsEnabled = true;
 			quest.Components = Obj("Components", quest.transform);
-			quest.componentsLIst = new List<GameObject>();
+			quest.componentsList = new List<GameObject>();
 			Obj("Component1", quest.Components.transform);
 			quest.objectList = new List<GameObject>();
 			for (int i = 1; i <= 7; i++)
