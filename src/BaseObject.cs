@@ -87,7 +87,7 @@ namespace TimeManagerEngine
         {
             objectType = objType;
             
-            // Obj_Empty only hides the renderer and keeps no sprite; with no spriteObject the
+            // Obj_None only hides the renderer and keeps no sprite; with no spriteObject the
             // renderer state is left as it was.
             if (objType == ObjectType.Obj_None)
             {
