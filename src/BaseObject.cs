@@ -272,9 +272,9 @@ namespace TimeManagerEngine
             }
             if (GameConsts.IsFarm(objType))
             {
-                // This assumes farm ObjectType values follow FarmType order starting at ObjectType
-                // value 43; e.g. ObjectType 44 maps to FarmType value 1.
-                var type = (FarmType) ((int)objType - 43);
+                // This assumes farm ObjectType values follow FarmType order starting at
+                // Obj_Farm01; e.g. Obj_Farm02 maps to FarmType value 1.
+                var type = (FarmType) (objType - ObjectType.Obj_Farm01);
                 return "farm_" + type;
             }
             

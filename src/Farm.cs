@@ -19,8 +19,8 @@ namespace TimeManagerEngine
 
         public override void Init(ObjectType objType)
         {
-            // Assumes farm ObjectTypes start at 43, e.g. type 45 becomes FarmType 2.
-            int index = (int)objType - 43;
+            // Assumes farm ObjectTypes start at Obj_Farm01, e.g. Obj_Farm03 becomes FarmType 2.
+            int index = objType - ObjectType.Obj_Farm01;
             farmType = (FarmType)index;
             // Set before base.Init, which may already rely on it.
             isDestroyed = (additionalInfo_1 == 1);
