@@ -18,7 +18,7 @@ namespace TimeManagerEngine
 
         private BaseObject currentBaseObj;
 
-        private ObjectsHighlighter objHighlihter;
+        private ObjectsHighlighter objHighlighter;
 
         // Use this for initialization
         void Start()
@@ -31,11 +31,11 @@ namespace TimeManagerEngine
                 Destroy(this);
             }
 
-            objHighlihter = FindObjectOfType<ObjectsHighlighter>();
-            if (objHighlihter == null)
+            objHighlighter = FindObjectOfType<ObjectsHighlighter>();
+            if (objHighlighter == null)
                 return;
 
-            var spriteId = objHighlihter.HighlightingAtlas.GetSpriteIdByName(sprite.CurrentSprite.name);
+            var spriteId = objHighlighter.HighlightingAtlas.GetSpriteIdByName(sprite.CurrentSprite.name);
 
             //in case no sprite for such object
             if (spriteId == -1)
@@ -45,7 +45,7 @@ namespace TimeManagerEngine
 
             // Registration comes before the overlay child exists, so the highlighter must not call
             // Highlight within this same Start.
-            objHighlihter.RegisterHighlightingObject(this);
+            objHighlighter.RegisterHighlightingObject(this);
 
             Transform highlightElemTransform = new GameObject("highlightElement").transform;
             highlightElemTransform.parent = transform;
@@ -53,7 +53,7 @@ namespace TimeManagerEngine
             highlightElemTransform.localRotation = Quaternion.identity;
 
             highlightSprite = highlightElemTransform.gameObject.AddComponent<tk2dSprite>();
-            highlightSprite.Collection = objHighlihter.HighlightingAtlas;
+            highlightSprite.Collection = objHighlighter.HighlightingAtlas;
             highlightSprite.spriteId = spriteId;
 
             // The overlay starts fully transparent so that it shows only while a pulse runs.
@@ -135,10 +135,7 @@ namespace TimeManagerEngine
             if (!GameLogicManager.I.PathExists(action, currentBaseObj))
                 return false;
 
-            var actionPossible = GameLogicManager.I.CheckIfActionCanBeDone(action, currentBaseObj);
-
-
-            return actionPossible;
+            return GameLogicManager.I.CheckIfActionCanBeDone(action, currentBaseObj);
         }
 
     }
