@@ -226,12 +226,12 @@ namespace TimeManagerEngine
             }
             else
             {
-                var findedObj = objectsToEnableByTriggers.FirstOrDefault((a) => a.name == eventInfo);
-                if (findedObj != null && findedObj.obj is ParticleSystem)
+                var trigger = objectsToEnableByTriggers.FirstOrDefault((a) => a.name == eventInfo);
+                if (trigger != null && trigger.obj is ParticleSystem)
                 {
-                    ParticleSystem chach = findedObj.obj as ParticleSystem;
-                    chach.Stop();
-                    chach.Play();
+                    ParticleSystem particles = trigger.obj as ParticleSystem;
+                    particles.Stop();
+                    particles.Play();
                 }
             }
         }
