@@ -47,24 +47,24 @@ namespace TimeManagerEngine
 
 			// Both fields pack type*1000 + count, e.g. 7025 means 25 of type 7.
 			type_from = (ResourceType)(additionalInfo_1 / 1000);
-			int count = additionalInfo_1 % 1000;
+			int fromCount = additionalInfo_1 % 1000;
 			type_to = (ResourceType) (additionalInfo_2 / 1000);
-			int count2 = additionalInfo_2 % 1000;
+			int toCount = additionalInfo_2 % 1000;
 
 			lbl_title.text = LocalizationManager.GetLocalizedString("game_hnt_market");
 			lbl_title.Commit();
 			
 			icon_from.SetIcon(type_from);
-			lbl_from.text = count.ToString();
+			lbl_from.text = fromCount.ToString();
 			lbl_from.Commit();
 			res_from = new ResourcesAmount();
-			res_from[type_from] = count;
+			res_from[type_from] = fromCount;
 
 			icon_to.SetIcon(type_to);
-			lbl_to.text = count2.ToString();
+			lbl_to.text = toCount.ToString();
 			lbl_to.Commit();
 			res_to = new ResourcesAmount();
-			res_to[type_to] = count2;
+			res_to[type_to] = toCount;
 
 		}
 		
