@@ -225,12 +225,10 @@ namespace TimeManagerEngine
 			return (ObjectType)Enum.Parse(typeof(ObjectType), product_type2.ToString());
 		}
 
-		protected virtual void OnItemFlyFinish(ObjectType type)
+		protected virtual void OnItemFlyFinish(ObjectType rewardType)
 		{
 			if(destroyed)
 				return;
-			
-			ObjectType rewardType = type;
 			
 			GameObject prefab = ObjectsManager.I.GetPrefab(rewardType);
 
@@ -245,12 +243,12 @@ namespace TimeManagerEngine
 			// 20.
 			targetPos.z -= 9.5f;
 
-			GameObject created_to = GameObject.Instantiate(prefab, targetPos, Quaternion.identity);
-			created_to.transform.parent = transform;
+			GameObject productObject = GameObject.Instantiate(prefab, targetPos, Quaternion.identity);
+			productObject.transform.parent = transform;
 			
-			product = created_to.GetComponent<BaseObject>();
+			product = productObject.GetComponent<BaseObject>();
 			// The hash code stands in as the object ID; Abs keeps it non-negative.
-			product.ObjectID = Mathf.Abs(created_to.GetHashCode());
+			product.ObjectID = Mathf.Abs(productObject.GetHashCode());
 			product.ObjectPathPoint = ObjectPathPoint;
 			product.Init(rewardType);
 
