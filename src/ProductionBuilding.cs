@@ -246,13 +246,12 @@ namespace TimeManagerEngine
             return (ObjectType) Enum.Parse(typeof(ObjectType), product_type.ToString());
         }
 
-        protected virtual void OnItemFlyFinish(ObjectType type)
+        protected virtual void OnItemFlyFinish(ObjectType resType)
         {
             // The fly effect can finish after DeInit, so no object is spawned for a destroyed
             // building.
             if (destroyed) return;
             
-            ObjectType resType = type;
             GameObject prefab = ObjectsManager.I.GetPrefab(resType);
             Vector3 spawnPos =  Mathf.Approximately(spawnPoint.x, 0f)
                                 && Mathf.Approximately(spawnPoint.y, 0f)
@@ -318,9 +317,9 @@ namespace TimeManagerEngine
                 }
             }
             
-            BuildingArea[] houses = FindObjectsOfType<BuildingArea>();
+            BuildingArea[] areas = FindObjectsOfType<BuildingArea>();
  
-            foreach(BuildingArea child in houses)
+            foreach(BuildingArea child in areas)
             {
                 if (child.objToBuild == ObjectType.Obj_WorkshopHouse01)
                 {
@@ -342,9 +341,9 @@ namespace TimeManagerEngine
                 }
             }
             
-            BuildingArea[] houses = FindObjectsOfType<BuildingArea>();
+            BuildingArea[] areas = FindObjectsOfType<BuildingArea>();
  
-            foreach(BuildingArea child in houses)
+            foreach(BuildingArea child in areas)
             {
                 if (child.objToBuild == ObjectType.Obj_WorkshopHouse01)
                 {
