@@ -5,11 +5,8 @@ using elrorel;
 
 namespace TimeManagerEngine
 {
-	// Token: 0x020001A1 RID: 417
 	public class TunnelCrash : BaseBuilding
 	{
-		// Token: 0x17000188 RID: 392
-		// (get) Token: 0x06001094 RID: 4244 RVA: 0x00012B09 File Offset: 0x00010D09
 		public bool isActivated
 		{
 			get
@@ -20,8 +17,6 @@ namespace TimeManagerEngine
 			}
 		}
 
-		// Token: 0x17000189 RID: 393
-		// (get) Token: 0x06001095 RID: 4245 RVA: 0x000038F6 File Offset: 0x00001AF6
 		public TunnelCrash.State CurrentState
 		{
 			get
@@ -30,7 +25,6 @@ namespace TimeManagerEngine
 			}
 		}
 
-		// Token: 0x06001096 RID: 4246 RVA: 0x00012B14 File Offset: 0x00010D14
 		public override void Init(ObjectType objType)
 		{
 			base.Init(objType);
@@ -44,7 +38,6 @@ namespace TimeManagerEngine
 			this.SetState(TunnelCrash.State.stage3, true);
 		}
 
-		// Token: 0x06001097 RID: 4247 RVA: 0x00012B34 File Offset: 0x00010D34
 		public void SetState(TunnelCrash.State state, bool isRetranslateState)
 		{
 			// The state is stored before the switch, so a value outside the three stages still
@@ -91,7 +84,6 @@ namespace TimeManagerEngine
 			this.spriteObject.ForceCreateCollider();
 		}
 
-		// Token: 0x06001098 RID: 4248 RVA: 0x00012C2C File Offset: 0x00010E2C
 		private void FindOtherPortal()
 		{
 			// The static list pairs tunnels in the order they call this method: the first one to
@@ -118,7 +110,6 @@ namespace TimeManagerEngine
 			}
 		}
 
-		// Token: 0x06001099 RID: 4249 RVA: 0x00012C98 File Offset: 0x00010E98
 		public void HandleMoveableObjectEnteredOtherPortal(BaseMoveableObject obj)
 		{
 			if (!this.isActivated)
@@ -129,12 +120,10 @@ namespace TimeManagerEngine
 			obj.transform.position = new Vector3(this.fakeWorkPoint.visualPoint.position.x, this.fakeWorkPoint.visualPoint.position.y, obj.transform.position.z);
 		}
 
-		// Token: 0x0600109A RID: 4250 RVA: 0x0000398E File Offset: 0x00001B8E
 		private void CreateUnitTeleportedEffect()
 		{
 		}
 
-		// Token: 0x0600109B RID: 4251 RVA: 0x00012D04 File Offset: 0x00010F04
 		private void ShowEffect()
 		{
 			this.effectPos = base.transform.position;
@@ -145,7 +134,6 @@ namespace TimeManagerEngine
 			base.StartCoroutine(this.DelayEffect());
 		}
 
-		// Token: 0x0600109C RID: 4252 RVA: 0x00012D89 File Offset: 0x00010F89
 		private IEnumerator DelayEffect()
 		{
 			yield return new WaitForSeconds(0.005f);
@@ -168,28 +156,20 @@ namespace TimeManagerEngine
 			yield break;
 		}
 
-		// Token: 0x0600109D RID: 4253 RVA: 0x0000398E File Offset: 0x00001B8E
 		private void HandleOnFinishEffect()
 		{
 		}
 
-		// Token: 0x0400111F RID: 4383
 		private TunnelCrash.State currentState;
 
-		// Token: 0x04001120 RID: 4384
 		private TunnelCrash otherPortal;
 
-		// Token: 0x04001121 RID: 4385
 		private static List<TunnelCrash> portalsHaventOtherPortal;
 
-		// Token: 0x020001A2 RID: 418
 		public enum State
 		{
-			// Token: 0x04001123 RID: 4387
 			stage1,
-			// Token: 0x04001124 RID: 4388
 			stage2,
-			// Token: 0x04001125 RID: 4389
 			stage3
 		}
 	}

@@ -8,11 +8,8 @@ using elrorel.UI;
 
 namespace TimeManagerEngine
 {
-	// Token: 0x0200015E RID: 350
 	public class WaterColumn : BaseMapObject
 	{
-		// Token: 0x17000167 RID: 359
-		// (get) Token: 0x06000EE9 RID: 3817 RVA: 0x0000F8FE File Offset: 0x0000DAFE
 		public WorkPoint waterPoint
 		{
 			get
@@ -21,7 +18,6 @@ namespace TimeManagerEngine
 			}
 		}
 
-		// Token: 0x06000EEA RID: 3818 RVA: 0x0000F90C File Offset: 0x0000DB0C
 		public override void Init(ObjectType objType)
 		{
 			// The destroyed flag is set before base.Init, so the flag is already right while
@@ -37,7 +33,6 @@ namespace TimeManagerEngine
 			}
 		}
 
-		// Token: 0x06000EEB RID: 3819 RVA: 0x0000F9A2 File Offset: 0x0000DBA2
 		public void Restore()
 		{
 			this.isDestroyed = false;
@@ -46,7 +41,6 @@ namespace TimeManagerEngine
 			this.spriteObject.SetSprite(this.objectsAtlas, this.spriteObject.CurrentSprite.name.Replace("_destroyed", ""));
 		}
 
-		// Token: 0x06000EEC RID: 3820 RVA: 0x0000F9E0 File Offset: 0x0000DBE0
 		public WorkPoint GetFreeQueuePoint()
 		{
 			if (this.waterPoint.IsFree)
@@ -58,13 +52,10 @@ namespace TimeManagerEngine
 			return this.workPoints.Skip(2).FirstOrDefault((WorkPoint a) => a.IsFree);
 		}
 
-		// Token: 0x040010AB RID: 4267
 		public List<Fireman> queue = new List<Fireman>();
 
-		// Token: 0x040010AC RID: 4268
 		public bool isDestroyed;
 
-		// Token: 0x040010AD RID: 4269
 		public GameObject bucket;
 	}
 }

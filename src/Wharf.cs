@@ -4,7 +4,6 @@ namespace TimeManagerEngine
 {
 	public class Wharf : BaseBuilding
 	{
-		// Token: 0x060010D4 RID: 4308 RVA: 0x00013BFE File Offset: 0x00011DFE
 		public override void Init(ObjectType objType)
 		{
 			base.Init(objType);
@@ -13,7 +12,6 @@ namespace TimeManagerEngine
 			this.spriteObject.ForceCreateCollider();
 		}
 
-		// Token: 0x060010D5 RID: 4309 RVA: 0x00013C29 File Offset: 0x00011E29
 		public void Restore()
 		{
 			// As with the broken sprite, the collider is rebuilt to fit the repaired sprite.
@@ -22,7 +20,6 @@ namespace TimeManagerEngine
 			this.isRestore = true;
 		}
 
-		// Token: 0x04001146 RID: 4422
 		[HideInInspector]
 		public bool isRestore;
 	}
