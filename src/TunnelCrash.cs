@@ -67,7 +67,7 @@ namespace TimeManagerEngine
 				break;
 			case TunnelCrash.State.stage3:
 				// Only stage 3 plays the explosion sound and starts the burst of effects.
-				wqGlobalSingletonBehaviour<AudioManager>.I.PlaySound(AudioClipId.sound_tunnel_explosion, 0f);
+				AudioManager.I.PlaySound(AudioClipId.sound_tunnel_explosion, 0f);
 				if (this.additionalInfo_2 == 0)
 				{
 					this.spriteObject.SetSprite(this.objectsAtlas, "tunnel_crash_left_stage_3");
@@ -127,8 +127,8 @@ namespace TimeManagerEngine
 		private void ShowEffect()
 		{
 			this.effectPos = base.transform.position;
-			this.effectPos.z = this.effectPos.z - 20f;
-			this.effect = wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_FarmGrow, this.effectPos, null, true);
+			this.effectPos.z -= 20f;
+			this.effect = EffectManager.I.CreateEffect(EffectType.kEffect_FarmGrow, this.effectPos, null, true);
 			this.effect.Stop();
 			this.effect.transform.gameObject.SetActive(false);
 			base.StartCoroutine(this.DelayEffect());
@@ -140,12 +140,12 @@ namespace TimeManagerEngine
 			// The Vector3 constructor with two arguments sets z to 0, so every effect here sits at
 			// z -20 and not relative to the tunnel.
 			this.effectPos = new Vector3(base.transform.position.x + 10f, base.transform.position.y + 10f);
-			this.effectPos.z = this.effectPos.z - 20f;
-			this.effect = wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_FarmGrow, this.effectPos, null, true);
+			this.effectPos.z -= 20f;
+			this.effect = EffectManager.I.CreateEffect(EffectType.kEffect_FarmGrow, this.effectPos, null, true);
 			yield return new WaitForSeconds(0.1f);
 			this.effectPos = new Vector3(base.transform.position.x - 10f, base.transform.position.y - 10f);
-			this.effectPos.z = this.effectPos.z - 20f;
-			this.effect = wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_FarmGrow, this.effectPos, null, true);
+			this.effectPos.z -= 20f;
+			this.effect = EffectManager.I.CreateEffect(EffectType.kEffect_FarmGrow, this.effectPos, null, true);
 			yield return new WaitForSeconds(2f);
 			// Only the last effect created gets stopped; the first one is left to end by itself.
 			this.effect.Stop();
@@ -153,7 +153,6 @@ namespace TimeManagerEngine
 			{
 				this.effect.gameObject.SetActive(false);
 			}
-			yield break;
 		}
 
 		private void HandleOnFinishEffect()

@@ -15,7 +15,7 @@ namespace TimeManagerEngine
                 return;
             // Only buildings whose available action is an upgrade show the icon and follow
             // resource changes.
-            if (wqLocalSingletonBehaviour<GameLogicManager>.I.GetAvailableAction(curBuilding, true) != ActionType.Act_Obj_Upgrade)
+            if (GameLogicManager.I.GetAvailableAction(curBuilding, true) != ActionType.Act_Obj_Upgrade)
             {
                 upgradeableIcon.gameObject.SetActive(false);
                 return;
@@ -27,7 +27,7 @@ namespace TimeManagerEngine
         void UpdateIcon(ResourcesAmount amount)
         {
             // Picks the sprite by whether the upgrade can be paid for now.
-            upgradeableIcon.SetSprite(wqLocalSingletonBehaviour<GameLogicManager>.I.CheckIfActionCanBeDone(ActionType.Act_Obj_Upgrade, curBuilding) ? "building_enough_resources_to_upgrade" : "building_not_enough_resources_to_upgrade");
+            upgradeableIcon.SetSprite(GameLogicManager.I.CheckIfActionCanBeDone(ActionType.Act_Obj_Upgrade, curBuilding) ? "building_enough_resources_to_upgrade" : "building_not_enough_resources_to_upgrade");
         }
         void OnDestroy()
         {
