@@ -13,7 +13,7 @@ namespace TimeManagerEngine
 
         private int minProductionDelay;
         private int maxProductionDelay;
-        private TimeManagerEngine.ResourceType[] productionResources;
+        private ResourceType[] productionResources;
         
         /// <summary>
         /// Used when additionalInfo_2 has fewer than 6 digits, so no resource digit: delay 12..15
@@ -21,7 +21,7 @@ namespace TimeManagerEngine
         /// </summary>
         private const string DEFAULT_CONFIG_STR = "11215213";
 
-        public override void Init(TimeManagerEngine.ObjectType objType)
+        public override void Init(ObjectType objType)
         {
             base.Init(objType);
 
@@ -72,67 +72,67 @@ namespace TimeManagerEngine
             maxProductionDelay = Int32.Parse(configStr[3].ToString() + configStr[4].ToString());
             // One resource per digit after position 4, so each code is a single digit 0..9 and
             // cases 10..17 are never reached here.
-            productionResources = new TimeManagerEngine.ResourceType[configStr.Length - 5];
+            productionResources = new ResourceType[configStr.Length - 5];
             for (int i = 5; i < configStr.Length; i++)
             {
-                TimeManagerEngine.ResourceType resType = TimeManagerEngine.ResourceType.Res_Food;
+                ResourceType resType = ResourceType.Res_Food;
                 // A negative additionalInfo_2 puts '-' at position 0, so Int32.Parse throws here
                 // or on the delay digits.
                 switch (Int32.Parse(configStr[i].ToString()))
                 {
                     case 0:
-                        resType = TimeManagerEngine.ResourceType.Res_Food;
+                        resType = ResourceType.Res_Food;
                         break;
                     case 1:
-                        resType = TimeManagerEngine.ResourceType.Res_Gem;
+                        resType = ResourceType.Res_Gem;
                         break;
                     case 2:
-                        resType = TimeManagerEngine.ResourceType.Res_Stone;
+                        resType = ResourceType.Res_Stone;
                         break;
                     case 3:
-                        resType = TimeManagerEngine.ResourceType.Res_Wood;
+                        resType = ResourceType.Res_Wood;
                         break;
                     case 4:
-                        resType = TimeManagerEngine.ResourceType.Res_bagpipes;
+                        resType = ResourceType.Res_bagpipes;
                         break;
                     case 5:
-                        resType = TimeManagerEngine.ResourceType.Res_balmoral;
+                        resType = ResourceType.Res_balmoral;
                         break;
                     case 6:
-                        resType = TimeManagerEngine.ResourceType.Res_binoculars;
+                        resType = ResourceType.Res_binoculars;
                         break;
                     case 7:
-                        resType = TimeManagerEngine.ResourceType.Res_cork_helmet;
+                        resType = ResourceType.Res_cork_helmet;
                         break;
                     case 8:
-                        resType = TimeManagerEngine.ResourceType.Res_glass_ball;
+                        resType = ResourceType.Res_glass_ball;
                         break;
                     case 9:
-                        resType = TimeManagerEngine.ResourceType.Res_golden_plate;
+                        resType = ResourceType.Res_golden_plate;
                         break;
                     case 10:
-                        resType = TimeManagerEngine.ResourceType.Res_key;
+                        resType = ResourceType.Res_key;
                         break;
                     case 11:
-                        resType = TimeManagerEngine.ResourceType.Res_kilt;
+                        resType = ResourceType.Res_kilt;
                         break;
                     case 12:
-                        resType = TimeManagerEngine.ResourceType.Res_knights_hemlet;
+                        resType = ResourceType.Res_knights_hemlet;
                         break;
                     case 13:
-                        resType = TimeManagerEngine.ResourceType.Res_maliiski_shit;
+                        resType = ResourceType.Res_maliiski_shit;
                         break;
                     case 14:
-                        resType = TimeManagerEngine.ResourceType.Res_shotgun;
+                        resType = ResourceType.Res_shotgun;
                         break;
                     case 15:
-                        resType = TimeManagerEngine.ResourceType.Res_stone_with;
+                        resType = ResourceType.Res_stone_with;
                         break;
                     case 16:
-                        resType = TimeManagerEngine.ResourceType.Res_sword;
+                        resType = ResourceType.Res_sword;
                         break;
                     case 17:
-                        resType = TimeManagerEngine.ResourceType.Res_toothy_coral;
+                        resType = ResourceType.Res_toothy_coral;
                         break;
                 }
                 productionResources[i - 5] = resType;
@@ -164,7 +164,7 @@ namespace TimeManagerEngine
 
         private int currentResourceIndex;
 
-        protected override TimeManagerEngine.ObjectType GetResType()
+        protected override ObjectType GetResType()
         {
             // Resources come out in round-robin order; with an empty list, indexing throws and the
             // modulo would divide by zero.
@@ -175,7 +175,7 @@ namespace TimeManagerEngine
                 
             // Converts by name, so each ResourceType used here needs an ObjectType member with the
             // same name, or Enum.Parse throws.
-            return (TimeManagerEngine.ObjectType)Enum.Parse(typeof(TimeManagerEngine.ObjectType), res.ToString());
+            return (ObjectType)Enum.Parse(typeof(ObjectType), res.ToString());
         }
 
         protected override bool ShouldProduce()
