@@ -1,5 +1,6 @@
 using UnityEngine;
-using TimeManagerEngine;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace TimeManagerEngine
 {
@@ -21,7 +22,7 @@ namespace TimeManagerEngine
 		/// Shared across all portals and holds those still waiting for a partner; set to null once
 		/// emptied.
 		/// </summary>
-		private static System.Collections.Generic.List<Portal> portalsHaventOtherPortal;
+		private static List<Portal> portalsHaventOtherPortal;
 		#endregion
 		#endregion
 		#region Методы
@@ -42,7 +43,7 @@ namespace TimeManagerEngine
 		private void FindOtherPortal()
 		{
 			if (portalsHaventOtherPortal != null && 
-			    (this.otherPortal = System.Linq.Enumerable.FirstOrDefault<Portal>(portalsHaventOtherPortal, (Portal x) => x.additionalInfo_1.Equals(this.additionalInfo_1)
+			    (this.otherPortal = portalsHaventOtherPortal.FirstOrDefault(x => x.additionalInfo_1.Equals(this.additionalInfo_1)
 			                                                     && x.additionalInfo_2.Equals(this.additionalInfo_2))) != null)
 			{
 				// Linking both sides lets either portal reach the other.
@@ -57,7 +58,7 @@ namespace TimeManagerEngine
 			{
 				if (portalsHaventOtherPortal == null)
 				{
-					portalsHaventOtherPortal = new System.Collections.Generic.List<Portal>();
+					portalsHaventOtherPortal = new List<Portal>();
 				}
 				portalsHaventOtherPortal.Add(this);
 			}
