@@ -27,7 +27,7 @@ namespace TimeManagerEngine
 		private bool taken = false;
 		public ObjectType objectresource;
 		private int collectionid;
-		private bool scalelockd;
+		private bool scaleLocked;
 		#endregion
 		#region Свойства
 		/// <summary>
