@@ -29,10 +29,10 @@ namespace TimeManagerEngine
         public State state;
         public int treeNum;
         public GameObject bed;
-        public tk2dSprite shinwSprite;
+        public tk2dSprite shineSprite;
         public bool componentsEnabled;
         public GameObject Components;
-        public List<GameObject> componentsLIst;
+        public List<GameObject> componentsList;
         public List<string> componentsOpenList = new List<string>();
         public GameObject coil;
         public GameObject metalcoil;
@@ -44,7 +44,7 @@ namespace TimeManagerEngine
         /// True once the type has reached its final stage; a type not listed here is never reported
         /// complete.
         /// </summary>
-        public bool IsComplited
+        public bool IsCompleted
         {
             get
             {
@@ -276,9 +276,9 @@ namespace TimeManagerEngine
         {
             for (; ; )
             {
-                if (this.shinwSprite.alpha < 1)
+                if (this.shineSprite.alpha < 1)
                 {
-                    this.shinwSprite.alpha += 0.5f * Time.deltaTime;
+                    this.shineSprite.alpha += 0.5f * Time.deltaTime;
                     yield return new WaitForEndOfFrame();
                 }
                 else
@@ -292,9 +292,9 @@ namespace TimeManagerEngine
         {
             for (; ; )
             {
-                if (this.shinwSprite.alpha > 0)
+                if (this.shineSprite.alpha > 0)
                 {
-                    this.shinwSprite.alpha -= 0.5f * Time.deltaTime;
+                    this.shineSprite.alpha -= 0.5f * Time.deltaTime;
                     yield return new WaitForEndOfFrame();
                 }
                 else
@@ -315,7 +315,7 @@ namespace TimeManagerEngine
             {
                 for (int i = 0; i < Components.transform.childCount; i++)
                 {
-                    componentsLIst.Add(Components.transform.GetChild(i).gameObject);
+                    componentsList.Add(Components.transform.GetChild(i).gameObject);
                 }
             }
         }
@@ -324,9 +324,9 @@ namespace TimeManagerEngine
             if (componentsEnabled)
             {
                 Components.SetActive(false);
-                for (int i = 0; i < componentsLIst.Count; i++)
+                for (int i = 0; i < componentsList.Count; i++)
                 {
-                    componentsLIst[i].SetActive(false);
+                    componentsList[i].SetActive(false);
                 }
             }
         }
