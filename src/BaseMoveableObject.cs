@@ -17,7 +17,7 @@ namespace TimeManagerEngine
 				// and Chest and every other type use the base speed of 500.
 				if (this is Unit)
 				{
-					return BaseMoveableObject.RunSpeed * wqLocalSingletonBehaviour<BoostsManager>.I.MovementSpeedCoeff;
+					return BaseMoveableObject.RunSpeed * BoostsManager.I.MovementSpeedCoeff;
 				}
 				if (this is Chest)
 				{
@@ -41,7 +41,7 @@ namespace TimeManagerEngine
 			// The first graph point is swapped for a synthetic point with ID -1 at the current
 			// transform, so the run starts from where the object really stands and not from the
 			// snapped node. Its z is taken from the next node.
-			PathInfo pathInfo = wqLocalSingletonBehaviour<PathGraph>.I.CalculatePath(this.ObjectPathPoint, point, false);
+			PathInfo pathInfo = PathGraph.I.CalculatePath(this.ObjectPathPoint, point, false);
 			pathInfo.RemoveAt(0);
 			PathPoint pathPoint = new PathPoint();
 			pathPoint.PointID = -1;
@@ -192,7 +192,7 @@ namespace TimeManagerEngine
 				}
 				// A step is speed times the game delta time; at 500 units per second and 0.02 s
 				// that is 10 units.
-				this.SetPosition(base.transform.position + direction * this.curRunSpeed * wqGlobalSingletonBehaviour<AppTimer>.I.gameDTime);
+				this.SetPosition(base.transform.position + direction * this.curRunSpeed * AppTimer.I.gameDTime);
 				// Going past the target on either axis counts as arriving; a zero direction counts
 				// as arriving at once, so stacked points cannot stall the loop.
 				if ((direction.x > 0f && base.transform.position.x > nextPos.x) || (direction.x < 0f && base.transform.position.x < nextPos.x) || (direction.y > 0f && base.transform.position.y > nextPos.y) || (direction.y < 0f && base.transform.position.y < nextPos.y) || (Mathf.Approximately(direction.x, 0f) && Mathf.Approximately(direction.y, 0f)))
@@ -331,7 +331,7 @@ namespace TimeManagerEngine
 						break;
 					}
 				}
-				this.SetPosition(base.transform.position + direction * this.curRunSpeed * wqGlobalSingletonBehaviour<AppTimer>.I.gameDTime);
+				this.SetPosition(base.transform.position + direction * this.curRunSpeed * AppTimer.I.gameDTime);
 				if ((direction.x > 0f && base.transform.position.x > nextPos.x) || (direction.x < 0f && base.transform.position.x < nextPos.x) || (direction.y > 0f && base.transform.position.y > nextPos.y) || (direction.y < 0f && base.transform.position.y < nextPos.y) || (Mathf.Approximately(direction.x, 0f) && Mathf.Approximately(direction.y, 0f)))
 				{
 					isNextPnt = true;
@@ -416,11 +416,11 @@ namespace TimeManagerEngine
 			{
 				if (animNameHash == Animator.StringToHash("Base Layer.Run"))
 				{
-					return BaseMoveableObject.DefaultAnimatorSpeed * wqLocalSingletonBehaviour<BoostsManager>.I.MovementSpeedCoeff;
+					return BaseMoveableObject.DefaultAnimatorSpeed * BoostsManager.I.MovementSpeedCoeff;
 				}
 				if (animNameHash != Animator.StringToHash("Base Layer.idle"))
 				{
-					return BaseMoveableObject.DefaultAnimatorSpeed * wqLocalSingletonBehaviour<BoostsManager>.I.WorkSpeedCoeff;
+					return BaseMoveableObject.DefaultAnimatorSpeed * BoostsManager.I.WorkSpeedCoeff;
 				}
 				if (animNameHash == Animator.StringToHash("Base Layer.idle"))
 				{

@@ -13,7 +13,7 @@ namespace TimeManagerEngine
         private IEnumerator Start () {
             // Waits a frame at a time until BoostsManager has filled its boost list, so
             // availability is read from real data.
-            while (wqLocalSingletonBehaviour<BoostsManager>.I.boosts == null || wqLocalSingletonBehaviour<BoostsManager>.I.boosts.Count == 0)
+            while (BoostsManager.I.boosts == null || BoostsManager.I.boosts.Count == 0)
             {
                 yield return null;
             }

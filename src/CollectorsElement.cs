@@ -26,7 +26,7 @@ namespace TimeManagerEngine
         void Show()
         {
             // Read but not used further.
-            var collectionObject = wqLocalSingletonBehaviour<ObjectsManager>.I.collectionItemList;
+            var collectionObject = ObjectsManager.I.collectionItemList;
             if(achievmentPanel)
             {
                 achievmentelement.enabled = false;

@@ -49,8 +49,8 @@ public class FinishPanel : wqWindowCustomClip {
 			for (i = 0; i < trophies.Length; i++) {
 				// Slots past the number of earned achievements are hidden, and extra earned
 				// entries beyond the slot count are not shown.
-				if(i < wqLocalSingletonBehaviour<AchievementManager>.I.earnedList.Count) {
-					trophies[i].Init(wqLocalSingletonBehaviour<AchievementManager>.I.earnedList[i]);
+				if(i < AchievementManager.I.earnedList.Count) {
+					trophies[i].Init(AchievementManager.I.earnedList[i]);
 					trophies[i].gameObject.SetActive(true);
 					counter++;
 				}
@@ -99,18 +99,18 @@ public class FinishPanel : wqWindowCustomClip {
 		public void OnButtonContinue_Click() {
 		// The window is hidden before the level changes. The false/true argument to MoveToGame is
 		// the only difference from restart.
-		wqLocalSingletonBehaviour<GameGUIManager>.Instance.windowManager.HideWnd(this, true);
-		wqLocalSingletonBehaviour<GameGUIManager>.Instance.MoveToGame(false);
-		wqLocalSingletonBehaviour<LevelDataManager>.Instance.NextLevel();
+		GameGUIManager.Instance.windowManager.HideWnd(this, true);
+		GameGUIManager.Instance.MoveToGame(false);
+		LevelDataManager.Instance.NextLevel();
 	}
 
 	public void OnButtonRestart_Click() {
 		// The restart event is sent before the window closes, so it carries the level that is
 		// being replayed.
 		AnalyticsEvents.SendEvent(AnalyticsEvents.m_RestartLevel + Player.I.CurrentLevel); 
-		wqLocalSingletonBehaviour<GameGUIManager>.Instance.windowManager.HideWnd(this, true);
-		wqLocalSingletonBehaviour<GameGUIManager>.Instance.MoveToGame(true);
-		wqLocalSingletonBehaviour<LevelDataManager>.Instance.RestartLevel();
+		GameGUIManager.Instance.windowManager.HideWnd(this, true);
+		GameGUIManager.Instance.MoveToGame(true);
+		LevelDataManager.Instance.RestartLevel();
 	}
 
 	#endregion
@@ -143,13 +143,13 @@ public class FinishPanel : wqWindowCustomClip {
 		{
 		// Entries are read by index up to three. The list must hold at least as many entries as
 		// the slots filled below, which is one for one item and three for three or more.
-		List<int> list = wqLocalSingletonBehaviour<ObjectsManager>.I.collectionItemList;
+		List<int> list = ObjectsManager.I.collectionItemList;
 		// collectionGroup must have at least three children, and each one used here needs a child
 		// holding a tk2dSprite.
 		Transform first = collectionGroup.transform.GetChild(0);
 		Transform second = collectionGroup.transform.GetChild(1);
 		Transform third = collectionGroup.transform.GetChild(2);
-		int findCollectItems = wqLocalSingletonBehaviour<ObjectsManager>.I.findCollectItems;
+		int findCollectItems = ObjectsManager.I.findCollectItems;
 
 		// With achievements enabled and two or more open, the block at the bottom also runs
 		// afterwards and overwrites these positions and sprites.

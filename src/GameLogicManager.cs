@@ -66,8 +66,8 @@ namespace TimeManagerEngine
 		private void Start()
 		{
 			Player.I.event_resourcesAmountChanged += this.OnPlayerResourcesAmountChanged;
-			wqLocalSingletonBehaviour<TaskManager>.I.event_tasksCompleted += this.HandleTasksCompleted;
-			wqGlobalSingletonBehaviour<AudioManager>.I.PlayPackMusic();
+			TaskManager.I.event_tasksCompleted += this.HandleTasksCompleted;
+			AudioManager.I.PlayPackMusic();
 		}
 
 		public void OnLevelStart()
@@ -108,7 +108,7 @@ namespace TimeManagerEngine
 			// queues nothing.
 			if (!(obj != null) || !obj.uiItem.enabled)
 			{
-				wqLocalSingletonBehaviour<PathesUtility>.I.HighlightPathesForObject(null);
+				PathesUtility.I.HighlightPathesForObject(null);
 				return;
 			}
 			// The first lookup ignores the object's running action so it can find the action that
@@ -121,9 +121,9 @@ namespace TimeManagerEngine
 			}
 			// Selecting an object whose action is already queued removes that action, so a second
 			// click cancels the first.
-			if (wqLocalSingletonBehaviour<ActionsQueueManager>.I.actionsQueue.Any((ActionsQueueManager.Action a) => a.action == availableAction && a.target == obj))
+			if (ActionsQueueManager.I.actionsQueue.Any((ActionsQueueManager.Action a) => a.action == availableAction && a.target == obj))
 			{
-				wqLocalSingletonBehaviour<ActionsQueueManager>.I.RemoveAction(availableAction, obj);
+				ActionsQueueManager.I.RemoveAction(availableAction, obj);
 			}
 			else
 			{
@@ -142,14 +142,14 @@ namespace TimeManagerEngine
 				// not-enough-resources panel.
 				if (!Player.I.ResourcesHave.IsEnoughResources(resourcesAmountForAction))
 				{
-					wqGlobalSingletonBehaviour<AudioManager>.I.PlaySound(AudioClipId.sound_no_enough_resources);
-					wqLocalSingletonBehaviour<ActionPanelsManager>.I.ShowPanel_NotEnoughResources(obj, resourcesAmountForAction);
+					AudioManager.I.PlaySound(AudioClipId.sound_no_enough_resources);
+					ActionPanelsManager.I.ShowPanel_NotEnoughResources(obj, resourcesAmountForAction);
 					return;
 				}
 				if (!PathExists(availableAction, obj))
 				{
-					wqLocalSingletonBehaviour<ActionPanelsManager>.I.ShowPanel_NoWay(obj);
-					wqLocalSingletonBehaviour<PathesUtility>.I.HighlightPathesForObject(obj);
+					ActionPanelsManager.I.ShowPanel_NoWay(obj);
+					PathesUtility.I.HighlightPathesForObject(obj);
 					return;
 				}
 				// treeNum is set to 1 for every selected garden tree, before its state is checked.
@@ -161,22 +161,22 @@ namespace TimeManagerEngine
 					// never reach the generic queueing branch below.
 					if ((obj as GardenTree).state == GardenTree.State.sprout)
 					{
-						List<WaterColumn> wells = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
+						List<WaterColumn> wells = ObjectsManager.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
 						Debug.Log("columns count:" + wells.Count);
 						// FirstOrDefault returns null when no well is reachable, so that result
 						// counts the same as an empty list.
-						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
+						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => ObjectsManager.I.PathExists(x, new ResourcesAmount
 						{
 							fireman = 1
 						})) == null)
 						{
 							Debug.Log("No path for column");
-							wqLocalSingletonBehaviour<ActionPanelsManager>.I.ShowPanel_NoWell(obj);
+							ActionPanelsManager.I.ShowPanel_NoWell(obj);
 						}
 						else
 						{
 							CallAudioClipAccordingToObject(obj);
-							wqLocalSingletonBehaviour<ActionsQueueManager>.I.AddAction(availableAction, obj);
+							ActionsQueueManager.I.AddAction(availableAction, obj);
 						}
 						return;
 					}
@@ -188,78 +188,78 @@ namespace TimeManagerEngine
 				{
 					if ((obj as JackLantern).state == JackLantern.State.sprout)
 					{
-						List<WaterColumn> wells = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
-						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
+						List<WaterColumn> wells = ObjectsManager.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
+						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => ObjectsManager.I.PathExists(x, new ResourcesAmount
 						{
 							fireman = 1
 						})) == null)
 						{
-							wqLocalSingletonBehaviour<ActionPanelsManager>.I.ShowPanel_NoWell(obj);
+							ActionPanelsManager.I.ShowPanel_NoWell(obj);
 						}
 						else
 						{
 							CallAudioClipAccordingToObject(obj);
-							wqLocalSingletonBehaviour<ActionsQueueManager>.I.AddAction(availableAction, obj);
+							ActionsQueueManager.I.AddAction(availableAction, obj);
 						}
 					}
 					else
 					{
 						CallAudioClipAccordingToObject(obj);
-						wqLocalSingletonBehaviour<ActionsQueueManager>.I.AddAction(availableAction, obj);
+						ActionsQueueManager.I.AddAction(availableAction, obj);
 					}
 				}
 				else if (obj.IsChristmasTree)
 				{
 					if ((obj as ChristmasTree).state == ChristmasTree.State.bed)
 					{
-						List<WaterColumn> wells = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
-						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
+						List<WaterColumn> wells = ObjectsManager.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
+						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => ObjectsManager.I.PathExists(x, new ResourcesAmount
 						{
 							fireman = 1
 						})) == null)
 						{
-							wqLocalSingletonBehaviour<ActionPanelsManager>.I.ShowPanel_NoWell(obj);
+							ActionPanelsManager.I.ShowPanel_NoWell(obj);
 						}
 						else
 						{
 							CallAudioClipAccordingToObject(obj);
-							wqLocalSingletonBehaviour<ActionsQueueManager>.I.AddAction(availableAction, obj);
+							ActionsQueueManager.I.AddAction(availableAction, obj);
 						}
 					}
 					else
 					{
 						CallAudioClipAccordingToObject(obj);
-						wqLocalSingletonBehaviour<ActionsQueueManager>.I.AddAction(availableAction, obj);
+						ActionsQueueManager.I.AddAction(availableAction, obj);
 					}
 				}
 				else if (obj.IsChristmasBall)
 				{
 					if ((obj as ChristmasBall).state == ChristmasBall.State.sprout)
 					{
-						List<WaterColumn> wells = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
-						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
+						List<WaterColumn> wells = ObjectsManager.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
+						if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => ObjectsManager.I.PathExists(x, new ResourcesAmount
 						{
 							fireman = 1
 						})) == null)
 						{
-							wqLocalSingletonBehaviour<ActionPanelsManager>.I.ShowPanel_NoWell(obj);
+							ActionPanelsManager.I.ShowPanel_NoWell(obj);
 						}
 						else
 						{
 							CallAudioClipAccordingToObject(obj);
-							wqLocalSingletonBehaviour<ActionsQueueManager>.I.AddAction(availableAction, obj);
+							ActionsQueueManager.I.AddAction(availableAction, obj);
 						}
 					}
 					else
 					{
 						CallAudioClipAccordingToObject(obj);
-						wqLocalSingletonBehaviour<ActionsQueueManager>.I.AddAction(availableAction, obj);
+						ActionsQueueManager.I.AddAction(availableAction, obj);
 					}
 				}
 				else
 				{
 					CallAudioClipAccordingToObject(obj);
-					wqLocalSingletonBehaviour<ActionsQueueManager>.I.AddAction(availableAction, obj);
+					ActionsQueueManager.I.AddAction(availableAction, obj);
 				}
 			}
 		}
@@ -276,11 +276,11 @@ namespace TimeManagerEngine
 			{
 				if (resourcesAmountForAction.fireman != 0)
 				{
-					wqGlobalSingletonBehaviour<AudioManager>.I.PlaySound(AudioClipId.sound_fireman_start_walk);
+					AudioManager.I.PlaySound(AudioClipId.sound_fireman_start_walk);
 				}
 				else if (resourcesAmountForAction.wizard != 0)
 				{
-					wqGlobalSingletonBehaviour<AudioManager>.I.PlaySound(AudioClipId.sound_druid_start_walk);
+					AudioManager.I.PlaySound(AudioClipId.sound_druid_start_walk);
 				}
 			}
 		}
@@ -335,7 +335,7 @@ namespace TimeManagerEngine
 				return false;
 			}
 			ResourcesAmount workersAmountForAction = GetWorkersAmountForAction(objToWork, action);
-			return wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(objToWork, workersAmountForAction);
+			return ObjectsManager.I.PathExists(objToWork, workersAmountForAction);
 		}
 
 		public ResourcesAmount GetWorkersAmountForAction(BaseObject objToWork, ActionType action)
@@ -366,7 +366,7 @@ namespace TimeManagerEngine
 			}
 			if (obj.IsProductionBuilding && action == ActionType.Act_Obj_SpeedUpProduction)
 			{
-				return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetSpeedUpProductionCost();
+				return ObjectsDataManager.I.GetSpeedUpProductionCost();
 			}
 			if (action == ActionType.Act_Obst_Remove || action == ActionType.Act_Res_Take)
 			{
@@ -374,100 +374,100 @@ namespace TimeManagerEngine
 				// cost instead of the usual obstacle cost.
 				if (obj.IsWaterlily && obj.additionalInfo_1 == 1)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetRemoveKrakenCost();
+					return ObjectsDataManager.I.GetRemoveKrakenCost();
 				}
-				return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetObstRemoveCost(obj.ObjectType);
+				return ObjectsDataManager.I.GetObstRemoveCost(obj.ObjectType);
 			}
 			if (action == ActionType.Act_Obj_Build)
 			{
 				if (obj.IsDeadTree)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetTreeRestoreCost();
+					return ObjectsDataManager.I.GetTreeRestoreCost();
 				}
 				if (obj.IsGardenTree)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsStoneheadge)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsMagicTree)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsWaterColumn)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsBeeHives)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsEagleNest)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsFishNet)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsWharf)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsPortal)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsAltar)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsStatue)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsLantern)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsCableway)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsCastle)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsJackLantern)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsChristmasTree)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsChristmasBall)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsTunnelCrash)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsSubway)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				if (obj.IsPlatformMove)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetBuildingCost(obj.ObjectType);
 				}
 				// Any other object reaching a build action is expected to be a BuildingArea. It is
 				// priced by the building it will produce, not by its own type.
 				ObjectType objToBuild = (obj as BuildingArea).objToBuild;
-				return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetBuildingCost(objToBuild);
+				return ObjectsDataManager.I.GetBuildingCost(objToBuild);
 			}
 			// Only jack lanterns, Christmas trees and chest products have an enable cost. Any
 			// other object falls through to the checks below.
@@ -475,58 +475,58 @@ namespace TimeManagerEngine
 			{
 				if (obj.IsJackLantern)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetEnableCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetEnableCost(obj.ObjectType);
 				}
 				if (obj.IsChristmasTree)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetEnableCost(obj.ObjectType);
+					return ObjectsDataManager.I.GetEnableCost(obj.ObjectType);
 				}
 				if (obj.IsChestProduct)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetChestProductOpenCost();
+					return ObjectsDataManager.I.GetChestProductOpenCost();
 				}
 			}
 			if (action == ActionType.Act_Obj_Upgrade)
 			{
 				if (obj.IsGardenTree)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetTreeGrowCost();
+					return ObjectsDataManager.I.GetTreeGrowCost();
 				}
 				if (obj.IsJackLantern)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetJackLanternGrowCost();
+					return ObjectsDataManager.I.GetJackLanternGrowCost();
 				}
 				if (obj.IsChristmasTree)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetChristmasTreeGrowCost();
+					return ObjectsDataManager.I.GetChristmasTreeGrowCost();
 				}
 				if (obj.IsChristmasBall)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetChristmasBallGrowCost();
+					return ObjectsDataManager.I.GetChristmasBallGrowCost();
 				}
 				if (GameConsts.IsAirballoonBasket(obj.ObjectType) || GameConsts.IsAirballoon(obj.ObjectType) || GameConsts.IsHeadSfinks(obj.ObjectType) || GameConsts.IsHoldingDevice(obj.ObjectType) || GameConsts.IsLapaSfinks(obj.ObjectType) || GameConsts.IsObservatory(obj.ObjectType) || GameConsts.IsRayGun(obj.ObjectType) || GameConsts.IsSfinks(obj.ObjectType) || GameConsts.IsShip(obj.ObjectType) || GameConsts.IsTower(obj.ObjectType) || GameConsts.IsRadiotower(obj.ObjectType) || GameConsts.IsTent(obj.ObjectType) || GameConsts.IsDirfinder(obj.ObjectType) || GameConsts.IsMeteoshield(obj.ObjectType) || GameConsts.IsPowerhouse(obj.ObjectType) || GameConsts.IsBoer(obj.ObjectType) || GameConsts.IsHarvester(obj.ObjectType) || GameConsts.IsSteamram(obj.ObjectType) || GameConsts.IsSpybaloon(obj.ObjectType) || GameConsts.IsSteamboat(obj.ObjectType) || GameConsts.IsSuperweapon(obj.ObjectType))
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetQuestObjUpgradeCost(obj);
+					return ObjectsDataManager.I.GetQuestObjUpgradeCost(obj);
 				}
 				if (obj.IsTunnelCrash)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetTunnelCrashUpgradeCost(obj);
+					return ObjectsDataManager.I.GetTunnelCrashUpgradeCost(obj);
 				}
 				if (obj.IsSubway)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetSubwayUpgradeCost(obj);
+					return ObjectsDataManager.I.GetSubwayUpgradeCost(obj);
 				}
 				if (obj.IsPlatformMove)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetPlatformMoveUpgradeCost(obj);
+					return ObjectsDataManager.I.GetPlatformMoveUpgradeCost(obj);
 				}
 				// Other upgrades use the building's current level, so the object is expected to be
 				// a BaseBuilding.
-				return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetUpgradeCost(obj.ObjectType, (obj as BaseBuilding).level);
+				return ObjectsDataManager.I.GetUpgradeCost(obj.ObjectType, (obj as BaseBuilding).level);
 			}
 			if (obj.IsGremlin && action == ActionType.Act_Obj_Demolish)
 			{
-				return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetGremlinKillCost();
+				return ObjectsDataManager.I.GetGremlinKillCost();
 			}
 			if (action == ActionType.Act_Obj_Work)
 			{
@@ -551,23 +551,23 @@ namespace TimeManagerEngine
 			}
 			if (obj.IsObstacle && action == ActionType.Act_Obst_Remove)
 			{
-				return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetReward(obj.ObjectType, action);
+				return ObjectsDataManager.I.GetReward(obj.ObjectType, action);
 			}
 			if ((obj.IsProductionBuilding || obj.IsFarm) && action == ActionType.Act_Obj_Work)
 			{
-				return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetReward(obj.ObjectType, action);
+				return ObjectsDataManager.I.GetReward(obj.ObjectType, action);
 			}
 			if (action == ActionType.Act_Obj_Build)
 			{
 				if (obj.IsHouse || obj.IsRailwHouse)
 				{
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetReward(obj.ObjectType, action);
+					return ObjectsDataManager.I.GetReward(obj.ObjectType, action);
 				}
 				// A building place is rewarded as the building it will produce.
 				if (obj.ObjectType == ObjectType.Obj_BuildingPlace)
 				{
 					ObjectType objToBuild = (obj as BuildingArea).objToBuild;
-					return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetReward(objToBuild, action);
+					return ObjectsDataManager.I.GetReward(objToBuild, action);
 				}
 			}
 			if (action == ActionType.Acr_Obj_Enable && obj.IsChestProduct)
@@ -582,12 +582,12 @@ namespace TimeManagerEngine
 			{
 				return new ResourcesAmount();
 			}
-			return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetReward(obj.ObjectType, action);
+			return ObjectsDataManager.I.GetReward(obj.ObjectType, action);
 		}
 
 		public ResourcesAmount GetSpecialReward(int idResource, int Count)
 		{
-			return wqLocalSingletonBehaviour<ObjectsDataManager>.I.GetSpecialReward(idResource, Count);
+			return ObjectsDataManager.I.GetSpecialReward(idResource, Count);
 		}
 
 		/// <summary>
@@ -618,7 +618,7 @@ namespace TimeManagerEngine
 				// An upgrade is offered only below maxLevel and only when the next ObjectType
 				// value is present in the level. This relies on each upgraded type following its
 				// base type in the enum.
-				if ((obj as BaseBuilding).level < (obj as BaseBuilding).maxLevel && wqLocalSingletonBehaviour<LevelDataManager>.I.IsBuildingPresent(obj.ObjectType + 1))
+				if ((obj as BaseBuilding).level < (obj as BaseBuilding).maxLevel && LevelDataManager.I.IsBuildingPresent(obj.ObjectType + 1))
 				{
 					return ActionType.Act_Obj_Upgrade;
 				}
@@ -864,13 +864,13 @@ namespace TimeManagerEngine
 			}
 			if (obj.IsGardenTree)
 			{
-				List<WaterColumn> wells = wqLocalSingletonBehaviour<ObjectsManager>.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
-				if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => wqLocalSingletonBehaviour<ObjectsManager>.I.PathExists(x, new ResourcesAmount
+				List<WaterColumn> wells = ObjectsManager.I.waterColumnsList.Where((WaterColumn a) => !a.isDestroyed).ToList();
+				if (wells.Count == 0 || wells.FirstOrDefault((WaterColumn x) => ObjectsManager.I.PathExists(x, new ResourcesAmount
 				{
 					fireman = 1
 				})) == null)
 				{
-					wqLocalSingletonBehaviour<ActionPanelsManager>.I.ShowPanel_NoWell(obj);
+					ActionPanelsManager.I.ShowPanel_NoWell(obj);
 					return false;
 				}
 			}

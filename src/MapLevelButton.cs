@@ -26,7 +26,7 @@ namespace TimeManagerEngine
             uiItem.OnDown += HandleOnDown;
             uiItem.OnUp += HandleOnRelease;
 
-            wqLocalSingletonBehaviour<MetaMapManager>.Instance.OnMapButtonUpdate += HandleOnMapButtonUpdate;
+            MetaMapManager.Instance.OnMapButtonUpdate += HandleOnMapButtonUpdate;
             HandleOnMapButtonUpdate();
         }
 
@@ -53,7 +53,7 @@ namespace TimeManagerEngine
             {
                 Player.Instance.CurrentLevel = levelNum;
             }
-            wqLocalSingletonBehaviour<MetaMapManager>.Instance.UpdateButtons();
+            MetaMapManager.Instance.UpdateButtons();
         }
 
         /// <summary>
@@ -97,8 +97,8 @@ namespace TimeManagerEngine
                 else
                 {
                     // The shared highlight effect moves under the selected button and follows it.
-                    wqLocalSingletonBehaviour<MetaMapManager>.Instance.selectEffect.transform.position = transform.position;
-                    wqLocalSingletonBehaviour<MetaMapManager>.Instance.selectEffect.transform.SetParent(gameObject.transform);
+                    MetaMapManager.Instance.selectEffect.transform.position = transform.position;
+                    MetaMapManager.Instance.selectEffect.transform.SetParent(gameObject.transform);
 
                     buttonSprite.SetSprite(mapButtonAtlas, "spot_2");
                     for (int i = 0; i < stars.Length; ++i)

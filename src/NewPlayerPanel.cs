@@ -59,7 +59,7 @@ namespace TimeManagerEngine
                     // After the message is dismissed, OK reopens this panel so the user can type
                     // again.
                     GUIPanelsParams.OnMessageOk = OnMessageOk_Clicked;
-                    wqLocalSingletonBehaviour<MainMenuManager>.Instance.windowManager.ChangeWndTo("MessagePanel", true, true, true);
+                    MainMenuManager.Instance.windowManager.ChangeWndTo("MessagePanel", true, true, true);
                     return;
                 }
                 Player.I.AddPlayer(name);
@@ -69,7 +69,7 @@ namespace TimeManagerEngine
                 GUIPanelsParams.messageTitle = LocalizationManager.GetLocalizedString("profiles_txt_header_error");
                 GUIPanelsParams.messageBody = LocalizationManager.GetLocalizedString("profiles_dlg_name_empty");
                 GUIPanelsParams.OnMessageOk = OnMessageOk_Clicked;
-                wqLocalSingletonBehaviour<MainMenuManager>.Instance.windowManager.ChangeWndTo("MessagePanel", true, true, true);
+                MainMenuManager.Instance.windowManager.ChangeWndTo("MessagePanel", true, true, true);
                 return;
             }
 
@@ -77,23 +77,23 @@ namespace TimeManagerEngine
             // return to the profile list.
             if (isFirstLaunch)
             {
-                wqLocalSingletonBehaviour<MainMenuManager>.Instance.windowManager.HideWnd(this, true, false);
+                MainMenuManager.Instance.windowManager.HideWnd(this, true, false);
                 isFirstLaunch = false;
             }
             else
             {
-                wqLocalSingletonBehaviour<MainMenuManager>.Instance.windowManager.ChangeWndTo("PlayersPanel", true, true, true);
+                MainMenuManager.Instance.windowManager.ChangeWndTo("PlayersPanel", true, true, true);
             }
         }
 
         public void OnButtonCancel_Clicked()
         {
-            wqLocalSingletonBehaviour<MainMenuManager>.Instance.windowManager.ChangeWndTo("PlayersPanel", true, true, true);
+            MainMenuManager.Instance.windowManager.ChangeWndTo("PlayersPanel", true, true, true);
         }
 
         public void OnMessageOk_Clicked()
         {
-            wqLocalSingletonBehaviour<MainMenuManager>.Instance.windowManager.ChangeWndTo("NewPlayerPanel", true, true, true);
+            MainMenuManager.Instance.windowManager.ChangeWndTo("NewPlayerPanel", true, true, true);
         }
     }
 }

@@ -9,8 +9,8 @@ namespace TimeManagerEngine
         /// </summary>
         public void OnButtonContinue_Click()
         {
-            wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.HideWnd(this);
-            wqGlobalSingletonBehaviour<AppTimer>.Instance.gameTimeScale = 1;
+            wqSingleWindowManager.Instance.wndManager.HideWnd(this);
+            AppTimer.Instance.gameTimeScale = 1;
         }
 
         public void OnButtonRestart_Click()

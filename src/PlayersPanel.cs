@@ -106,12 +106,12 @@ namespace TimeManagerEngine
         public void OnButtonOk_Clicked()
         {
             Player.Instance.Save();
-            wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.HideWnd(this, true, false);
+            wqSingleWindowManager.Instance.wndManager.HideWnd(this, true, false);
         }
 
         public void OnButtonCreate_Clicked()
         {
-            wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.ChangeWndTo("NewPlayerPanel", true, true, true);
+            wqSingleWindowManager.Instance.wndManager.ChangeWndTo("NewPlayerPanel", true, true, true);
         }
 
         public void OnButtonDelete_Clicked()
@@ -129,14 +129,14 @@ namespace TimeManagerEngine
             GUIPanelsParams.OnConfirmYes = OnDeleteConfirm_Yes;
             GUIPanelsParams.OnConfirmNo = OnDeleteConfirm_No;
 
-            wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.ChangeWndTo("ConfirmPanel", true, true, true);
+            wqSingleWindowManager.Instance.wndManager.ChangeWndTo("ConfirmPanel", true, true, true);
         }
 
         public void OnDeleteConfirm_Yes()
         {
             // The list panel is shown again before deletion, then its rows and buttons are
             // refreshed to the new profile set.
-            wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.ChangeWndTo("PlayersPanel", true, true, true);
+            wqSingleWindowManager.Instance.wndManager.ChangeWndTo("PlayersPanel", true, true, true);
             Player.I.DeletePlayer();
             UpdateList();
             UpdateButtons();
@@ -144,7 +144,7 @@ namespace TimeManagerEngine
 
         public void OnDeleteConfirm_No()
         {
-            wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.ChangeWndTo("PlayersPanel", true, true, true);
+            wqSingleWindowManager.Instance.wndManager.ChangeWndTo("PlayersPanel", true, true, true);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace TimeManagerEngine
         {
             Player.Instance.RatePanelState = RatePanelModeType.NotNeedShow;
             Player.Instance.Save();
-            wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.HideWnd(this, true, false);
+            wqSingleWindowManager.Instance.wndManager.HideWnd(this, true, false);
         }
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace TimeManagerEngine
         public void OnButtonRateLater_Clicked()
         {
             Player.Instance.IsNeedCheckRatePanelState = false;
-            wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.HideWnd(this, true, false);
+            wqSingleWindowManager.Instance.wndManager.HideWnd(this, true, false);
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace TimeManagerEngine
         public void OnButtonRateNotNow_Clicked()
         {
             Player.Instance.LevelsCountToShowRatePanel = 5;
-            wqLocalSingletonBehaviour<wqSingleWindowManager>.Instance.wndManager.HideWnd(this, true, false);
+            wqSingleWindowManager.Instance.wndManager.HideWnd(this, true, false);
         }
     }
 }

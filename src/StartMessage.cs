@@ -18,7 +18,7 @@ namespace TimeManagerEngine
         /// </summary>
         public void OnButtonOk_Click()
         {
-            if (!wqLocalSingletonBehaviour<GameGUIManager>.I.windowManager.isContainersEmpty())
+            if (!GameGUIManager.I.windowManager.isContainersEmpty())
             {
                 gamestart = true;
                 GameGUIManager.Instance.windowManager.HideWnd(this);
@@ -28,7 +28,7 @@ namespace TimeManagerEngine
             {
                 gamestart = true;
                 gameObject.SetActive(false);
-                wqGlobalSingletonBehaviour<AppTimer>.Instance.gameTimeScale = 1;
+                AppTimer.Instance.gameTimeScale = 1;
                 GameObject.FindObjectOfType<GameLogicManager>().gameStart = true;
                 
             }
@@ -41,7 +41,7 @@ namespace TimeManagerEngine
         protected override void OnStartHide()
         {
             base.OnStartHide();
-            wqGlobalSingletonBehaviour<AppTimer>.Instance.gameTimeScale = 1;
+            AppTimer.Instance.gameTimeScale = 1;
         }
         void Update()
         {

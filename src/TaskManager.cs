@@ -28,7 +28,7 @@ namespace TimeManagerEngine
                 // value.
                 if (PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].complexity == (int)SelectorComplexity.Complexity.Hard)
                 {
-                    return _endConditionAmountTotal - wqGlobalSingletonBehaviour<ProjectSettings>.I.complexityHardDelta;
+                    return _endConditionAmountTotal - ProjectSettings.I.complexityHardDelta;
                 }
                 else
                 {
@@ -46,7 +46,7 @@ namespace TimeManagerEngine
             {
                 if (PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].complexity == (int)SelectorComplexity.Complexity.Hard)
                 {
-                    return _endCodtitionAmount03 - wqGlobalSingletonBehaviour<ProjectSettings>.I.complexityHardDelta;
+                    return _endCodtitionAmount03 - ProjectSettings.I.complexityHardDelta;
                 }
                 else
                 {
@@ -62,7 +62,7 @@ namespace TimeManagerEngine
             {
                 if (PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].complexity == (int)SelectorComplexity.Complexity.Hard)
                 {
-                    return _endCodtitionAmount02 - wqGlobalSingletonBehaviour<ProjectSettings>.I.complexityHardDelta;
+                    return _endCodtitionAmount02 - ProjectSettings.I.complexityHardDelta;
                 }
                 else
                 {
@@ -78,7 +78,7 @@ namespace TimeManagerEngine
             {
                 if (PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].complexity == (int)SelectorComplexity.Complexity.Hard)
                 {
-                    return _endCodtitionAmount01 - wqGlobalSingletonBehaviour<ProjectSettings>.I.complexityHardDelta;
+                    return _endCodtitionAmount01 - ProjectSettings.I.complexityHardDelta;
                 }
                 else
                 {
@@ -142,8 +142,8 @@ namespace TimeManagerEngine
             objectsIndexes.Clear();
             resoursesIndexes.Clear();
             Player.I.event_resourcesAmountChanged -= Handleevent_resourcesAmountChanged;
-            wqLocalSingletonBehaviour<GameLogicManager>.I.event_afterObjectCreated -= Handleevent_afterObjectCreated;
-            wqLocalSingletonBehaviour<GameLogicManager>.I.event_beforeObjectDestroyed -= Handleevent_beforeObjectDestroyed;
+            GameLogicManager.I.event_afterObjectCreated -= Handleevent_afterObjectCreated;
+            GameLogicManager.I.event_beforeObjectDestroyed -= Handleevent_beforeObjectDestroyed;
         }
 
         public void LoadData(LDStartCondition start_condition, LDEndCondition end_condition, List<LDTask> level_tasks)
@@ -174,8 +174,8 @@ namespace TimeManagerEngine
             // The subscriptions are made after the slots are filled, so the handlers never see
             // half-loaded dictionaries.
             Player.I.event_resourcesAmountChanged += Handleevent_resourcesAmountChanged;
-            wqLocalSingletonBehaviour<GameLogicManager>.I.event_afterObjectCreated += Handleevent_afterObjectCreated;
-            wqLocalSingletonBehaviour<GameLogicManager>.I.event_beforeObjectDestroyed += Handleevent_beforeObjectDestroyed;
+            GameLogicManager.I.event_afterObjectCreated += Handleevent_afterObjectCreated;
+            GameLogicManager.I.event_beforeObjectDestroyed += Handleevent_beforeObjectDestroyed;
             // This notifies listeners once so UI can show the freshly loaded goals.
             if (event_taskChanged != null)
             {

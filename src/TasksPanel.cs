@@ -135,7 +135,7 @@ namespace TimeManagerEngine
             while(tasksEndEffect[index].isPlaying)
             {
                 // Uses guiDTime so the effect still moves while game time is paused or scaled.
-                effectPos.x += dir * moveEffectSpeed * wqGlobalSingletonBehaviour<AppTimer>.Instance.guiDTime;
+                effectPos.x += dir * moveEffectSpeed * AppTimer.Instance.guiDTime;
                 if(dir > 0 && effectPos.x > endEffectPos.x)
                 {
                     effectPos.x = endEffectPos.x;

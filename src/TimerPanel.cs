@@ -57,14 +57,14 @@ namespace TimeManagerEngine
                 yield return new WaitForSeconds(0.2f);
                 float cooldownMultiplier = 1;
                 // FreezeTime stops the clock only on levels above 18.
-                if (wqLocalSingletonBehaviour<BoostsManager>.I.boosts[BoostsManager.BoostType.FreezeTime].isWorking && Player.I.CurrentLevel > 18)
+                if (BoostsManager.I.boosts[BoostsManager.BoostType.FreezeTime].isWorking && Player.I.CurrentLevel > 18)
                 {
                     cooldownMultiplier = 0;
                 } else
                 {
                     cooldownMultiplier = 1;
                 }
-                float dt = 0.1f * wqGlobalSingletonBehaviour<AppTimer>.Instance.gameTimeScale * cooldownMultiplier;
+                float dt = 0.1f * AppTimer.Instance.gameTimeScale * cooldownMultiplier;
                 if (PauseTimer)
                     dt = 0;
                 levelTime += dt;

@@ -45,7 +45,7 @@ namespace TimeManagerEngine
 		private IEnumerator DeathEffect(float delay)
 		{
 			yield return new WaitForSeconds(delay);
-			wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_BuildingEnd, base.transform.position, null, true);
+			EffectManager.I.CreateEffect(EffectType.kEffect_BuildingEnd, base.transform.position, null, true);
 			this.render.enabled = false;
 			yield break;
 		}
