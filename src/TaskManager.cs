@@ -39,53 +39,53 @@ namespace TimeManagerEngine
             // number on Hard.
             set { _endConditionAmountTotal = value; }
         }
-        private int _endCodtitionAmount03;
-        public int endCodtitionAmount03
+        private int _endConditionAmount03;
+        public int endConditionAmount03
         {
             get
             {
                 if (PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].complexity == (int)SelectorComplexity.Complexity.Hard)
                 {
-                    return _endCodtitionAmount03 - ProjectSettings.I.complexityHardDelta;
+                    return _endConditionAmount03 - ProjectSettings.I.complexityHardDelta;
                 }
                 else
                 {
-                    return _endCodtitionAmount03;
+                    return _endConditionAmount03;
                 }
             }
-            set { _endCodtitionAmount03 = value; }
+            set { _endConditionAmount03 = value; }
         }
-        private int _endCodtitionAmount02;
-        public int endCodtitionAmount02
+        private int _endConditionAmount02;
+        public int endConditionAmount02
         {
             get
             {
                 if (PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].complexity == (int)SelectorComplexity.Complexity.Hard)
                 {
-                    return _endCodtitionAmount02 - ProjectSettings.I.complexityHardDelta;
+                    return _endConditionAmount02 - ProjectSettings.I.complexityHardDelta;
                 }
                 else
                 {
-                    return _endCodtitionAmount02;
+                    return _endConditionAmount02;
                 }
             }
-            set { _endCodtitionAmount02 = value; }
+            set { _endConditionAmount02 = value; }
         }
-        private int _endCodtitionAmount01;
-        public int endCodtitionAmount01
+        private int _endConditionAmount01;
+        public int endConditionAmount01
         {
             get
             {
                 if (PlayerProfile.I.data.ids[PlayerProfile.I.data.selectedId].complexity == (int)SelectorComplexity.Complexity.Hard)
                 {
-                    return _endCodtitionAmount01 - ProjectSettings.I.complexityHardDelta;
+                    return _endConditionAmount01 - ProjectSettings.I.complexityHardDelta;
                 }
                 else
                 {
-                    return _endCodtitionAmount01;
+                    return _endConditionAmount01;
                 }
             }
-            set { _endCodtitionAmount01 = value; }
+            set { _endConditionAmount01 = value; }
         }
         /// <summary>
         /// This is a shared loop counter used by LoadData and the resource handler. Other loops
@@ -110,7 +110,7 @@ namespace TimeManagerEngine
         /// These two maps go from a slot index to the resource or object that advances that slot. A
         /// slot appears in at most one of them, and a slot with type 0 appears in neither.
         /// </summary>
-        private Dictionary<int, ResourceType> resoursesIndexes = new Dictionary<int, ResourceType>();
+        private Dictionary<int, ResourceType> resourcesIndexes = new Dictionary<int, ResourceType>();
         private Dictionary<int, ObjectType> objectsIndexes = new Dictionary<int, ObjectType>();
 
         public event Action event_tasksCompleted;
@@ -130,9 +130,9 @@ namespace TimeManagerEngine
         public void ClearAll()
         {
             endConditionAmountTotal = 0;
-            endCodtitionAmount03 = 0;
-            endCodtitionAmount02 = 0;
-            endCodtitionAmount01 = 0;
+            endConditionAmount03 = 0;
+            endConditionAmount02 = 0;
+            endConditionAmount01 = 0;
             for (int i = 0; i < maxNumTasks; i++)
             {
                 taskType[i] = 0;
@@ -140,7 +140,7 @@ namespace TimeManagerEngine
                 taskHaveAmount[i] = 0;
             }
             objectsIndexes.Clear();
-            resoursesIndexes.Clear();
+            resourcesIndexes.Clear();
             Player.I.event_resourcesAmountChanged -= Handleevent_resourcesAmountChanged;
             GameLogicManager.I.event_afterObjectCreated -= Handleevent_afterObjectCreated;
             GameLogicManager.I.event_beforeObjectDestroyed -= Handleevent_beforeObjectDestroyed;
@@ -149,11 +149,11 @@ namespace TimeManagerEngine
         public void LoadData(LDStartCondition start_condition, LDEndCondition end_condition, List<LDTask> level_tasks)
         {
             endConditionAmountTotal = end_condition.end_condition_total;
-            endCodtitionAmount03 = end_condition.end_condition_amount03;
-            endCodtitionAmount02 = end_condition.end_condition_amount02;
+            endConditionAmount03 = end_condition.end_condition_amount03;
+            endConditionAmount02 = end_condition.end_condition_amount02;
             // The first-tier amount is raised to at least the total. Both are stored raw, so on
             // Hard the delta is subtracted once from each when it is read.
-            endCodtitionAmount01 = Mathf.Max(end_condition.end_condition_amount01, end_condition.end_condition_total);
+            endConditionAmount01 = Mathf.Max(end_condition.end_condition_amount01, end_condition.end_condition_total);
 
             for (i = 0; i < level_tasks.Count; i++)
             {
@@ -273,59 +273,59 @@ namespace TimeManagerEngine
                     break;
 
                 case TaskType.gather_food:
-                    resoursesIndexes.Add(index, ResourceType.Res_Food);
+                    resourcesIndexes.Add(index, ResourceType.Res_Food);
                     break;
                 case TaskType.gather_gem:
-                    resoursesIndexes.Add(index, ResourceType.Res_Gem);
+                    resourcesIndexes.Add(index, ResourceType.Res_Gem);
                     break;
                 case TaskType.gather_stone:
-                    resoursesIndexes.Add(index, ResourceType.Res_Stone);
+                    resourcesIndexes.Add(index, ResourceType.Res_Stone);
                     break;
                 case TaskType.gather_wood:
-                    resoursesIndexes.Add(index, ResourceType.Res_Wood);
+                    resourcesIndexes.Add(index, ResourceType.Res_Wood);
                     break;
 
                 case TaskType.gather_bagpipes:
-                    resoursesIndexes.Add(index, ResourceType.Res_bagpipes);
+                    resourcesIndexes.Add(index, ResourceType.Res_bagpipes);
                     break;
                 case TaskType.gather_balmoral:
-                    resoursesIndexes.Add(index, ResourceType.Res_balmoral);
+                    resourcesIndexes.Add(index, ResourceType.Res_balmoral);
                     break;
                 case TaskType.gather_binoculars:
-                    resoursesIndexes.Add(index, ResourceType.Res_binoculars);
+                    resourcesIndexes.Add(index, ResourceType.Res_binoculars);
                     break;
                 case TaskType.gather_cork_helmet:
-                    resoursesIndexes.Add(index, ResourceType.Res_cork_helmet);
+                    resourcesIndexes.Add(index, ResourceType.Res_cork_helmet);
                     break;
                 case TaskType.gather_glass_ball:
-                    resoursesIndexes.Add(index, ResourceType.Res_glass_ball);
+                    resourcesIndexes.Add(index, ResourceType.Res_glass_ball);
                     break;
                 case TaskType.gather_golden_plate:
-                    resoursesIndexes.Add(index, ResourceType.Res_golden_plate);
+                    resourcesIndexes.Add(index, ResourceType.Res_golden_plate);
                     break;
                 case TaskType.gather_key:
-                    resoursesIndexes.Add(index, ResourceType.Res_key);
+                    resourcesIndexes.Add(index, ResourceType.Res_key);
                     break;
                 case TaskType.gather_kilt:
-                    resoursesIndexes.Add(index, ResourceType.Res_kilt);
+                    resourcesIndexes.Add(index, ResourceType.Res_kilt);
                     break;
                 case TaskType.gather_knights_hemlet:
-                    resoursesIndexes.Add(index, ResourceType.Res_knights_hemlet);
+                    resourcesIndexes.Add(index, ResourceType.Res_knights_hemlet);
                     break;
                 case TaskType.gather_maliiski_shit:
-                    resoursesIndexes.Add(index, ResourceType.Res_maliiski_shit);
+                    resourcesIndexes.Add(index, ResourceType.Res_maliiski_shit);
                     break;
                 case TaskType.gather_shotgun:
-                    resoursesIndexes.Add(index, ResourceType.Res_shotgun);
+                    resourcesIndexes.Add(index, ResourceType.Res_shotgun);
                     break;
                 case TaskType.gather_stone_with:
-                    resoursesIndexes.Add(index, ResourceType.Res_stone_with);
+                    resourcesIndexes.Add(index, ResourceType.Res_stone_with);
                     break;
                 case TaskType.gather_sword:
-                    resoursesIndexes.Add(index, ResourceType.Res_sword);
+                    resourcesIndexes.Add(index, ResourceType.Res_sword);
                     break;
                 case TaskType.gather_toothy_coral:
-                    resoursesIndexes.Add(index, ResourceType.Res_toothy_coral);
+                    resourcesIndexes.Add(index, ResourceType.Res_toothy_coral);
                     break;
 
 
@@ -349,28 +349,28 @@ namespace TimeManagerEngine
                     objectsIndexes.Add(index, ObjectType.Obst_Coil);
                     break;
                 case TaskType.gather_coil:
-                    resoursesIndexes.Add(index, ResourceType.Res_Coil);
+                    resourcesIndexes.Add(index, ResourceType.Res_Coil);
                     break;
 
                 case TaskType.remove_barrel:
                     objectsIndexes.Add(index, ObjectType.Obst_Barrel);
                     break;
                 case TaskType.gather_barrel:
-                    resoursesIndexes.Add(index, ResourceType.Res_Barrel);
+                    resourcesIndexes.Add(index, ResourceType.Res_Barrel);
                     break;
 
                 case TaskType.remove_cart:
                     objectsIndexes.Add(index, ObjectType.Obst_Cart);
                     break;
                 case TaskType.gather_cart:
-                    resoursesIndexes.Add(index, ResourceType.Res_Cart);
+                    resourcesIndexes.Add(index, ResourceType.Res_Cart);
                     break;
 
                 case TaskType.remove_scrapmetal:
                     objectsIndexes.Add(index, ObjectType.Obst_Scrapmetal);
                     break;
                 case TaskType.gather_scrapmetal:
-                    resoursesIndexes.Add(index, ResourceType.Res_Scrapmetal);
+                    resourcesIndexes.Add(index, ResourceType.Res_Scrapmetal);
                     break;
 
                 // The electro removal goal is counted by destroying Obj_chest_product2, not an
@@ -379,14 +379,14 @@ namespace TimeManagerEngine
                     objectsIndexes.Add(index, ObjectType.Obj_chest_product2);
                     break;
                 case TaskType.gather_electro:
-                    resoursesIndexes.Add(index, ResourceType.Res_Electro);
+                    resourcesIndexes.Add(index, ResourceType.Res_Electro);
                     break;
 
                 case TaskType.remove_metalcoil:
                     objectsIndexes.Add(index, ObjectType.Obst_Metalcoil);
                     break;
                 case TaskType.gather_metalcoil:
-                    resoursesIndexes.Add(index, ResourceType.Res_Metalcoil);
+                    resourcesIndexes.Add(index, ResourceType.Res_Metalcoil);
                     break;
 
 
@@ -656,9 +656,9 @@ namespace TimeManagerEngine
         {
             for (i = 0; i < maxNumTasks; i++)
             {
-                if (resoursesIndexes.ContainsKey(i))
+                if (resourcesIndexes.ContainsKey(i))
                 {
-                    taskHaveAmount[i] = Player.I.ResourcesHave[(int)resoursesIndexes[i]];
+                    taskHaveAmount[i] = Player.I.ResourcesHave[(int)resourcesIndexes[i]];
                     if (event_taskChanged != null)
                     {
                         event_taskChanged();

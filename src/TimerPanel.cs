@@ -70,34 +70,34 @@ namespace TimeManagerEngine
                 levelTime += dt;
                 // Star animations start 5 units before each threshold, checking the nearest one
                 // first so only one starts per loop.
-                if (isNeedAnimating[0] && offLevelTimeToAnim > TaskManager.Instance.endCodtitionAmount03 - levelTime)
+                if (isNeedAnimating[0] && offLevelTimeToAnim > TaskManager.Instance.endConditionAmount03 - levelTime)
                 {                    
                     starsAnims[0].Play();
                     isNeedAnimating[0] = false;
-                }else if (isNeedAnimating[1] && offLevelTimeToAnim > TaskManager.Instance.endCodtitionAmount02 - levelTime)
+                }else if (isNeedAnimating[1] && offLevelTimeToAnim > TaskManager.Instance.endConditionAmount02 - levelTime)
                 {
                     starsAnims[1].Play();
                     isNeedAnimating[1] = false;
-                } else if (isNeedAnimating[2] && offLevelTimeToAnim > TaskManager.Instance.endCodtitionAmount01 - levelTime)
+                } else if (isNeedAnimating[2] && offLevelTimeToAnim > TaskManager.Instance.endConditionAmount01 - levelTime)
                 {
                     Debug.Log("===>timer start anim 3 ");
                     starsAnims[2].Play();
                     isNeedAnimating[2] = false;
                 }
                 // A clock sound plays once, 10 units before each threshold.
-                if (isNeedAlert[0] && levelTime + alertDelaySeconds >= TaskManager.Instance.endCodtitionAmount03)
+                if (isNeedAlert[0] && levelTime + alertDelaySeconds >= TaskManager.Instance.endConditionAmount03)
                 {
                     Debug.Log("===>timer start audio 1 ");
                     isNeedAlert[0] = false;                    
                     AudioManager.I.PlaySound(AudioClipId.sound_clocking);
                 }
-                if (isNeedAlert[1] && levelTime + alertDelaySeconds >= TaskManager.Instance.endCodtitionAmount02)
+                if (isNeedAlert[1] && levelTime + alertDelaySeconds >= TaskManager.Instance.endConditionAmount02)
                 {
                     Debug.Log("===>timer start audio 2 ");
                     isNeedAlert[1] = false;
                     AudioManager.I.PlaySound(AudioClipId.sound_clocking);
                 }
-                if (isNeedAlert[2] && levelTime + alertDelaySeconds >= TaskManager.Instance.endCodtitionAmount01)
+                if (isNeedAlert[2] && levelTime + alertDelaySeconds >= TaskManager.Instance.endConditionAmount01)
                 {
                     Debug.Log("===>timer start audio 3 ");
                     isNeedAlert[2] = false;
@@ -106,25 +106,25 @@ namespace TimeManagerEngine
                 }
                 // A threshold of 0 is replaced with 100, after the animation and alert checks have
                 // already used 0 in this loop.
-                if(TaskManager.Instance.endCodtitionAmount03 == 0)
+                if(TaskManager.Instance.endConditionAmount03 == 0)
                 {
                     Debug.Log("===>timer start kostil1 ");
-                    TaskManager.Instance.endCodtitionAmount03 = 100;
+                    TaskManager.Instance.endConditionAmount03 = 100;
                 }
-                if (TaskManager.Instance.endCodtitionAmount02 == 0)
+                if (TaskManager.Instance.endConditionAmount02 == 0)
                 {
                     Debug.Log("===>timer start kostil2 ");
-                    TaskManager.Instance.endCodtitionAmount02 = 100;
+                    TaskManager.Instance.endConditionAmount02 = 100;
                 }
-                if (TaskManager.Instance.endCodtitionAmount01 == 0)
+                if (TaskManager.Instance.endConditionAmount01 == 0)
                 {
                     Debug.Log("===>timer start kostil3 ");
-                    TaskManager.Instance.endCodtitionAmount01 = 100;
+                    TaskManager.Instance.endConditionAmount01 = 100;
                 }
 
                 // Stars go from the first threshold (03) to the last (01), one per loop and only
                 // after the start panel's OK.
-                if (isNeedHiding[0] && levelTime >= TaskManager.Instance.endCodtitionAmount03 && isLevelStarted)
+                if (isNeedHiding[0] && levelTime >= TaskManager.Instance.endConditionAmount03 && isLevelStarted)
                 {
                     Debug.Log("===>timer start hide1 ");
                     Player.Instance.currStarsAmount = 2;
@@ -132,7 +132,7 @@ namespace TimeManagerEngine
                     StartCoroutine(IE_HideStar(0));
                     currIndex = 1;
                 }
-                else if (isNeedHiding[1] && levelTime >= TaskManager.Instance.endCodtitionAmount02 && isLevelStarted)
+                else if (isNeedHiding[1] && levelTime >= TaskManager.Instance.endConditionAmount02 && isLevelStarted)
                 {
                     Debug.Log("===>timer start hide2 ");
                     Player.Instance.currStarsAmount = 1;
@@ -140,7 +140,7 @@ namespace TimeManagerEngine
                     StartCoroutine(IE_HideStar(1));
                     currIndex = 2;
                 }
-                else if (isNeedHiding[2] && levelTime >= TaskManager.Instance.endCodtitionAmount01 && isLevelStarted)
+                else if (isNeedHiding[2] && levelTime >= TaskManager.Instance.endConditionAmount01 && isLevelStarted)
                 {
                     Debug.Log("===>timer start hide3 ");
                     Player.Instance.currStarsAmount = 0;
@@ -153,7 +153,7 @@ namespace TimeManagerEngine
                 {
                     Debug.Log("===>timer start progress1 ");
                     // Example: with threshold 100 and levelTime 50, value = 1 - 0.5 × 0.5 = 0.75.
-                    timeProgress.Value = 1 - (1 - progressValue[0]) * (levelTime / TaskManager.Instance.endCodtitionAmount03);
+                    timeProgress.Value = 1 - (1 - progressValue[0]) * (levelTime / TaskManager.Instance.endConditionAmount03);
                 }
                 else if (currIndex == 1)
                 {
@@ -161,13 +161,13 @@ namespace TimeManagerEngine
                     // Assumes threshold 02 is greater than 03; if they are equal this divides by
                     // zero.
                     timeProgress.Value = progressValue[0] - (progressValue[0] - progressValue[1]) *
-                                            (levelTime - TaskManager.Instance.endCodtitionAmount03) / (TaskManager.Instance.endCodtitionAmount02 - TaskManager.Instance.endCodtitionAmount03);
+                                            (levelTime - TaskManager.Instance.endConditionAmount03) / (TaskManager.Instance.endConditionAmount02 - TaskManager.Instance.endConditionAmount03);
                 }
                 else if (currIndex == 2)
                 {
                     Debug.Log("===>timer start progress3 ");
                     timeProgress.Value = progressValue[1] - (progressValue[1] - progressValue[2]) *
-                                            (levelTime - TaskManager.Instance.endCodtitionAmount02) / (TaskManager.Instance.endCodtitionAmount01 - TaskManager.Instance.endCodtitionAmount02);
+                                            (levelTime - TaskManager.Instance.endConditionAmount02) / (TaskManager.Instance.endConditionAmount01 - TaskManager.Instance.endConditionAmount02);
                 }
                 else if (currIndex == 3)
                     {

@@ -31,7 +31,7 @@ namespace TimeManagerEngine.Tests
 		{
 			int amount = TaskManager.I.taskAmount[slot];
 			List<BaseObject> objects = ObjectsManager.I.objectsList.Where(o => o != null).ToList();
-			if (Counted<Dictionary<int, ResourceType>>("resoursesIndexes").TryGetValue(slot, out ResourceType resource))
+			if (Counted<Dictionary<int, ResourceType>>("resourcesIndexes").TryGetValue(slot, out ResourceType resource))
 			{
 				bool given = Player.I.ResourcesHave[resource] >= amount || objects.Any(o =>
 					System.Enum.GetValues<ActionType>().Any(action => GameLogicManager.I.GetReward(action, o)[resource] > 0) ||
