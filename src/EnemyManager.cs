@@ -22,7 +22,7 @@ namespace TimeManagerEngine
 		/// <summary>
 		/// Raised when the player has killed a gremlin.
 		/// </summary>
-		public event Action gremlinWasDestroied_event;
+		public event Action gremlinWasDestroyed_event;
 
 		private List<LDEnemyInfo> waitingEnemies = new List<LDEnemyInfo>();
 		private List<Gremlin> enemies = new List<Gremlin>();
@@ -107,9 +107,9 @@ namespace TimeManagerEngine
 			{
 				Player.I.GremlinFullCount++;
 				Player.I.Save();
-				if (gremlinWasDestroied_event != null)
+				if (gremlinWasDestroyed_event != null)
 				{
-					gremlinWasDestroied_event();
+					gremlinWasDestroyed_event();
 				}
 				if (gremlinAchievement != null)
 				{

@@ -24,7 +24,7 @@ namespace TimeManagerEngine
             // Each created gremlin advances the stage; the destroyed handler only clears the
             // reference so Update stops tracking.
             EnemyManager.Instance.gremlinWasCreated_event += OnGremlinWasCreatedHandler;
-            EnemyManager.Instance.gremlinWasDestroied_event += OnGremlinWasDestroyedHandler;
+            EnemyManager.Instance.gremlinWasDestroyed_event += OnGremlinWasDestroyedHandler;
         }
         private void Start()
         {
@@ -37,7 +37,7 @@ namespace TimeManagerEngine
             if (EnemyManager.Inited)
             {
                 EnemyManager.Instance.gremlinWasCreated_event -= OnGremlinWasCreatedHandler;
-                EnemyManager.Instance.gremlinWasDestroied_event -= OnGremlinWasDestroyedHandler;
+                EnemyManager.Instance.gremlinWasDestroyed_event -= OnGremlinWasDestroyedHandler;
             }
         }
         void OnGremlinWasCreatedHandler(Gremlin obj)

@@ -18,7 +18,7 @@ namespace TimeManagerEngine
             EnemyManager.I.gremlinWasCreated_event += GremlinWasCreated_handler;
             // Next is subscribed directly, so every destroyed gremlin advances a stage while this
             // is enabled.
-            EnemyManager.I.gremlinWasDestroied_event += Next;
+            EnemyManager.I.gremlinWasDestroyed_event += Next;
         }
         void OnDisable()
         {
@@ -28,7 +28,7 @@ namespace TimeManagerEngine
                 EnemyManager.I.gremlinWasCreated_event -= GremlinWasCreated_handler;
 
             if (EnemyManager.Inited)
-                EnemyManager.I.gremlinWasDestroied_event -= Next;
+                EnemyManager.I.gremlinWasDestroyed_event -= Next;
         }
 
         /// <summary>

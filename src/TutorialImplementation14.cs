@@ -7,7 +7,7 @@ namespace TimeManagerEngine
         void OnEnable()
         {
             // Removed in OnDisable, so a hidden tutorial does not advance.
-            EnemyManager.I.gremlinWasDestroied_event += Next;
+            EnemyManager.I.gremlinWasDestroyed_event += Next;
             
         }
 
@@ -17,7 +17,7 @@ namespace TimeManagerEngine
         void OnDisable()
         {
             if (EnemyManager.Inited)
-                EnemyManager.I.gremlinWasDestroied_event -= Next;
+                EnemyManager.I.gremlinWasDestroyed_event -= Next;
         }
 
  

@@ -13,13 +13,13 @@ namespace  TimeManagerEngine
 		
 		void OnEnable()
 		{
-			EnemyManager.I.gremlinWasDestroied_event += Next;	
+			EnemyManager.I.gremlinWasDestroyed_event += Next;	
 		}
 				
 		void OnDisable()
 		{
 			if(EnemyManager.Inited)
-				EnemyManager.I.gremlinWasDestroied_event -= Next;
+				EnemyManager.I.gremlinWasDestroyed_event -= Next;
 		}
 		
 		public override void Launch ()
