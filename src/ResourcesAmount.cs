@@ -176,17 +176,17 @@ namespace TimeManagerEngine
             }
         }
 
-        public int food { get => resources[(int)ResourceType.Res_Food]; set => resources[(int)ResourceType.Res_Food] = value; }
-        public int wood { get => resources[(int)ResourceType.Res_Wood]; set => resources[(int)ResourceType.Res_Wood] = value; }
-        public int stone { get => resources[(int)ResourceType.Res_Stone]; set => resources[(int)ResourceType.Res_Stone] = value; }
-        public int gem { get => resources[(int)ResourceType.Res_Gem]; set => resources[(int)ResourceType.Res_Gem] = value; }
+        public int food { get => this[ResourceType.Res_Food]; set => this[ResourceType.Res_Food] = value; }
+        public int wood { get => this[ResourceType.Res_Wood]; set => this[ResourceType.Res_Wood] = value; }
+        public int stone { get => this[ResourceType.Res_Stone]; set => this[ResourceType.Res_Stone] = value; }
+        public int gem { get => this[ResourceType.Res_Gem]; set => this[ResourceType.Res_Gem] = value; }
 
-        public int coil { get => resources[(int)ResourceType.Res_Coil]; set => resources[(int)ResourceType.Res_Coil] = value; }
-        public int barrel { get => resources[(int)ResourceType.Res_Barrel]; set => resources[(int)ResourceType.Res_Barrel] = value; }
-        public int cart { get => resources[(int)ResourceType.Res_Cart]; set => resources[(int)ResourceType.Res_Cart] = value; }
-        public int scrapmetal { get => resources[(int)ResourceType.Res_Scrapmetal]; set => resources[(int)ResourceType.Res_Scrapmetal] = value; }
-        public int electro { get => resources[(int)ResourceType.Res_Electro]; set => resources[(int)ResourceType.Res_Electro] = value; }
-        public int metalcoil { get => resources[(int)ResourceType.Res_Metalcoil]; set => resources[(int)ResourceType.Res_Metalcoil] = value; }
+        public int coil { get => this[ResourceType.Res_Coil]; set => this[ResourceType.Res_Coil] = value; }
+        public int barrel { get => this[ResourceType.Res_Barrel]; set => this[ResourceType.Res_Barrel] = value; }
+        public int cart { get => this[ResourceType.Res_Cart]; set => this[ResourceType.Res_Cart] = value; }
+        public int scrapmetal { get => this[ResourceType.Res_Scrapmetal]; set => this[ResourceType.Res_Scrapmetal] = value; }
+        public int electro { get => this[ResourceType.Res_Electro]; set => this[ResourceType.Res_Electro] = value; }
+        public int metalcoil { get => this[ResourceType.Res_Metalcoil]; set => this[ResourceType.Res_Metalcoil] = value; }
 
         public int worker { get => resources[(int)ResourceType.Res_Worker]; set => resources[(int)ResourceType.Res_Worker] = value; }
         public int fireman { get => resources[(int)ResourceType.Res_Fireman]; set => resources[(int)ResourceType.Res_Fireman] = value; }
